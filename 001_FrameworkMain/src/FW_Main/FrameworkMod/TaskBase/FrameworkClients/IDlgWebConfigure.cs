@@ -1,0 +1,9 @@
+using FrameworkClasses.Common;
+namespace FrameworkClasses.TaskBase
+{
+    public interface IDlgWebConfigure
+    {
+        TaskSetupBase SetupConfig { set; }
+        void Show();
+    }
+}

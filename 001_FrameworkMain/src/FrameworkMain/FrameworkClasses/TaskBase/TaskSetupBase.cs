@@ -1,0 +1,14 @@
+using System.Xml.Serialization;
+
+using XUtils.Setting;
+
+namespace FrameworkClasses.TaskBase {
+    public class TaskSetupBase {
+
+        [XmlElement("AdaptationYes")]
+        public bool adaptationYes = true;
+
+        [XmlElement("AdaptationLevel")]
+        public int adaptationLevel = 5;
+    }
+}

@@ -1,0 +1,13 @@
+namespace FrameworkClasses.TaskBase
+{
+    public class InfoItemDoubleAsPercent : InfoItemBase
+    {
+        public double Value;
+
+        public override string ValueAsStringInt
+        {
+            get { return (int)((Value + 0.005f) * 100.0) + "%"; }
+        }
+    }
+
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace UniversalDataV3.Compare
+{
+    public class ExceptionCompare : Exception
+    {
+        #region members (1) 
+
+        public string Desc { get; set; }
+
+        #endregion members 
+    }
+}

@@ -1,0 +1,9 @@
+namespace UniversalStorageV3.Users
+{
+public class UsersSelect
+{
+    public UsersSelect()
+    {
+    }
+}
+}

@@ -1,0 +1,102 @@
+using System;
+using System.Xml.Serialization;
+using UniversalDataV4.Convert;
+using UniversalDataV4.Exceptions;
+
+namespace UniversalDataV4.ValuesItems
+{
+
+    /// <summary>
+    /// For convert:
+    /// Name to: nameValue="T" pople: Valje, inicilina value name
+    /// Value to: nameValue="V"
+    /// </summary>
+    public class ItemNamePrimitiveBase<T> : ItemNamePrimitiveBase
+    {
+        /// <summary>
+        /// Value
+        /// </summary>
+        [XmlIgnore]
+        public T value;
+
+        #region Konstruktors...
+        public ItemNamePrimitiveBase() : base()
+        {
+        }
+
+        public ItemNamePrimitiveBase(string name) : base(name)
+        {
+        }
+
+        public ItemNamePrimitiveBase(T value) : base()
+        {
+            this.value = value;
+        }
+
+        public ItemNamePrimitiveBase(T value, string name) : base(name)
+        {
+            this.value = value;
+        }
+        #endregion.
+
+
+        protected override void InitExt()
+        {
+            // name named 'T'
+
+            converInfos = new Convernfo[]
+            {
+                new Convernfo()
+                {
+                    dataType = Convernfo.EnumValueType.Default,
+                    nameValue = "T", // for xml
+                    type = typeof(string),
+                    delegateGetValue = ()=> { return Name; },
+                    delegateSetValue = (object valueObj)=>
+                    {
+                        Name = (string) valueObj ;
+                    },
+               }
+                , new Convernfo()
+                {
+                    dataType = Convernfo.EnumValueType.Value,
+                    nameValue = "V", // for xml
+                    type = typeof(T),
+                    delegateGetValue = ()=> {return value; },
+                    delegateSetValue = (object valueObj)=>
+                    {
+                        value =(T)valueObj;
+                    },
+                }
+            };
+
+        }
+
+        [XmlAttribute("V")]
+        public string ValueXml
+        {
+            get
+            {
+                string text = null;
+                ValueToString("V", out text, DataConvert.EnumStringFormat.XmlSmall);
+                return text;
+            }
+            set
+            {
+                ValueFromString("V", value, DataConvert.EnumStringFormat.XmlSmall);
+            }
+        }
+
+        /// <summary>
+        /// return the value at the index, 0 for structural values
+        /// </summary>
+        /// <param name="index"></param>
+        /// <returns></returns>
+        public override double ValueAsDouble(int index)
+        {
+            return System.Convert.ToDouble(value);
+        }
+
+
+    }
+}

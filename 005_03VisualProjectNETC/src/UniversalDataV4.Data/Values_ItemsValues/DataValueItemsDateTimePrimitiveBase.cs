@@ -1,0 +1,28 @@
+namespace UniversalDataV4.ValuesItems
+{
+    using Constants;
+
+    /// <summary>
+	/// ЭТО закрытый элемент.<para/> 
+	/// Сделан на случай если понадбится умность.<para/> 
+	/// Сейчас это просто разделение общей части от дополнетельной.<para/>  
+	/// Базовый класс, DataValueItemsDateTimeValueBase&lt;ItemDateTimePrimitiveBase&gt;.<para/> 
+	/// </summary>
+    public class DataValueItemsDateTimePrimitiveBase : DataValueItemsDateTimeValueBase
+    {
+        #region Инициализация.
+        #region Конструкторы.
+
+        public DataValueItemsDateTimePrimitiveBase(ConstantTypes.EnumDataValueType valueType) :
+            base(ConstantTypes.EnumDataValueType.ItmsTmsPrm | valueType)
+        {
+        }
+
+        public DataValueItemsDateTimePrimitiveBase(ConstantTypes.EnumDataValueType valueType, string name) :
+            base(ConstantTypes.EnumDataValueType.ItmsTmsPrm | valueType, name)
+        {
+        }
+        #endregion
+        #endregion
+    }
+}

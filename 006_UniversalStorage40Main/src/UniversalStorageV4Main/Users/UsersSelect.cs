@@ -1,0 +1,9 @@
+namespace UniversalStorageV4.Users
+{
+    public class UsersSelect
+    {
+        public UsersSelect()
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace EvtaDor.Attributes
+{
+    public enum EnumEndian
+    {
+        Big,
+        Little,
+    }
+}

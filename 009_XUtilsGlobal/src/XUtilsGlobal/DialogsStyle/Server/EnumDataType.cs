@@ -1,0 +1,7 @@
+using XUtils.Enums;
+
+namespace EvtaDor.Server
+{
+    public enum EnumDataType
+    { Text, Binary }
+}
