@@ -4,7 +4,7 @@ namespace UniversalDataV4.Values
   using System.Xml.Serialization;
 
   using UniversalDataV4.Convert;
-  using UniversalDataV4.Constants.ConstantTypes;
+  using static UniversalDataV4.Constants.ConstantTypes;
 
   /// <summary>
   /// wert vom DataType int16

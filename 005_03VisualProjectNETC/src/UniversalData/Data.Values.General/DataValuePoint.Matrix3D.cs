@@ -6,7 +6,7 @@ namespace UniversalDataV4.Values
   using System.Xml.Serialization;
 
   using UniversalDataV4.Convert;
-  using UniversalDataV4.Constants.ConstantTypes;
+  using static UniversalDataV4.Constants.ConstantTypes;
 
   /// <summary>
   /// Basisklasse für die Punkte 3 dim
@@ -18,12 +18,12 @@ namespace UniversalDataV4.Values
     protected ushort sizeZ;
 
     public DataValueMatrix3DBase(EnumDataValueType valueType, string name) :
-      base(EnumDataValueType.Mat2D | valueType, name)
+      base(EnumDataValueType.Mat3D | valueType, name)
     {
     }
 
     public DataValueMatrix3DBase(EnumDataValueType valueType, string name, UInt16 sizeX, UInt16 sizeY, UInt16 sizeZ) :
-      base(EnumDataValueType.Mat2D | valueType, name)
+      base(EnumDataValueType.Mat3D | valueType, name)
     {
       this.sizeX = sizeX;
       this.sizeY = sizeY;
@@ -169,22 +169,22 @@ namespace UniversalDataV4.Values
   public class DataValueMatrix3DBool : DataValueMatrix3DBase<bool>
   {
     public DataValueMatrix3DBool() :
-      base(EnumDataValueType.Byt, string.Empty, null)
+      base(EnumDataValueType.Bol, string.Empty, null)
     {
     }
 
     public DataValueMatrix3DBool(string name) :
-      base(EnumDataValueType.Byt, name, null)
+      base(EnumDataValueType.Bol, name, null)
     {
     }
 
     public DataValueMatrix3DBool(string name, bool[,,] values) :
-      base(EnumDataValueType.Byt, name, values)
+      base(EnumDataValueType.Bol, name, values)
     {
     }
 
     public DataValueMatrix3DBool(string name, UInt16 sizeX, UInt16 sizeY, UInt16 sizeZ) :
-      base(EnumDataValueType.Byt, name, sizeX, sizeY, sizeZ)
+      base(EnumDataValueType.Bol, name, sizeX, sizeY, sizeZ)
     {
     }
   }
@@ -261,22 +261,22 @@ namespace UniversalDataV4.Values
   public class DataValueMatrix3DDouble : DataValueMatrix3DBase<double>
   {
     public DataValueMatrix3DDouble() :
-      base(EnumDataValueType.Sgl, string.Empty, null)
+      base(EnumDataValueType.Dbl, string.Empty, null)
     {
     }
 
     public DataValueMatrix3DDouble(string name) :
-      base(EnumDataValueType.Sgl, name, null)
+      base(EnumDataValueType.Dbl, name, null)
     {
     }
 
     public DataValueMatrix3DDouble(string name, double[,,] values) :
-      base(EnumDataValueType.Sgl, name, values)
+      base(EnumDataValueType.Dbl, name, values)
     {
     }
 
     public DataValueMatrix3DDouble(string name, UInt16 sizeX, UInt16 sizeY, UInt16 sizeZ) :
-      base(EnumDataValueType.Sgl, name, sizeX, sizeY, sizeZ)
+      base(EnumDataValueType.Dbl, name, sizeX, sizeY, sizeZ)
     {
     }
   }

@@ -6,7 +6,7 @@ namespace UniversalDataV4.Values
   using System.Xml.Serialization;
 
   using UniversalDataV4.Convert;
-  using UniversalDataV4.Constants.ConstantTypes;
+  using static UniversalDataV4.Constants.ConstantTypes;
   
   /// <summary>
   /// Basismodell für Points als leere Hülle

@@ -14,12 +14,12 @@ namespace UniversalDataV4.ValuesItems
         #region Конструкторы.
 
         public DataValueItemsDateTimePrimitiveBase(ConstantTypes.EnumDataValueType valueType) :
-            base(ConstantTypes.EnumDataValueType.ItmsTmsPrm | valueType)
+            base(valueType)
         {
         }
 
         public DataValueItemsDateTimePrimitiveBase(ConstantTypes.EnumDataValueType valueType, string name) :
-            base(ConstantTypes.EnumDataValueType.ItmsTmsPrm | valueType, name)
+            base(valueType, name)
         {
         }
         #endregion

@@ -1,4 +1,4 @@
-using UniversalDataV4.Constants.ConstantTypes;
+using static UniversalDataV4.Constants.ConstantTypes;
 using UniversalDataV4.Values;
 
 namespace UniversalDataV4.ValuesItems

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using UniversalDataV4.Constants.ConstantTypes;
+using static UniversalDataV4.Constants.ConstantTypes;
 using UniversalDataV4.Values;
 
 

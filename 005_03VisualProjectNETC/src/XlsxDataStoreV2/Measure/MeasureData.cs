@@ -153,7 +153,7 @@ namespace UniversalDataV4.Measure
         }
         public T DeviceAddInfoGroupItem<T>(string infoGroupName, string dataValueName) where T : DataValueExtBase, new()
         {
-            return (T)device.InfoGroups.GetOrCreate(infoGroupName).Items.GetOrCreate(dataValueName);
+            return device.InfoGroups.GetOrCreate(infoGroupName).Items.GetOrCreate<T>(dataValueName);
         }
 
         /// -------------------------------------------------------------------

@@ -17,7 +17,8 @@ namespace UniversalDataV4.Node
         {
             None            = 0x0000,
             WithoutNode     = 0x0001,
-            WithSubItems    = 0x0002
+            WithSubItems    = 0x0002,
+            LogicalOnly     = 0x0004
         }
         [Flags]
         public enum EnumType : uint
@@ -32,7 +33,12 @@ namespace UniversalDataV4.Node
             DataList    = 0x0040,
             Items       = 0x0080,
             Value       = 0x0100,
-            All         = 0x1FF
+            All         = 0x1FF,
+            DataMain    = 0x0200,
+            Profile     = 0x0400,
+            XmlHeader   = 0x0800,
+            H1          = 0x1000,
+            H2          = 0x2000
         }  
         public EnumType Type
         {
@@ -140,7 +146,7 @@ namespace UniversalDataV4.Node
 
         // Vytvori potomka
         //
-        public virtual DataNodeBase CreateChild(EnumAddChildType typeIn)
+        public virtual DataNodeBase CreateChild(EnumAddChildType typeIn = EnumAddChildType.None)
         {
             return null;
         }

@@ -243,12 +243,13 @@ namespace UniversalDataV4.Values
             return ToString(DataConvert.EnumOutType.Full, DataConvert.EnumStringFormat.Info);
         }
 
-        public string ToString(DataConvert.EnumOutType type, DataConvert.EnumStringFormat format)
+        public string ToString(DataConvert.EnumOutType type, DataConvert.EnumStringFormat format = DataConvert.EnumStringFormat.Info)
         {
             if (sb == null) sb = new System.Text.StringBuilder();
             else sb.Remove(0, sb.Length);
 
             if (type == DataConvert.EnumOutType.Full) ToStringStart();
+            if (type == DataConvert.EnumOutType.NameAndValue) sb.Append(Name).Append(" = ");
 
             sb.Append(DataConvert.ToString(converInfos, type, format));
 
@@ -454,7 +455,7 @@ namespace UniversalDataV4.Values
             return ToString(DataConvert.EnumOutType.Full, DataConvert.EnumStringFormat.Info);
         }
 
-        public string ToString(DataConvert.EnumOutType type, DataConvert.EnumStringFormat format)
+        public string ToString(DataConvert.EnumOutType type, DataConvert.EnumStringFormat format = DataConvert.EnumStringFormat.Info)
         {
             return DataConvert.ToString(converInfos, type, format);
         }

@@ -84,7 +84,6 @@ namespace UniversalDataV4.PersonalInfo {
                 sb.Append(this.Address);
                 add = true;
             }
-            else { add = false; }
             if (!String.IsNullOrWhiteSpace(this.Contact) &&
                     this.Contact != "---") {
                 if (add) { sb.Append(" / "); }

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using UniversalDataV4.Constants.ConstantTypes;
+using static UniversalDataV4.Constants.ConstantTypes;
 using System.Drawing;
 using System.Xml.Serialization;
 using UniversalDataV4.Values;

@@ -1,4 +1,4 @@
-using UniversalDataV4.Constants.ConstantTypes;
+using static UniversalDataV4.Constants.ConstantTypes;
 
 namespace UniversalDataV4.ValuesInfos
 {

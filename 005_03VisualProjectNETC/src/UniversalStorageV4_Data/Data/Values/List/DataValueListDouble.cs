@@ -15,7 +15,7 @@ namespace UniversalDataV4.Values
         public DataValueListDouble(string name, List<double> values)
             : base(ConstantTypes.EnumDataValueType.Dbl, name, values)
         { }
-        public DataValueListDouble(string name, double[] values)
+        public DataValueListDouble(string name, params double[] values)
             : base(ConstantTypes.EnumDataValueType.Dbl, name, values)
         { }
 

@@ -15,7 +15,7 @@ namespace UniversalDataV4.Values
         public DataValueListInt32(string name, List<int> values)
             : base(ConstantTypes.EnumDataValueType.I32, name, values)
         { }
-        public DataValueListInt32(string name, int[] values)
+        public DataValueListInt32(string name, params int[] values)
             : base(ConstantTypes.EnumDataValueType.I32, name, values)
         { }
 

@@ -15,7 +15,7 @@ namespace UniversalDataV4.Values
         public DataValueListInt64(string name, List<long> values)
             : base(ConstantTypes.EnumDataValueType.I64, name, values)
         { }
-        public DataValueListInt64(string name, long[] values)
+        public DataValueListInt64(string name, params long[] values)
             : base(ConstantTypes.EnumDataValueType.I64, name, values)
         { }
 

@@ -14,7 +14,7 @@ namespace UniversalDataV4.Values
         public DataValueListString(string name, List<string> values)
             : base(ConstantTypes.EnumDataValueType.Str, name, values)
         { }
-        public DataValueListString(string name, string[] values)
+        public DataValueListString(string name, params string[] values)
             : base(ConstantTypes.EnumDataValueType.Str, name, values)
         { }
 

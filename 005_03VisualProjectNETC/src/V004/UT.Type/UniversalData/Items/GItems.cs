@@ -64,7 +64,6 @@ namespace UniversalDataV4.Items
 
         public void AddRange(T[] ts)
         {
-            items.Clear();
             items.AddRange(ts);
         }
 

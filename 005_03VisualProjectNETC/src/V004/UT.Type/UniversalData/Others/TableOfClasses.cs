@@ -5,7 +5,7 @@ using System.Windows;
 namespace UniversalDataV4.Others
 {
     using UniversalDataV4.Exceptions;
-    using UniversalDataV4.Constants.ConstantTypes;
+    using static UniversalDataV4.Constants.ConstantTypes;
     using UniversalDataV4.Values;
     using UniversalDataV4.ValuesGraphics;
     using UniversalDataV4.ValuesInfos;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UniversalDataV4.Items;
 using UniversalDataV4.Values;
 using UniversalDataV4.ValuesGraphics;
-using UniversalDataV4.Constants.ConstantTypes;
+using static UniversalDataV4.Constants.ConstantTypes;
 using System.Xml.Serialization;
 using UniversalDataV4.ValuesOthers;
 using UniversalDataV4.ValuesItems;

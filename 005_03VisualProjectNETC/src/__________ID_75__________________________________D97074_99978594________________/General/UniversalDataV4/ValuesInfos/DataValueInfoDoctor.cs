@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using UniversalDataV4.Constants.ConstantTypes;
+using static UniversalDataV4.Constants.ConstantTypes;
 using System.Xml.Serialization;
 
 namespace UniversalDataV4.ValuesInfos

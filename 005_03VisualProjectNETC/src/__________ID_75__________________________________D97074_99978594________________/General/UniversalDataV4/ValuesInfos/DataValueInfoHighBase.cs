@@ -1,4 +1,4 @@
-using UniversalDataV4.Constants.ConstantTypes;
+using static UniversalDataV4.Constants.ConstantTypes;
 using UniversalDataV4.InfGroups;
 using UniversalDataV4.Items;
 using System.Xml.Serialization;
@@ -63,13 +63,13 @@ namespace UniversalDataV4.ValuesInfos
                 {
                     return false;
                 }
-                return infoGroups.ChangeData;
+                return infoGroups.Change;
             }
             set
             {
                 if (infoGroups != null)
                 {
-                    infoGroups.ChangeData = value;
+                    infoGroups.Change = value;
                 }
             }
         }

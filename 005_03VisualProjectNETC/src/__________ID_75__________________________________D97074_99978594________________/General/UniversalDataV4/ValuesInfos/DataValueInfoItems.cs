@@ -3,7 +3,7 @@ using System.Linq;
 using UniversalDataV4.Values;
 using System.Xml.Serialization;
 using UniversalDataV4.Items;
-using UniversalDataV4.Constants.ConstantTypes;
+using static UniversalDataV4.Constants.ConstantTypes;
 
 namespace UniversalDataV4.ValuesInfos
 {

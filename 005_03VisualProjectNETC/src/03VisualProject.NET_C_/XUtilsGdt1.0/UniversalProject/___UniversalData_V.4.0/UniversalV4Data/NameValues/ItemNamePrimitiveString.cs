@@ -9,8 +9,9 @@ namespace UniversalDataV4.ValuesItems
         {
         }
 
-        public ItemNamePrimitiveString(string value) : base(value)
+        public ItemNamePrimitiveString(string value) : base()
         {
+            this.value = value;
         }
 
         public ItemNamePrimitiveString(string value, string name) : base(value, name)

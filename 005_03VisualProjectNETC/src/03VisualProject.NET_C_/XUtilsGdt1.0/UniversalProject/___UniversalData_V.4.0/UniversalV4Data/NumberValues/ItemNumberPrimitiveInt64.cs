@@ -9,8 +9,9 @@ namespace UniversalDataV4.ValuesItems
         {
         }
 
-        public ItemNumberPrimitiveInt64(long value) : base(value)
+        public ItemNumberPrimitiveInt64(long value) : base()
         {
+            this.value = value;
         }
 
         public ItemNumberPrimitiveInt64(long value, long number) : base(value, number)

@@ -1,5 +1,5 @@
 using System.Xml.Serialization;
-using UniversalDataV4.Constants.ConstantTypes;
+using static UniversalDataV4.Constants.ConstantTypes;
 using UniversalDataV4.Exceptions;
 using UniversalDataV4.Values;
 

@@ -14,7 +14,7 @@ namespace UniversalDataV4.Values
         public DataValueListBool(string name, List<bool> values)
             : base(ConstantTypes.EnumDataValueType.Bol, name, values)
         { }
-        public DataValueListBool(string name, bool[] values)
+        public DataValueListBool(string name, params bool[] values)
             : base(ConstantTypes.EnumDataValueType.Bol, name, values)
         { }
 

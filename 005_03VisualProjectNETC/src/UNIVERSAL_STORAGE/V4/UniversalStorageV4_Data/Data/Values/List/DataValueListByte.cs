@@ -14,7 +14,7 @@ namespace UniversalDataV4.Values
         public DataValueListByte(string name, List<byte> values)
             : base(ConstantTypes.EnumDataValueType.Byt, name, values)
         { }
-        public DataValueListByte(string name, byte[] values)
+        public DataValueListByte(string name, params byte[] values)
             : base(ConstantTypes.EnumDataValueType.Byt, name, values)
         { }
 

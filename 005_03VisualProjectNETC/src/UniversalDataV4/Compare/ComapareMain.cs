@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 
-using UniversalDataV3.Values;
+using UniversalDataV4.Values;
 
-namespace UniversalDataV3.Compare
+namespace UniversalDataV4.Compare
 {
     public class ComapareMain
     {

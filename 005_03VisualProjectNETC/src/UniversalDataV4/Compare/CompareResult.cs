@@ -1,4 +1,4 @@
-namespace UniversalDataV3.Compare
+namespace UniversalDataV4.Compare
 {
     public class CompareResult
     {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace UniversalDataV3.Comments
+namespace UniversalDataV4.Comments
 {
     public class CommentsMain 
     {

@@ -1,8 +1,8 @@
-using UniversalDataV3.Values;
+using UniversalDataV4.Values;
 
 using System.Collections.Generic;
 
-namespace UniversalDataV3.DataStore
+namespace UniversalDataV4.DataStore
 {
     public delegate void DelegateEventProgress(int item);
 

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Globalization;
 
-namespace UniversalDataV3.Convert
+namespace UniversalDataV4.Convert
 {
     ///////////////////////////////////////////////////////////////
 
@@ -112,13 +112,13 @@ namespace UniversalDataV3.Convert
             {
                 //float
                 var f = (float)(object)value;
-                return f.ToString("n", cultureInfoXmlSmall);
+                return f.ToString("R", cul);
             }
             else if (value is double)
             {
                 //double
                 var d = (double)(object)value;
-                return d.ToString("n", cultureInfoXmlSmall);
+                return d.ToString("R", cul);
             }
             else
             {
@@ -203,7 +203,7 @@ namespace UniversalDataV3.Convert
             //string format
             switch (stringFormat)
             {
-                case EnumStringFormat.XmlSmall: return timeSpan.TotalMilliseconds.ToString();
+                case EnumStringFormat.XmlSmall: return timeSpan.TotalMilliseconds.ToString(cul);
                 case EnumStringFormat.XmlLarge:
                 case EnumStringFormat.Info: return timeSpan.ToString("hh'h'mm'm'ss's'fff");
                 default: return timeSpan.ToString("hh'h'mm'm'ss's'fff");
@@ -224,10 +224,10 @@ namespace UniversalDataV3.Convert
             //string format
             switch (stringFormat)
             {
-                case EnumStringFormat.XmlSmall: return TimeSpan.FromMilliseconds(uint.Parse(valueStr));
+                case EnumStringFormat.XmlSmall: return TimeSpan.FromMilliseconds(double.Parse(valueStr, cul));
                 case EnumStringFormat.XmlLarge:
                 case EnumStringFormat.Info: return TimeSpan.ParseExact(valueStr, "hh'h'mm'm'ss's'fff", cul);
-                default: return default(TimeSpan);
+                default: return TimeSpan.ParseExact(valueStr, "hh'h'mm'm'ss's'fff", cul);
             }
         }
 
@@ -293,7 +293,7 @@ namespace UniversalDataV3.Convert
                 switch (stringFormat)
                 {
                     //in milliseconds
-                    case EnumStringFormat.XmlSmall: valueStr = (((TimeSpan)obj).TotalMilliseconds).ToString(); break;
+                    case EnumStringFormat.XmlSmall: valueStr = (((TimeSpan)obj).TotalMilliseconds).ToString(cul); break;
                     case EnumStringFormat.XmlLarge:
                     case EnumStringFormat.Info: valueStr = ((TimeSpan)obj).ToString("hh'h'mm'm'ss's'fff"); break;
                     default: valueStr = ((TimeSpan)obj).ToString("hh'h'mm'm'ss's'fff"); break;
@@ -312,11 +312,11 @@ namespace UniversalDataV3.Convert
                 //float and double
                 if (obj is float)
                 {
-                    valueStr = ((float)obj).ToString("n", cultureInfoXmlSmall);
+                    valueStr = ((float)obj).ToString("R", cul);
                 }
                 else if (obj is double)
                 {
-                    valueStr = ((double)obj).ToString("n", cultureInfoXmlSmall);
+                    valueStr = ((double)obj).ToString("R", cul);
                 }
                 else
                 {
@@ -368,11 +368,11 @@ namespace UniversalDataV3.Convert
                 switch (stringFormat)
                 {
                     case EnumStringFormat.XmlSmall:
-                        obj = TimeSpan.FromMilliseconds(uint.Parse(valueStr));
+                        obj = TimeSpan.FromMilliseconds(double.Parse(valueStr, cul));
                         break;
                     case EnumStringFormat.XmlLarge:
                     case EnumStringFormat.Info: obj = TimeSpan.ParseExact(valueStr, "hh'h'mm'm'ss's'fff", cul); break;
-                    default: obj = default(TimeSpan); break;
+                    default: obj = TimeSpan.ParseExact(valueStr, "hh'h'mm'm'ss's'fff", cul); break;
                 }
             }
             else if (inf.type == typeof(DateTime))
@@ -402,6 +402,8 @@ namespace UniversalDataV3.Convert
             Full = 0,
             /// <summary>values only</summary>
             Values,
+            /// <summary>name (or time) and values</summary>
+            NameAndValue,
         }
 
         /// <summary>convert to string</summary>
@@ -421,7 +423,7 @@ namespace UniversalDataV3.Convert
 
             sb.Append("(");
             //time
-            if (outType == EnumOutType.Full)
+            if (outType == EnumOutType.Full || outType == EnumOutType.NameAndValue)
             {
                 try
                 {
@@ -541,6 +543,8 @@ namespace UniversalDataV3.Convert
             XmlSmall,
             /// <summary>info</summary>
             Info,
+            /// <summary>data to convert: culture independent, full precision (list values in xml)</summary>
+            DTC,
         }
 
         #endregion

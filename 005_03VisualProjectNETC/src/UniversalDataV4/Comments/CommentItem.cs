@@ -2,7 +2,7 @@ using System.Xml.Serialization;
 using System;
 using System.Text;
 
-namespace UniversalDataV3.Comments
+namespace UniversalDataV4.Comments
 {
     public class CommentItem
     {

@@ -1,6 +1,6 @@
 using System;
 
-namespace UniversalDataV3.Compare
+namespace UniversalDataV4.Compare
 {
     public class ExceptionCompare : Exception
     {
