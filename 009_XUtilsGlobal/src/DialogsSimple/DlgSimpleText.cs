@@ -8,7 +8,7 @@ namespace EvtaDor.DialogsSimple
   {
     private DlgSimpleEmpty dlgSimpleEmpty = new DlgSimpleEmpty();
 
-    public enum EnumButtons { None = 0, Yes = 1, No = 2, YesNo = 3 } 
+    public enum EnumButtons { None = 0, Yes = 1, No = 2, YesNo = 3, Ok = 4, Cancel = 8, YesNoCancel = 11 } 
 
     public Window Owner { get; set; }
     public string TextDailog { get; set; }
@@ -51,6 +51,20 @@ namespace EvtaDor.DialogsSimple
           this.CreateButton(gridButtons, 1, "Ano", () =>
           {
             Result = EnumButtons.Yes;
+            dlgSimpleEmpty.DialogResult = true;
+            dlgSimpleEmpty.Close();
+          });
+        if (Buttons.HasFlag(EnumButtons.Cancel))
+          this.CreateButton(gridButtons, 2, "Storno", () =>
+          {
+            Result = EnumButtons.Cancel;
+            dlgSimpleEmpty.DialogResult = true;
+            dlgSimpleEmpty.Close();
+          });
+        if (Buttons.HasFlag(EnumButtons.Ok))
+          this.CreateButton(gridButtons, 3, "OK", () =>
+          {
+            Result = EnumButtons.Ok;
             dlgSimpleEmpty.DialogResult = true;
             dlgSimpleEmpty.Close();
           });

@@ -10,7 +10,6 @@ namespace EvtaDor.Security
 
     using XUtils;
     using XUtils.Controls;
-    using XUtils.Domain;
     using XUtils.Graphics;
     using EvtaDor.Infos;
 
@@ -117,7 +116,7 @@ namespace EvtaDor.Security
                 this.lActivationError.Content   = "Chyba: " + psw_err.Name;
             }
 
-            this.lActivationStatus.Foreground = SolidColorBrushes.GetByColor((AppActivationUtils.ActivationState == AppActivationUtils.EnumActivationState.DoneActive) ? Colors.Green : Colors.Red);
+            this.lActivationStatus.Foreground = XUtils.Graphics.Brushes.GetSolidColorBrush((AppActivationUtils.ActivationState == AppActivationUtils.EnumActivationState.DoneActive) ? Colors.Green : Colors.Red);
 
             this.lUserTypeInfo.Content      = AttributesUtils.GetDescriptionAttribute(InfoUserStatic.Info.UserType).Name;
             this.lTimeValidInfo.Content     = (!InfoUserStatic.Info.TimeValid.HasValue) ? "(Neomezeno)" : InfoUserStatic.Info.TimeValid.Value.ToString("dd'(den) 'MM'(měsíc)' yyyy'(rok)'");

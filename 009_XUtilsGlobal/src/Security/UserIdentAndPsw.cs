@@ -6,7 +6,6 @@ namespace EvtaDor.Security
 
     using XUtils;
     using XUtils.Controls;
-    using XUtils.Domain;
     using EvtaDor.Infos;
 
     using System.Text;
@@ -272,11 +271,11 @@ namespace EvtaDor.Security
 
                 builder.Append(appInfoItems.Base.Language);
 
-                builder.Append(InfoUserStatic.Info.TargetArea);
-                builder.Append(InfoUserStatic.Info.TargetLocation);
+                builder.Append(userInfoItems.TargetArea);
+                builder.Append(userInfoItems.TargetLocation);
 
-                builder.Append(InfoUserStatic.Info.Ident);
-                builder.Append(InfoUserStatic.Info.Psw.Substring(0, 7));
+                builder.Append(userInfoItems.Ident);
+                builder.Append(userInfoItems.Psw.Substring(0, 7));
 
                 // Crc
                 var values = HashAndSignatureStatic.CreateHashHMACSHA256AsBytes(keySign, builder.ToString());

@@ -2,7 +2,6 @@ namespace EvtaDor.Security
 {
     using XUtils;
     using XUtils.Controls;
-    using XUtils.Domain;
     using EvtaDor.Infos;
 
     public class UserValidationUtils

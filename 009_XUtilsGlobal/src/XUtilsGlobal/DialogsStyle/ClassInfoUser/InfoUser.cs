@@ -3,7 +3,7 @@ using System.Xml.Serialization;
 using XUtils.Controls;
 using XUtils.Delegates;
 using XUtils.Enums;
-using EvtaDor.Security.UserIdentAndPsw;
+using static EvtaDor.Security.UserIdentAndPsw;
 
 namespace EvtaDor.Infos
 {

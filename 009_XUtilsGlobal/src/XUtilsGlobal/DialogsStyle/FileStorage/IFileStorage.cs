@@ -1,9 +1,7 @@
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
-using XUtils.Converts;
 using EvtaDor.Security;
-using XUtils.Strings;
 
 namespace EvtaDor.FileStorage
 {

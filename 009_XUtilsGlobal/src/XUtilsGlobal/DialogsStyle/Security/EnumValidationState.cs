@@ -4,6 +4,7 @@ namespace EvtaDor.Security
 {
     public enum EnumValidationState
     {
+        [Description(Name = "...")]
         None,
         [Description(Name = "Error(Internet1)")]
         ErrValWWW,
@@ -21,7 +22,7 @@ namespace EvtaDor.Security
         ErrSrvAction,
         [Description(Name = "Server(InPodpis)")]
         ErrSrvXmlInSign,
-        [Description(Name = "Server(InPodpis)")]
+        [Description(Name = "Server(InObsah)")]
         ErrSrvXmlInContent,
         [Description(Name = "Server(InStatus)")]
         ErrSrvXmlInState,

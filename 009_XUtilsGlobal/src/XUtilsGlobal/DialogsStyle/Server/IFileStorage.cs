@@ -5,10 +5,10 @@ namespace EvtaDor.Server
     public interface IFileStorage
     {
 
-        Task<string> ActionSpecial(HttpServeDirAndFileUtils.EnumServerAction action);
+        Task<string> ActionSpecial(EvtaDor.FileStorage.EnumServerAction action);
 
         Task<int> StoreFileAsText(string path, string name, string data,
-            bool apend = false, HttpServeDirAndFileUtils.EnumOtherParams paramsOthers = HttpServeDirAndFileUtils.EnumOtherParams.None);
+            bool apend = false, EvtaDor.FileStorage.EnumOtherParams paramsOthers = EvtaDor.FileStorage.EnumOtherParams.None);
 
     }
 }

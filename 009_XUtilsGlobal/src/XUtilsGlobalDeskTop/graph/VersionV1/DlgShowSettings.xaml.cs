@@ -1,15 +1,15 @@
-using System.Collections.ObjectModel;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
 
-namespace EvtaDor.Graph.VersionV1
+namespace EvtaDor.Graph.VersionV2
 {
     /// <summary>
     /// Interaction logic for DlgShowSettings.xaml
     /// </summary>
-    public partial class DlgShowSet : Window
+    public partial class GraphSimpleSettings : Window
     {
-        public DlgShowSet()
+        public GraphSimpleSettings()
         {
             InitializeComponent();
         }
@@ -20,15 +20,17 @@ namespace EvtaDor.Graph.VersionV1
             grid.CanUserAddRows = false;
         }
 
-        public void Init(ObservableCollection<UtilsSimpleGraphItem> items)
+        public void Init(List<GraphSimpleItem> items)
         {
+            grid.ItemsSource = null;
             grid.ItemsSource = items;
         }
 
         private void WindowOnClosing(object sender, CancelEventArgs e)
         {
+            if (GraphSimpleUtils.closeTotal)
+                return;
             Visibility = Visibility.Hidden;
-            UtilsSimpleGraph.dlgShowSetVisible = false;
             e.Cancel = true;
         }
     }

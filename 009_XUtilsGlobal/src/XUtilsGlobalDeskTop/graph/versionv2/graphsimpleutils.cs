@@ -154,7 +154,7 @@ namespace EvtaDor.Graph.VersionV2
                 if (owner != null)
                 {
                     ownerInt = owner;
-                    Others.Utils01.SetOwner(dlgGraph, owner);
+                    XUtils.Others.Utils01.SetOwner(dlgGraph, owner);
                 }
 
                 dlgGraph.Show();
@@ -252,7 +252,7 @@ namespace EvtaDor.Graph.VersionV2
                 if (owner != null)
                 {
                     ownerInt = owner;
-                    Others.Utils01.SetOwner(dlgGraph, owner);
+                    XUtils.Others.Utils01.SetOwner(dlgGraph, owner);
                 }
 
                 dlgGraph.Show();

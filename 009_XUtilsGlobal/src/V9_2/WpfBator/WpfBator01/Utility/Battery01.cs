@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Media;  // Color
-using EvtaDor.Graphics;
 
 namespace EvtaDor.Battery {
     public class Battery01 {
@@ -47,7 +46,7 @@ namespace EvtaDor.Battery {
 
             controlBattery.Dispatcher.Invoke(() => {
                                                      if (stateLast != stateBatActual) {    // update status
-                                                         controlBattery.rBatteryColor.Fill = EvtaDor.Graphics.Brushes.GetSolidColorBrush(batColors[(int)stateBatActual]);
+                                                         controlBattery.rBatteryColor.Fill = XUtils.Graphics.Brushes.GetSolidColorBrush(batColors[(int)stateBatActual]);
                                                          stateLast = stateBatActual;
                                                      }
                                                      controlBattery.tbBatteryText.Text  = batteryText;

@@ -110,7 +110,7 @@ namespace EvtaDor.Attributes {
                     fi.SetValue(anything, sb.ToString());
                 }
                 if (fa.AfterSkip > 0) {
-                    for (int ind = 0; ind < fa.AfterSkip; ind++) binaryReader.Read();
+                    for (int ind = 0; ind < fa.AfterSkip; ind++) binaryReader.ReadByte();
                 }
             } // foreach fi
         } // StreamViaStruct

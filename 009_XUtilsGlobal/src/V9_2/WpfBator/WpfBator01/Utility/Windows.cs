@@ -48,7 +48,7 @@ namespace EvtaDor.Windows {
     } // class
 
     public class PrintFileClipboard {
-        public enum EnumTarget : uint { ToFile = 1, ToClipboard = 2, ToMask = 0xFF, AsImage = 0x100, AsFilePng = 0x200 }
+        public enum EnumTarget : uint { ToFile = 1, ToClipboard = 2, ToMask = 0xFF, AsImage = 0x100, AsFilePng = 0x200, TargetClipboard = ToClipboard | AsImage, TargetFileAndClipboard = ToFile | ToClipboard }
 
         public static String LastDir { get; set; } = string.Empty;
 
@@ -58,7 +58,7 @@ namespace EvtaDor.Windows {
             h0 = element.ActualHeight;
 
             SaveFileDialog sfd = null;
-            if ((param & EnumTarget.ToMask) == EnumTarget.ToFile) {
+            if ((param & EnumTarget.ToFile) == EnumTarget.ToFile) {
                 if (string.IsNullOrWhiteSpace(fileName)) fileName = "Obrazek";  // default name
                 sfd = new SaveFileDialog();
                 sfd.FileName = fileName;
@@ -91,10 +91,10 @@ namespace EvtaDor.Windows {
 
             var bitmap = new RenderTargetBitmap((int)(w0 * scale), (int)(h0 * scale), 96, 96, PixelFormats.Default);
             bitmap.Render(element);
-            if ((param & EnumTarget.ToMask) == EnumTarget.ToClipboard && (param & EnumTarget.AsImage) == EnumTarget.AsImage) {
+            if ((param & EnumTarget.ToClipboard) == EnumTarget.ToClipboard && (param & EnumTarget.AsImage) == EnumTarget.AsImage) {
                 Clipboard.SetImage(bitmap); 
             } 
-            if ((param & EnumTarget.ToMask) == EnumTarget.ToFile) {
+            if ((param & EnumTarget.ToFile) == EnumTarget.ToFile) {
 
                 BitmapEncoder bitmapEncoder = new PngBitmapEncoder(); 
                 bitmapEncoder.Frames.Add(BitmapFrame.Create(bitmap));
@@ -102,8 +102,8 @@ namespace EvtaDor.Windows {
                     bitmapEncoder.Save(fileStream);
                 }
 
-                if ((param & EnumTarget.ToMask) == EnumTarget.ToClipboard) {
-                    Others.Clipboard.StoreFile(fileName);
+                if ((param & EnumTarget.ToClipboard) == EnumTarget.ToClipboard) {
+                    XUtils.Others.Clipboard.StoreFile(sfd.FileName);
                 }
 
             }

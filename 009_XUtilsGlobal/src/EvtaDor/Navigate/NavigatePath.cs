@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace EvtaDor.Navigate
 {
-    class NavigatePath
+    public class NavigatePath
     {
         string dirPath = String.Empty;
 
