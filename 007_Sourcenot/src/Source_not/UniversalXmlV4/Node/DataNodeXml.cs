@@ -52,14 +52,14 @@ namespace UniversalXmlV4.Node
                 }
             }
             dataValue = dataValueIn;
-            if ((saveNow) && (dataValue.DataType != EnumDataType.DataValueExtRoot))
+            if ((saveNow) && (dataValue.DataType != EnumDataValueType.Root))
                 iDataStore.ValueToXml(dirNameIn, 0xFFFF, dataValue, false);
         }
-        public override DataValueExtBase Value { get => (dataValue == null) ? dataValue = iDataStore.Load(dirName, false) : dataValue; set { dataValue = value; } }
+        public override DataValueExtBase Value { get => (dataValue == null) ? dataValue = iDataStore.Load(dirName, fileName, false) : dataValue; set { dataValue = value; } }
         public override uint ChildrenCount()
         {
             string dirItems = dirName;
-            if ((dataValue != null) && (dataValue.DataType != EnumDataType.DataValueExtRoot))
+            if ((dataValue != null) && (dataValue.DataType != EnumDataValueType.Root))
                 dirItems = Path.Combine(dirName, "Items");
             chidrenCount = 0;
             chidrenNumberMax = 0;
@@ -83,19 +83,19 @@ namespace UniversalXmlV4.Node
         }
         public override DataNodeBase[] GetChildren()
         {
-            if ((dataValue != null) && (dataValue.DataType != EnumDataType.DataValueExtRoot))
+            if ((dataValue != null) && (dataValue.DataType != EnumDataValueType.Root))
                 return GetChildren(Path.Combine(dirName, "Items"));
             return GetChildren(dirName);
         }
         public override DataNodeBase AddChild(DataValueExtBase dataValueChild, ushort index = 0)
         {
-            if ((dataValue != null) && (dataValue.DataType != EnumDataType.DataValueExtRoot))
+            if ((dataValue != null) && (dataValue.DataType != EnumDataValueType.Root))
                 return IntAddChild(Path.Combine(dirName, "Items"), dataValueChild, index);
             return IntAddChild(dirName, dataValueChild, index);
         }
         public override DataNodeBase AddChild(DataValueExtBase dataValueChild, EnumAddChildType typeIn, ushort index = 0)
         {
-            if ((dataValue != null) && (dataValue.DataType != EnumDataType.DataValueExtRoot))
+            if ((dataValue != null) && (dataValue.DataType != EnumDataValueType.Root))
                 return IntAddChild(Path.Combine(dirName, "Items"), dataValueChild, typeIn, index);
             return IntAddChild(dirName, dataValueChild, typeIn, index);
         }
@@ -106,10 +106,11 @@ namespace UniversalXmlV4.Node
         public override void RemoveChild(DataNodeBase dataValueChild)
         {
             DataNodeXmlBase dataNode = (DataNodeXmlBase)dataValueChild;
-            if (string.IsNullOrEmpty(dataNode.FileName))
+            if (string.IsNullOrEmpty(dataNode.FileName) || dataNode.FileName == "Value")
                 Directory.Delete(((DataNodeXmlBase)dataValueChild).DirName, true);
             else
-                File.Delete(Path.Combine(dataNode.DirName, dataNode.FileName));
+                foreach (string file in Directory.GetFiles(dataNode.DirName, dataNode.FileName + ".*"))
+                    File.Delete(file);
         }
         public override void Save()
         {
@@ -120,7 +121,7 @@ namespace UniversalXmlV4.Node
         public override void Load()
         {
             if (!Directory.Exists(dirName)) return;
-            dataValue = iDataStore.Load(dirName, true);
+            dataValue = iDataStore.Load(dirName, fileName, true);
         }
         public override void Update()
         {

@@ -50,7 +50,7 @@ namespace UniversalXmlV4.Node
         }
         protected DataNode.DataNodeBase IntAddChild(string directory, DataValue.DataValueExtBase dataValueChild, ushort index = 0)
         {
-            return IntAddChild(directory, dataValueChild, EnumAddChildType.Normal, index);
+            return IntAddChild(directory, dataValueChild, EnumAddChildType.None, index);
         }
         protected DataNode.DataNodeBase IntAddChild(string directory, DataValue.DataValueExtBase dataValueChild, EnumAddChildType typeIn, ushort index = 0)
         {
@@ -62,7 +62,7 @@ namespace UniversalXmlV4.Node
             if (index == 0) chidrenNumberMax++;
             else ChildrenCount();
             DataNodeXml child = null;
-            if ((typeIn & EnumAddChildType.PhysicalOnly) == 0)
+            if ((typeIn & EnumAddChildType.WithoutNode) == 0)
             {
                 child = new DataNodeXml(Path.GetDirectoryName(fileName), Path.GetFileNameWithoutExtension(fileName));
                 child.Value = dataValueChild;

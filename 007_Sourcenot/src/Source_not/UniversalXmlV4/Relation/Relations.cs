@@ -21,9 +21,10 @@ namespace UniversalXmlV4.Relation
             string relationDirName = Path.Combine(directory, "Relations");
             if (!Directory.Exists(relationDirName))
                 Directory.CreateDirectory(relationDirName);
-            foreach (DataRelations.Relation relation in relations.All)
-                for (int item = 0; item < relations.All.Length; item++)
-                    ToXmlRelation(relationDirName, item, relations.All[item]);
+            foreach (string fileName in Directory.GetFiles(relationDirName, "V???????.xml"))
+                File.Delete(fileName);
+            for (int item = 0; item < relations.All.Length; item++)
+                ToXmlRelation(relationDirName, item, relations.All[item]);
         }
         private static void ToXmlRelation(string directory, int item, DataRelations.Relation relation)
         {
@@ -68,7 +69,9 @@ namespace UniversalXmlV4.Relation
             if (!Directory.Exists(Path.Combine(directory, "Relations")))
                 return null;
             var relations = new System.Collections.Generic.List<DataRelations.Relation>();
-            foreach (string fileName in Directory.GetFiles(Path.Combine(directory, "Relations")))
+            string[] fileNames = Directory.GetFiles(Path.Combine(directory, "Relations"));
+            Array.Sort(fileNames);
+            foreach (string fileName in fileNames)
                 relations.Add(FromXmlRelation(fileName));
             return relations.ToArray();
         }
@@ -85,31 +88,39 @@ namespace UniversalXmlV4.Relation
                 relation.Name = xtr.ReadElementContentAsString();
                 xtr.ReadStartElement();
                 relation.DateTimeFrom = DateTime.ParseExact(xtr.ReadElementContentAsString(), "yyyy'y'MM'm'dd'd' HH'h'mm'm'ss's'fff", null);
+                bool pathItemsEmpty = xtr.IsEmptyElement;
                 xtr.ReadStartElement();
-                do
+                if (!pathItemsEmpty)
                 {
-                    DataRelations.PathItem pathItem = new DataRelations.PathItem
+                    do
                     {
-                        type = (DataConstants.ConstantTypes.EnumDataValueType)Enum.Parse(typeof(DataConstants.ConstantTypes.EnumDataValueType), xtr.GetAttribute(typeTag)),
-                        name = xtr.GetAttribute(nameTag)
-                    };
-                    relation.AddPathItemsFrom(pathItem, false);
-                } while (xtr.ReadToNextSibling(pathItemTag));
-                xtr.ReadEndElement();
+                        DataRelations.PathItem pathItem = new DataRelations.PathItem
+                        {
+                            type = (DataConstants.ConstantTypes.EnumDataValueType)Enum.Parse(typeof(DataConstants.ConstantTypes.EnumDataValueType), xtr.GetAttribute(typeTag)),
+                            name = xtr.GetAttribute(nameTag)
+                        };
+                        relation.AddPathItemsFrom(pathItem, false);
+                    } while (xtr.ReadToNextSibling(pathItemTag));
+                    xtr.ReadEndElement();
+                }
                 xtr.ReadEndElement();
                 xtr.ReadStartElement();
                 relation.DateTimeTo = DateTime.ParseExact(xtr.ReadElementContentAsString(), "yyyy'y'MM'm'dd'd' HH'h'mm'm'ss's'fff", null);
+                pathItemsEmpty = xtr.IsEmptyElement;
                 xtr.ReadStartElement();
-                do
+                if (!pathItemsEmpty)
                 {
-                    DataRelations.PathItem pathItem = new DataRelations.PathItem
+                    do
                     {
-                        type = (DataConstants.ConstantTypes.EnumDataValueType)Enum.Parse(typeof(DataConstants.ConstantTypes.EnumDataValueType), xtr.GetAttribute(typeTag)),
-                        name = xtr.GetAttribute(nameTag)
-                    };
-                    relation.AddPathItemsTo(pathItem, false);
-                } while (xtr.ReadToNextSibling(pathItemTag));
-                xtr.ReadEndElement();
+                        DataRelations.PathItem pathItem = new DataRelations.PathItem
+                        {
+                            type = (DataConstants.ConstantTypes.EnumDataValueType)Enum.Parse(typeof(DataConstants.ConstantTypes.EnumDataValueType), xtr.GetAttribute(typeTag)),
+                            name = xtr.GetAttribute(nameTag)
+                        };
+                        relation.AddPathItemsTo(pathItem, false);
+                    } while (xtr.ReadToNextSibling(pathItemTag));
+                    xtr.ReadEndElement();
+                }
                 xtr.ReadEndElement();
                 xtr.ReadEndElement();
             }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml;
-using UniversalDataV4.Constants.ConstantTypes;
+using static UniversalDataV4.Constants.ConstantTypes;
 using UniversalDataV4.DataStore;
 using UniversalDataV4.InfGroups;
 using UniversalDataV4.Node;
@@ -129,6 +129,7 @@ namespace UniversalXmlV4.Main
             stopRequest = false;
             ValueToXml(directory, fileName, dataValueBase, false);
             delegateEventProgress?.Invoke(Int32.MaxValue);
+            storeType = EnumStoreType.Store; // AddChild after an update stores the new node whole
         }
 
         /// <summary>
@@ -141,6 +142,7 @@ namespace UniversalXmlV4.Main
             stopRequest = false;
             ValueToXml(directory, 0xFFFF, dataValueBase, false);
             delegateEventProgress?.Invoke(Int32.MaxValue);
+            storeType = EnumStoreType.Store; // AddChild after an update stores the new node whole
         }
 
         /// <summary>
@@ -153,6 +155,7 @@ namespace UniversalXmlV4.Main
             stopRequest = false;
             ValuesToXml(directory, string.Empty, dataValueBases);
             delegateEventProgress?.Invoke(Int32.MaxValue);
+            storeType = EnumStoreType.Store; // AddChild after an update stores the new node whole
         }
 
         private enum EnumStoreType
@@ -277,7 +280,7 @@ namespace UniversalXmlV4.Main
                     xmlTextReader.MoveToFirstAttribute();
                     string userId = xmlTextReader.GetAttribute("UsrId", "");
                     if (userId == null)userId = string.Empty;
-                    if (enumDataValueType != EnumDataValueType.Universal)
+                    if (enumDataValueType != EnumDataValueType.ItmsUni)
                     {
                         dataValue = TableOfClasses.GetInstance(enumDataValueType, userId);
                         if (dataValue == null) // variant with no UsrId attr
@@ -300,7 +303,7 @@ namespace UniversalXmlV4.Main
                     dataValue.DataValueType = enumDataValueType;
                     dataValue.UserIdent = userId;
                     DataValueBaseXml.FromXml(xmlTextReader, dataValue);
-                    if ((dataValue.DataValueType & EnumDataValueType.MaskItems) != 0) // MaskItems - When items as Array
+                    if ((dataValue.DataValueType & EnumDataValueType.Inf) != 0) // MaskItems - When items as Array
                     {
                         DataValueInfoHighBase dataValueInfoHigh = (DataValueInfoHighBase) dataValue;
                         #region Load InfoGroups
@@ -321,7 +324,7 @@ namespace UniversalXmlV4.Main
                         #region Relations
                         if (all)
                         {
-                            Relation[] relations = Relations.FromXml(directory);
+                            UniversalDataV4.Relations.Relation[] relations = UniversalXmlV4.Relation.Relations.FromXml(directory);
                             if (relations != null && relations.Length > 0)
                                 dataValueInfoHigh.Relations.All = relations;
                         }
@@ -331,28 +334,28 @@ namespace UniversalXmlV4.Main
                     {
                         #region Fill
                         if (dataValue.ValueNames != null) DataValueDefaultXml.FromXml(xmlTextReader, dataValue);
-                        switch (dataValue.DataValueType & (EnumDataValueType) MaskCode.VarTypMask)
+                        switch (dataValue.DataValueType & EnumDataValueType.DataTypeMask)
                         {
-                            case EnumDataValueType.FieldByte:
+                            case EnumDataValueType.Fld:
                                 DataValueFieldBase dataValueFieldBase = (DataValueFieldBase) dataValue;
                                 DataValueFieldXml.FromXml(xmlTextReader, dataValueFieldBase);
                                 DataValueFieldXml.DataFrom(directory, fileName, xmlTextReader, dataValueFieldBase);
                                 break;
-                            case EnumDataValueType.List:
+                            case EnumDataValueType.Lst:
                                 DataValueListBase dataValueListBase = (DataValueListBase) dataValue;
                                 DataValueListXml.FromXml(xmlTextReader, dataValueListBase);
                                 DataValueListXml.DataFrom(directory, fileName, xmlTextReader, dataValueListBase);
                                 break;
-                            case EnumDataValueType.ListTimestamp:
-                            case EnumDataValueType.ListTimespan:
-                            case EnumDataValueType.ListDateOffset:
-                            case EnumDataValueType.ListDate:
-                            case EnumDataValueType.ListTimeOffset:
-                            case EnumDataValueType.ListTime:
-                            case EnumDataValueType.ListDateTime:
+                            case EnumDataValueType.ItmsTmsPrm:
+                            case EnumDataValueType.ItmsTmsPnt2D:
+                            case EnumDataValueType.ItmsTmsPnt3D:
+                            case EnumDataValueType.ItmsNamPrm:
+                            case EnumDataValueType.ItmsNumPrm:
+                            case EnumDataValueType.ItmsNumPnt3D:
+                            case EnumDataValueType.ItmsNumFld:
                                 DataValueListITimeValuesXml.FromXml(xmlTextReader, (DataValueItemsAnyValueBase) dataValue);
                                 break;
-                            case EnumDataValueType.Matrix2DByte:
+                            case EnumDataValueType.Mat2D:
                                 DataValueMatrix2DBase dataValueMatrixBase = (DataValueMatrix2DBase) dataValue;
                                 DataValueMatrixXml.FromXml(xmlTextReader, dataValueMatrixBase);
                                 DataValueMatrixXml.DataFrom(directory, fileName, xmlTextReader, dataValueMatrixBase);
@@ -367,11 +370,11 @@ namespace UniversalXmlV4.Main
                                 DataValueBitmapImageXml.FromXml(xmlTextReader, dataValueBitmapImage);
                                 DataValueBitmapImageXml.DataFrom(directory, fileName, xmlTextReader, dataValueBitmapImage);
                                 break;
-                            case EnumDataValueType.DrawingImage:
+                            case EnumDataValueType.Graphics:
                                 DataValueGraphicsBase dataValueXamlBase = (DataValueGraphicsBase) dataValue;
                                 DataValueGraphicsXml.FromXml(xmlTextReader, dataValueXamlBase);
                                 break;
-                            case EnumDataValueType.Universal:
+                            case EnumDataValueType.ItmsUni:
                                 DataValuesNumberUniXml.FromXml(xmlTextReader, (DataValueItemsUniBase) dataValue);
                                 break;
                         } 
@@ -406,6 +409,13 @@ namespace UniversalXmlV4.Main
                 if (!Directory.Exists(directory))
                     Directory.CreateDirectory(directory);
             }
+            if (storeType == EnumStoreType.Store) // stored again whole, old items away
+            {
+                foreach (string entry in Directory.GetFiles(directory, "V???????.*"))
+                    File.Delete(entry);
+                foreach (string entry in Directory.GetDirectories(directory, "V???????"))
+                    Directory.Delete(entry, true);
+            }
             for (ushort i = 0; i < dataValueExtBases.Length; i++)
             {
                 if (stopRequest) return;
@@ -418,7 +428,7 @@ namespace UniversalXmlV4.Main
             string valueName = "Value";
             if (item != 0xFFFF)
             {
-                if ((dataValueBase.DataValueType & EnumDataValueType.MaskItems) != 0)
+                if ((dataValueBase.DataValueType & EnumDataValueType.Inf) != 0)
                 {
                     directory = Path.Combine(directory, $"V{item:D7}");
                     Directory.CreateDirectory(directory);
@@ -446,7 +456,7 @@ namespace UniversalXmlV4.Main
                     xmlTextWriter.WriteAttributeString("UsrId", dataValueBase.UserIdent);
                 DataValueBaseXml.ToXml(xmlTextWriter, dataValueBase);
             }
-            if ((dataValueBase.DataValueType & EnumDataValueType.MaskItems)!=0) // if items as Array
+            if ((dataValueBase.DataValueType & EnumDataValueType.Inf)!=0) // if items as Array
             {
                 DataValueInfoHighBase dataValueInfoHigh = (DataValueInfoHighBase) dataValueBase;
 
@@ -457,7 +467,7 @@ namespace UniversalXmlV4.Main
 
                 #region Relations
                 if (dataValueInfoHigh.IsRelations)
-                    Relations.ToXml(directory, dataValueInfoHigh.Relations);
+                    UniversalXmlV4.Relation.Relations.ToXml(directory, dataValueInfoHigh.Relations);
                 #endregion
 
                 #region Items
@@ -469,26 +479,26 @@ namespace UniversalXmlV4.Main
                 #region Fill
                 if (dataValueBase.ValueNames != null)
                     DataValueDefaultXml.ToXml(xmlTextWriter, dataValueBase);
-                switch (dataValueBase.DataValueType & (EnumDataValueType) MaskCode.VarTypMask)
+                switch (dataValueBase.DataValueType & EnumDataValueType.DataTypeMask)
                 {
-                    case EnumDataValueType.FieldByte:
+                    case EnumDataValueType.Fld:
                         DataValueFieldXml.ToXml(xmlTextWriter, (DataValueFieldBase) dataValueBase);
                         DataValueFieldXml.DataTo(directory, valueName, xmlTextWriter, (DataValueFieldBase)dataValueBase, storeValuesType);
                         break;
-                    case EnumDataValueType.List:
+                    case EnumDataValueType.Lst:
                         DataValueListXml.ToXml(xmlTextWriter, (DataValueListBase) dataValueBase);
                         DataValueListXml.DataTo(directory, valueName, xmlTextWriter, (DataValueListBase) dataValueBase, storeValuesType);
                         break;
-                    case EnumDataValueType.ListTimestamp:
-                    case EnumDataValueType.ListTimespan:
-                    case EnumDataValueType.ListDateOffset:
-                    case EnumDataValueType.ListDate:
-                    case EnumDataValueType.ListTimeOffset:
-                    case EnumDataValueType.ListTime:
-                    case EnumDataValueType.ListDateTime:
+                    case EnumDataValueType.ItmsTmsPrm:
+                    case EnumDataValueType.ItmsTmsPnt2D:
+                    case EnumDataValueType.ItmsTmsPnt3D:
+                    case EnumDataValueType.ItmsNamPrm:
+                    case EnumDataValueType.ItmsNumPrm:
+                    case EnumDataValueType.ItmsNumPnt3D:
+                    case EnumDataValueType.ItmsNumFld:
                         DataValueListITimeValuesXml.ToXml(xmlTextWriter,(DataValueItemsAnyValueBase) dataValueBase);
                         break;
-                    case EnumDataValueType.Matrix2DByte:
+                    case EnumDataValueType.Mat2D:
                         DataValueMatrixXml.ToXml(xmlTextWriter, (DataValueMatrix2DBase) dataValueBase);
                         DataValueMatrixXml.DataTo(directory, valueName, xmlTextWriter, (DataValueMatrix2DBase) dataValueBase, storeValuesType);
                         break;
@@ -500,10 +510,10 @@ namespace UniversalXmlV4.Main
                         DataValueBitmapImageXml.ToXml(xmlTextWriter, (DataValueBitmapImage) dataValueBase);
                         DataValueBitmapImageXml.DataTo(directory, valueName, xmlTextWriter, (DataValueBitmapImage) dataValueBase, storeValuesType);
                         break;
-                    case EnumDataValueType.DrawingImage:
+                    case EnumDataValueType.Graphics:
                         DataValueGraphicsXml.ToXml(xmlTextWriter, (DataValueGraphicsBase) dataValueBase);
                         break;
-                    case EnumDataValueType.Universal:
+                    case EnumDataValueType.ItmsUni:
                         DataValuesNumberUniXml.ToXml(xmlTextWriter, (DataValueItemsUniBase) dataValueBase);
                         break;
                 } 

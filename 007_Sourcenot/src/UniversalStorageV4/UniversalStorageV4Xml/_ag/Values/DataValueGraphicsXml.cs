@@ -14,7 +14,7 @@ namespace UniversalXmlV4.Values
         */
         public static void ToXml(XmlTextWriter xtw, DataValueGraphicsBase dataValueGraphicsBase)
         {
-            if ((dataValueGraphicsBase.DataValueType & ConstantTypes.EnumDataValueType.GraphicsType) == ConstantTypes.EnumDataValueType.GroupLines)
+            if ((dataValueGraphicsBase.DataValueType & ConstantTypes.EnumDataValueType.ValueTypeMask) == ConstantTypes.EnumDataValueType.Lins)
             {
                 DataValueGraphicsLines dataValueGraphicsLines = (DataValueGraphicsLines)dataValueGraphicsBase;
 
@@ -36,7 +36,7 @@ namespace UniversalXmlV4.Values
         */
         public static void FromXml(XmlTextReader xtr, DataValueGraphicsBase dataValueGraphicsBase)
         {
-            if ((dataValueGraphicsBase.DataValueType & ConstantTypes.EnumDataValueType.GraphicsType) == ConstantTypes.EnumDataValueType.GroupLines)
+            if ((dataValueGraphicsBase.DataValueType & ConstantTypes.EnumDataValueType.ValueTypeMask) == ConstantTypes.EnumDataValueType.Lins)
             {
                 DataValueGraphicsLines dataValueGraphicsLines = (DataValueGraphicsLines)dataValueGraphicsBase;
 

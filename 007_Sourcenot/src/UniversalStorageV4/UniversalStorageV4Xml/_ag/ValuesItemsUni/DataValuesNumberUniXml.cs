@@ -132,14 +132,17 @@ namespace UniversalDataV4.ValuesItemsUni
                     if (dataValueItemsUniBase.ItemClassIndex == Constants.Constants.EnumIndexType.Number)
                     {
                         string sNumber = xtr.GetAttribute("N", String.Empty);
-                        ((ItemNumberUniBase)itemNumber).Number = Int32.Parse(sNumber);
+                        ((ItemNumberUniBase)itemNumber).Number = Int64.Parse(sNumber);
                     }
 
                     string[] @values = xtr.GetAttribute("V", String.Empty).Split(','); 
 
                     for (int i = 0; i < @values.Length; i++)
                     {
-                        ((Double[])itemNumber.Values)[i] = Double.Parse(@values[i], UniversalXmlV4.Constants.cultureInfoDefault);
+                        if (dataValueItemsUniBase.ItemValueType == Constants.Constants.EnumValueType.Int32)
+                            ((Int32[])itemNumber.Values)[i] = Int32.Parse(@values[i]);
+                        else
+                            ((Double[])itemNumber.Values)[i] = Double.Parse(@values[i], UniversalXmlV4.Constants.cultureInfoDefault);
                     }
                     dataValueItemsUniBase.AddValueUni(itemNumber);
 
