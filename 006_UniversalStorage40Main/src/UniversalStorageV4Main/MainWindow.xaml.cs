@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using UniversalStorageV4.Convert;
@@ -8,7 +9,7 @@ using UniversalStorageV4.Test;
 using System.Xml.Schema;
 using System.Windows.Media;
 using UniversalStorage.MatlabV1;
-using XUtils.DialogsForm;
+using EvtaDor.Navigate;
 using XUtils.Profile;
 
 namespace UniversalStorageV4.Main
@@ -54,9 +55,10 @@ namespace UniversalStorageV4.Main
 
       var dirProfile =  System.IO.Path.Combine(XUtils.DirsAndFiles.SpecialDirs.GetDirectory(XUtils.DirsAndFiles.SpecialDirs.EnumLocationType.AppData),"Setup");
       Profile.Init(this, dirProfile,null);
+      cbConverFrom.ItemsSource = cbConverTo.ItemsSource = System.IO.Directory.GetDirectories(System.IO.Path.GetDirectoryName(Profile.ProfileDir)).Select(System.IO.Path.GetFileName).ToArray();
 
       var myStorage = new StorageMain {MainWindow = this};
-      myStorage.PathSetup = dirProfile;
+      myStorage.PathSetup = Profile.ProfileDir;
       myStorage.Open();
       Init(myStorage, EnumLockItem.None);
     }

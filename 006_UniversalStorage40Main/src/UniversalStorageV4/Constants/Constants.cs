@@ -41,6 +41,10 @@ namespace UniversalStorageV4
             ItemMany = 0x01000000,
             ValueMany = 0x02000000,
 
+            // Levels as the viewer shows them (Visit and Measure hidden): 1 = patient, 2 = device.
+            LevelOne = PatientOne,
+            LevelTwo = DeviceOne,
+
             AllOne = Root | PatientOne | VisitOne | MeasureOne | DeviceOne | DataSetOne | DataListOne | ItemsOne | ValueOne,
             AllMany = Root | PatientMany | VisitMany | MeasureMany | DeviceMany | DataSetMany | DataListMany | ItemsMany | ValueMany,
             All = Root | AllOne | AllMany,

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 
-using EvtaDor.Collections;
 using EvtaDor.DialogsSimple;
 using XUtils.DirsAndFiles;
 using XUtils.Setup;
@@ -14,14 +13,12 @@ using XUtils.Xml;
 using XUtilsUniStore;
 
 using UniversalDataV4;
-using UniversalDataV4.Import;
 using UniversalDataV4.InfGroups;
 using UniversalDataV4.Items;
 using UniversalDataV4.Node;
 using UniversalDataV4.NodeLoadSaveUpdate;
 using UniversalDataV4.NodeMemory;
 using UniversalDataV4.ValuesInfos;
-using UniversalDataV4.ValuesLists;
 using UniversalDataV4.Values;
 using UniversalDataV4.Constants;
 
@@ -182,14 +179,14 @@ namespace UniversalStorageV4.Main
     {
       StorageDataValueInfo[] storageDataValueInfo = null;
       ViewerDetails.Owner = Owner;
-      if (!ViewerDetails.SelectItems(infoText, multiple ? Constants.EnumSelectLevelType.More : Constants.EnumSelectLevelType.DeviceOne , ref storageDataValueInfo))
+      if (!ViewerDetails.SelectItems(infoText, multiple ? Constants.EnumSelectLevelType.DeviceMany : Constants.EnumSelectLevelType.DeviceOne , ref storageDataValueInfo))
         return null;
 
       StorageDataValue storageDataValue = storageDataValueInfo[0].GetPathNodeType(DataNodeBase.EnumType.Patient);
       actualPatientStorageInfo = new StorageDataValueInfo(storageDataValue);
       try
       {
-        actualPatientDataValue = actualPatientStorageInfo.value.dataValue as DataValueInfoPatient;
+        actualPatientDataValue = (DataValueInfoPatient)actualPatientStorageInfo.value.dataValue;
       }
       catch
       {
@@ -233,7 +230,7 @@ namespace UniversalStorageV4.Main
 
     public DataNodeBase CreatePatient(string nameFirst, string nameLast, string ident, string nameDoctor)
     {
-      DataValueInfoPatient dataValueInfoPatient =  new DataValueInfoPatient("Patient")
+      DataValueInfoPatient dataValueInfoPatient =  new DataValueInfoPatient(nameFirst + " " + nameLast)
       {
         DateTime = DateTime.Now,
       };
@@ -312,7 +309,7 @@ namespace UniversalStorageV4.Main
       foreach (StorageDataValueInfo sDataValInfo in storageDataValueInfos)
       {
         if (sDataValInfo.value.dataNode.Value.IsInfoItem)
-          lsup.LoadSaveUpdate(LoadSaveUpdateProgress.EnumActionProcessed.LoadDataNode, 
+          lsup.LoadSaveUpdate(LoadSaveUpdateProgress.EnumActionProcessed.Load, 
             sDataValInfo.value.dataNode, headerText, sDataValInfo.value.dataValue.Name, sDataValInfo.value.dataNode.Items);
 
         sDataValInfo.value.dataValue = sDataValInfo.value.dataNode.Value;
@@ -344,7 +341,7 @@ namespace UniversalStorageV4.Main
       }
 
       DataNodeBase dataNodePatientVisit = dataNodePatient;
-      while (dataNodePatientVisit.Value.DataType != DataValue.EnumDataType.Visit) dataNodePatientVisit = dataNodePatientVisit.GetChildren()[0];
+      while (dataNodePatientVisit.Value.DataType != ConstantTypes.EnumDataValueType.HigMes) dataNodePatientVisit = dataNodePatientVisit.GetChildren()[0];
       DataNodeBase dataNodePatientVisitDevice = dataNodePatientVisit.CreateChild();
       dataNodePatientVisitDevice.Value = device;
       DataNodeMemory dataNodeMemory = new DataNodeMemory(device);
@@ -352,7 +349,7 @@ namespace UniversalStorageV4.Main
       Dlgs01.CommentToInfoItem(Owner, Utils01.EnumToWhat.Big, device, Dlgs01.EnumDlgToWhat.CommentSaveData);
 
       LoadSaveUpdateProgress lsup = new LoadSaveUpdateProgress() { Owner = Owner };
-      lsup.LoadSaveUpdate(LoadSaveUpdateProgress.EnumActionProcessed.SaveDataNode, 
+      lsup.LoadSaveUpdate(LoadSaveUpdateProgress.EnumActionProcessed.Save, 
         dataNodePatientVisitDevice, headerText, dataNodePatientVisitDevice.Value.Name, dataNodeMemory.Items);
 
       return true;
@@ -364,7 +361,7 @@ namespace UniversalStorageV4.Main
         headerText = "Aktualizace polozky / polozek";
 
       LoadSaveUpdateProgress lsup = new LoadSaveUpdateProgress() { Owner = Owner };
-      lsup.LoadSaveUpdate(LoadSaveUpdateProgress.EnumActionProcessed.UpdateDataNode, 
+      lsup.LoadSaveUpdate(LoadSaveUpdateProgress.EnumActionProcessed.Update, 
         dataNode, headerText, dataNode.Value.Name, dataNode.Items);
 
       return true;
@@ -456,7 +453,7 @@ namespace UniversalStorageV4.Main
     {
       StorageDataValueInfo[] storageDataValueInfos = null;
       //
-      if (!LoadWithProgressAny(ref storageDataValueInfos, onlyOne ? Constants.EnumSelectLevelType.DeviceOne : Constants.EnumSelectLevelType.More, headerText))
+      if (!LoadWithProgressAny(ref storageDataValueInfos, onlyOne ? Constants.EnumSelectLevelType.DeviceOne : Constants.EnumSelectLevelType.DeviceMany, headerText))
         return false;
 
       if (storageDataValueInfos == null || storageDataValueInfos.Length == 0)
@@ -520,7 +517,7 @@ namespace UniversalStorageV4.Main
 
     public bool Export(string headerText, string directory)
     {
-      if (string.IsNullOrEmpty(directory) || !string.IsNullOrEmpty(setupExportImport.Items.lastExportDir))
+      if (string.IsNullOrEmpty(directory))
         directory = setupExportImport.Items.lastExportDir;
       if (string.IsNullOrEmpty(directory))
         directory = setupExportImport.Items.lastExportDir;
@@ -548,7 +545,7 @@ namespace UniversalStorageV4.Main
     }
     public bool Import(string headerText, string directory)
     {
-      if (string.IsNullOrEmpty(directory) || !string.IsNullOrEmpty(setupExportImport.Items.lastImportDir))
+      if (string.IsNullOrEmpty(directory))
         directory = setupExportImport.Items.lastImportDir;
       if (string.IsNullOrEmpty(directory))
         directory = setupExportImport.Items.lastImportDir;

@@ -11,8 +11,6 @@ using UniversalDataV4.ValuesItems;
 using UniversalDataV4.ValuesOthers;
 using UniversalDataV4.Viewers;
 using UniversalStorageV4.Main;
-using static XUtilsGlobalDeskTop.Classes.Globals;
-using static XUtilsGlobalDeskTop.Classes.GlobalsDebug;
 
 namespace UniversalStorageV4.Test
 {
@@ -25,10 +23,14 @@ namespace UniversalStorageV4.Test
 
         static TestMain()
         {
+            // the storage of the tool's profile, as MainWindow opens it
+            var profile = new XUtils.Profile.ProfileUtils01();
+            profile.Init(null, System.IO.Path.Combine(XUtils.DirsAndFiles.SpecialDirs.GetDirectory(XUtils.DirsAndFiles.SpecialDirs.EnumLocationType.AppData), "Setup"), null);
             localStorage = new StorageMain { MinLevel = DataNodeBase.EnumType.Profile |
                                                         DataNodeBase.EnumType.XmlHeader |
                                                         DataNodeBase.EnumType.H1 |
-                                                        DataNodeBase.EnumType.H2 };
+                                                        DataNodeBase.EnumType.H2,
+                                             PathSetup = profile.ProfileDir };
             localStorage.Open();
         }
 

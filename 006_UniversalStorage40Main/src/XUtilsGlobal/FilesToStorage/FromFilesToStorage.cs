@@ -1,12 +1,10 @@
 using System;
 using System.Text;
-using UniversalDataV4.Designer;
 using UniversalDataV4.Node;
 using UniversalDataV4.Values;
 using UniversalDataV4.ValuesInfos;
 using UniversalDataV4.Viewers;
 using XUtils.DirsAndFiles;
-using XUtils.DirsAndFiles.Extensions;
 using EvtaDor.Server;
 using XUtils.Xml;
 
@@ -20,7 +18,7 @@ namespace UniversalStorageV4.FilesToStorage
     {
       var u = new HttpServeDirAndFileUtils(HttpServeDirAndFileUtils.EnumStorageLocation.HttpServerUserFromPc,
         @"http://storage.example/WebUsersData/ServerDirAndFileUtilsV2.php");
-      u.Pass = "PASSWORD_PLACEHOLDER";
+      u.Pass = Environment.GetEnvironmentVariable("FILESERVICE_PASS") ?? "PASSWORD_PLACEHOLDER";
       u.EventOnUIDispatcher = true;
       serverUserDataFiles = u;
     }

@@ -48,7 +48,7 @@ namespace UniversalStorageV4.Viewer
         private readonly DataGridTextColumn columnValue = new DataGridTextColumn() { Header = " Hodnota ", Width = new DataGridLength(1, DataGridLengthUnitType.Star), Binding = new Binding("Value") };
         private readonly DataGridTextColumn columnSubTaskName = new DataGridTextColumn() { Header = " Typ ", Binding = new Binding("SubTaskName") };
 
-        private ConstantTypes.EnumDataValueType actualDataType = ConstantTypes.EnumDataValueType.None_Nothing;
+        private ConstantTypes.EnumDataValueType actualDataType = ConstantTypes.EnumDataValueType.None;
         private ItemToShow itemToShowSelected = null;
 
         public ViewerDetailsWPF()
@@ -57,7 +57,7 @@ namespace UniversalStorageV4.Viewer
 
             this.MaxLevel = Node.DataNodeBase.EnumType.Patient;
             this.MinLevel = Node.DataNodeBase.EnumType.Device;
-            this.SelectLevel = Constants.EnumSelectLevelType.DeviceOne;
+            this.SelectLevel = UniversalStorageV4.Constants.EnumSelectLevelType.DeviceOne;
             this.HideVisitAndMeasureLevels = true;
         }
 
@@ -70,7 +70,7 @@ namespace UniversalStorageV4.Viewer
 
         public Node.DataNodeBase.EnumType MaxLevel { get; set; }
         public Node.DataNodeBase.EnumType MinLevel { get; set; }
-        public Constants.EnumSelectLevelType SelectLevel { get; set; }
+        public UniversalStorageV4.Constants.EnumSelectLevelType SelectLevel { get; set; }
 
         public string DeviceName { get; set; }
         public string[] DeviceNames { get; set; }
@@ -150,7 +150,7 @@ namespace UniversalStorageV4.Viewer
 
             this.dgViewDetails.ItemsSource = null;
             this.dataToShow.Clear();
-            this.actualDataType = ConstantTypes.EnumDataValueType.None_Nothing;
+            this.actualDataType = ConstantTypes.EnumDataValueType.None;
 
             this.CreateNewColumns(this.columnType, this.columnDateTime);
 
@@ -161,8 +161,8 @@ namespace UniversalStorageV4.Viewer
 
             if (dataNodeItems.Length == 0)
             {
-                if ((this.actualDataType != ConstantTypes.EnumDataValueType.None_Nothing) &&
-                    (this.actualDataType != ConstantTypes.EnumDataValueType.InfoPatient))
+                if ((this.actualDataType != ConstantTypes.EnumDataValueType.None) &&
+                    (this.actualDataType != ConstantTypes.EnumDataValueType.InfPat))
                     this.bBackClick(null, null);
 
                 this.EnableDisableAction(null, null);
@@ -181,20 +181,20 @@ namespace UniversalStorageV4.Viewer
                 }
 
             this.EnableDisableAction(null, null);
-            if (this.actualDataType == ConstantTypes.EnumDataValueType.None_Nothing)
+            if (this.actualDataType == ConstantTypes.EnumDataValueType.None)
                 return;
 
             switch (this.actualDataType)
             {
-                case ConstantTypes.EnumDataValueType.InfoPatient:
+                case ConstantTypes.EnumDataValueType.InfPat:
                     this.dgViewDetails.Columns.Add(this.columnName);
                     this.dgViewDetails.Columns.Add(this.columnIdent);
                     this.dgViewDetails.Columns.Add(this.columnNote);
                     break;
 
-                case ConstantTypes.EnumDataValueType.InfoDevice:
-                case ConstantTypes.EnumDataValueType.InfoMeasure:
-                case ConstantTypes.EnumDataValueType.InfoVisit:
+                case ConstantTypes.EnumDataValueType.InfDev:
+                case ConstantTypes.EnumDataValueType.InfMes:
+                case ConstantTypes.EnumDataValueType.InfVis:
                     this.dgViewDetails.Columns.Add(this.columnNameValue);
                     if (ShowTaskTypeName)
                         this.dgViewDetails.Columns.Add(this.columnSubTaskName);
@@ -212,7 +212,7 @@ namespace UniversalStorageV4.Viewer
                 if (dataValue != null)
                 {
                     if (this.ShowAll ||
-                        (dataValue.DataType != ConstantTypes.EnumDataValueType.Device) ||
+                        (dataValue.DataType != ConstantTypes.EnumDataValueType.HigDev) ||
                         ((string.IsNullOrWhiteSpace(this.DeviceName) || (DeviceName == dataValue.Name)) &&
                          ((this.DeviceNames == null || this.DeviceNames.Length == 0) || this.DeviceNames.Contains(dataValue.Name))))
                     {
@@ -224,7 +224,7 @@ namespace UniversalStorageV4.Viewer
 
             this.dgViewDetails.ItemsSource = this.dataToShow;
 
-            if (this.actualDataType == ConstantTypes.EnumDataValueType.InfoPatient)
+            if (this.actualDataType == ConstantTypes.EnumDataValueType.InfPat)
                 this.SortItemToShow("Name");
             else
                 this.SortItemToShow("dateTimeNoStr");
@@ -249,12 +249,12 @@ namespace UniversalStorageV4.Viewer
 
                 while (rootValues.Value != null && rootValues.Parent != null)
                 {
-                    if (rootValues.Value.DataType == ConstantTypes.EnumDataValueType.Patient) rootValuesTypeText = "Pacient";
-                    if (rootValues.Value.DataType == ConstantTypes.EnumDataValueType.Visit) rootValuesTypeText = "Návštěva";
-                    if (rootValues.Value.DataType == ConstantTypes.EnumDataValueType.Measure) rootValuesTypeText = "Měření";
-                    if (rootValues.Value.DataType == ConstantTypes.EnumDataValueType.Device) rootValuesTypeText = "Program";
-                    if (rootValues.Value.DataType == ConstantTypes.EnumDataValueType.Task_Measure_Set) rootValuesTypeText = "Set";
-                    if (rootValues.Value.DataType == ConstantTypes.EnumDataValueType.Task_Measure_List) rootValuesTypeText = "List";
+                    if (rootValues.Value.DataType == ConstantTypes.EnumDataValueType.HigPat) rootValuesTypeText = "Pacient";
+                    if (rootValues.Value.DataType == ConstantTypes.EnumDataValueType.HigVis) rootValuesTypeText = "Návštěva";
+                    if (rootValues.Value.DataType == ConstantTypes.EnumDataValueType.HigMes) rootValuesTypeText = "Měření";
+                    if (rootValues.Value.DataType == ConstantTypes.EnumDataValueType.HigDev) rootValuesTypeText = "Program";
+                    if (rootValues.Value.DataType == ConstantTypes.EnumDataValueType.HigSet) rootValuesTypeText = "Set";
+                    if (rootValues.Value.DataType == ConstantTypes.EnumDataValueType.HigLst) rootValuesTypeText = "List";
 
                     if (rootValues.Value != null)
                         this.cesta.Insert(0, rootValues.Value);
@@ -262,10 +262,10 @@ namespace UniversalStorageV4.Viewer
                     bool isViewItem = true;
                     if (this.HideVisitAndMeasureLevels)
                     {
-                        if (rootValues.Value.DataType == ConstantTypes.EnumDataValueType.Visit)
+                        if (rootValues.Value.DataType == ConstantTypes.EnumDataValueType.HigVis)
                             isViewItem = false;
 
-                        if (rootValues.Value.DataType == ConstantTypes.EnumDataValueType.Measure)
+                        if (rootValues.Value.DataType == ConstantTypes.EnumDataValueType.HigMes)
                             isViewItem = false;
                     }
                     
@@ -286,16 +286,16 @@ namespace UniversalStorageV4.Viewer
             {
                 switch (this.actualDataType)
                 {
-                    case ConstantTypes.EnumDataValueType.InfoDevice:
-                        this.bSelect.IsEnabled = (this.SelectLevel & Constants.EnumSelectLevelType.DeviceOne) != 0 || (this.SelectLevel & Constants.EnumSelectLevelType.DeviceMany) != 0;
+                    case ConstantTypes.EnumDataValueType.InfDev:
+                        this.bSelect.IsEnabled = (this.SelectLevel & UniversalStorageV4.Constants.EnumSelectLevelType.DeviceOne) != 0 || (this.SelectLevel & UniversalStorageV4.Constants.EnumSelectLevelType.DeviceMany) != 0;
                         break;
 
-                    case ConstantTypes.EnumDataValueType.InfoPatient:
-                        this.bSelect.IsEnabled = (this.SelectLevel & Constants.EnumSelectLevelType.PatientOne) != 0 || (this.SelectLevel & Constants.EnumSelectLevelType.PatientMany) != 0;
+                    case ConstantTypes.EnumDataValueType.InfPat:
+                        this.bSelect.IsEnabled = (this.SelectLevel & UniversalStorageV4.Constants.EnumSelectLevelType.PatientOne) != 0 || (this.SelectLevel & UniversalStorageV4.Constants.EnumSelectLevelType.PatientMany) != 0;
                         break;
 
                     default:
-                        this.bSelect.IsEnabled = this.SelectLevel == Constants.EnumSelectLevelType.All;
+                        this.bSelect.IsEnabled = this.SelectLevel == UniversalStorageV4.Constants.EnumSelectLevelType.All;
                         break;
                 }
             }
@@ -390,12 +390,12 @@ namespace UniversalStorageV4.Viewer
                     if (node.Type == this.MinLevel) 
                         return;
 
-                    if (this.HideVisitAndMeasureLevels && node.Value.DataType == ConstantTypes.EnumDataValueType.Patient)
+                    if (this.HideVisitAndMeasureLevels && node.Value.DataType == ConstantTypes.EnumDataValueType.HigPat)
                     {
                         Node.DataNodeBase selectActualPatient = node;
                         try
                         {
-                            while (node.Value.DataType != ConstantTypes.EnumDataValueType.Measure)
+                            while (node.Value.DataType != ConstantTypes.EnumDataValueType.HigMes)
                                 node = node.GetChildren()[0];
                         }
                         catch
@@ -418,7 +418,7 @@ namespace UniversalStorageV4.Viewer
 
                 switch (dataValue.DataType)
                 {
-                    case ConstantTypes.EnumDataValueType.PrimitiveList:
+                    case ConstantTypes.EnumDataValueType.Lst:
                         {
                             string text = null;
                             for (int i = 0; i < ((Values.DataValueListBase)dataValue).ValueCount; i++)
@@ -431,9 +431,9 @@ namespace UniversalStorageV4.Viewer
                         }
                         break;
 
-                    case ConstantTypes.EnumDataValueType.ListID:
-                    case ConstantTypes.EnumDataValueType.Set:
-                    case ConstantTypes.EnumDataValueType.SetID:
+                    case ConstantTypes.EnumDataValueType.ItmsNumPrm:
+                    case ConstantTypes.EnumDataValueType.ItmsTmsPrm:
+                    case ConstantTypes.EnumDataValueType.ItmsTmsPnt3D:
                         {
                             Values.DataValueItemsAnyValueBase dataValueoDataValueBase = (Values.DataValueItemsAnyValueBase)dataValue;
                             Values.ItemAnyValueBase dataValueBase = null;
@@ -445,7 +445,7 @@ namespace UniversalStorageV4.Viewer
                         }
                         break;
 
-                    case ConstantTypes.EnumDataValueType.PrimitiveListID:
+                    case ConstantTypes.EnumDataValueType.ItmsNamPrm:
                         {
                             Values.DataValueItemsAnyValueBase dataValueoDataValueBase = (Values.DataValueItemsAnyValueBase)dataValue;
                             Values.ItemAnyValueBase dataValueBase = null;
@@ -479,10 +479,10 @@ namespace UniversalStorageV4.Viewer
                 controlIsChecked = ((CheckBox)sender).IsChecked.Value;
             }
 
-            this.cbCreateEnable.IsEnabled = (this.actualDataType == ConstantTypes.EnumDataValueType.InfoPatient) || (this.actualDataType == ConstantTypes.EnumDataValueType.None_Nothing);
-            this.cbCreateEnable.IsChecked = this.bCreate.IsEnabled = ((controlNameNumber == "cbCreateEnable") && controlIsChecked && ((this.actualDataType == ConstantTypes.EnumDataValueType.InfoPatient) || (this.actualDataType == ConstantTypes.EnumDataValueType.None_Nothing)));
-            this.cbEditEnable.IsEnabled = (this.actualDataType == ConstantTypes.EnumDataValueType.InfoPatient) || (this.actualDataType == ConstantTypes.EnumDataValueType.InfoDevice);
-            this.cbEditEnable.IsChecked = this.bEdit.IsEnabled = ((controlNameNumber == "cbEditEnable") && controlIsChecked && ((this.actualDataType == ConstantTypes.EnumDataValueType.InfoPatient) || (this.actualDataType == ConstantTypes.EnumDataValueType.InfoDevice)));
+            this.cbCreateEnable.IsEnabled = (this.actualDataType == ConstantTypes.EnumDataValueType.InfPat) || (this.actualDataType == ConstantTypes.EnumDataValueType.None);
+            this.cbCreateEnable.IsChecked = this.bCreate.IsEnabled = ((controlNameNumber == "cbCreateEnable") && controlIsChecked && ((this.actualDataType == ConstantTypes.EnumDataValueType.InfPat) || (this.actualDataType == ConstantTypes.EnumDataValueType.None)));
+            this.cbEditEnable.IsEnabled = (this.actualDataType == ConstantTypes.EnumDataValueType.InfPat) || (this.actualDataType == ConstantTypes.EnumDataValueType.InfDev);
+            this.cbEditEnable.IsChecked = this.bEdit.IsEnabled = ((controlNameNumber == "cbEditEnable") && controlIsChecked && ((this.actualDataType == ConstantTypes.EnumDataValueType.InfPat) || (this.actualDataType == ConstantTypes.EnumDataValueType.InfDev)));
             this.cbRemoveEnable.IsChecked = this.bRemove.IsEnabled = ((controlNameNumber == "cbRemoveEnable") && controlIsChecked);
         }
 
@@ -490,7 +490,7 @@ namespace UniversalStorageV4.Viewer
         {
             if (this.actualNode == null) return;
 
-            if (this.HideVisitAndMeasureLevels && this.actualNode.Value.DataType == ConstantTypes.EnumDataValueType.Measure)
+            if (this.HideVisitAndMeasureLevels && this.actualNode.Value.DataType == ConstantTypes.EnumDataValueType.HigMes)
             {
                 while (this.actualNode.Parent != null)
                     this.actualNode = this.actualNode.Parent;
@@ -517,7 +517,7 @@ namespace UniversalStorageV4.Viewer
         {
             switch (this.actualNode.Value.DataType)
             {
-                case ConstantTypes.EnumDataValueType.Program:
+                case ConstantTypes.EnumDataValueType.Root:
                     ValuesInfos.DataValueInfoPatient patient = new ValuesInfos.DataValueInfoPatient("Patient");
                     patient.DateTime = DateTime.Now;
 
@@ -542,11 +542,11 @@ namespace UniversalStorageV4.Viewer
                         this.SortItemToShow("Name");
                     break;
 
-                case ConstantTypes.EnumDataValueType.InfoPatient:
+                case ConstantTypes.EnumDataValueType.HigPat:
                     this.actualNode.AddChild(new ValuesInfos.DataValueInfoVisit("Visit"));
                     break;
 
-                case ConstantTypes.EnumDataValueType.InfoVisit:
+                case ConstantTypes.EnumDataValueType.HigVis:
                     this.actualNode.AddChild(new ValuesInfos.DataValueInfoMeasure("Measure"));
                     break;
             }

@@ -91,6 +91,9 @@ namespace UniversalStorage.MatlabV1
 
         public static InfoPatient PatientPreGetInfo(int indexPatient)
         {
+            if (indexFromOne)
+                indexPatient -= 1;
+
             try
             {
                 DataNodeBase nodePatient = Storage.DataNodeRoot.GetChildren().ElementAt(indexPatient);
@@ -117,6 +120,9 @@ namespace UniversalStorage.MatlabV1
 
         public static bool PatientSetActive(int indexPatient)
         {
+            if (indexFromOne)
+                indexPatient -= 1;
+
             try
             {
                 nodePatient = Storage.DataNodeRoot.GetChildren().ElementAt(indexPatient);
@@ -192,6 +198,9 @@ namespace UniversalStorage.MatlabV1
 
         public static InfoDevice DevicePreGetInfo(int indexDevice)
         {
+            if (indexFromOne)
+                indexDevice -= 1;
+
             try
             {
                 if (nodePatient == null)
@@ -253,7 +262,9 @@ namespace UniversalStorage.MatlabV1
                 Storage.DeviceName = deviceName;
 
             devices.Clear();
-            devices.AddRange(Storage.SelectData("Vyber Dat", true));
+            DataValueInfoDevice[] selected = Storage.SelectData("Vyber Dat", true);
+            if (selected != null)
+                devices.AddRange(selected);
 
             return devices.Count;
         }
@@ -351,6 +362,9 @@ namespace UniversalStorage.MatlabV1
 
         public static bool DevicesSelectAddByIndex(int indexDevice)
         {
+            if (indexFromOne)
+                indexDevice -= 1;
+
             try
             {
                 if (nodePatient == null)

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Reflection;
-using UniversalDataV3.Values;
+using UniversalDataV4.Values;
 using System.Drawing.Design;
 
 namespace ZentaLix
@@ -136,7 +136,7 @@ namespace ZentaLix
         protected object objValue = null;
 
 
-        public UniversalDataV3.Values.DataValueExtBase dataValueExtBase = null;
+        public UniversalDataV4.Values.DataValueExtBase dataValueExtBase = null;
 
 
         public CustomPropertyBase()

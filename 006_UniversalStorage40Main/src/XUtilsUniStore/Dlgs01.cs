@@ -1,6 +1,6 @@
-using UniversalDataV3.ValuesInfos;
-using UniversalDataV3.Constants;
-using UniversalDataV3.Values;
+using UniversalDataV4.ValuesInfos;
+using UniversalDataV4.Constants;
+using UniversalDataV4.Values;
 using EvtaDor.DialogsSimple;
 using System.Windows;
 

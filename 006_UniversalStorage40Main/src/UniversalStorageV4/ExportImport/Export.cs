@@ -5,29 +5,24 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
-using UniversalDataV3;
-using UniversalDataV3.Constants;
-using UniversalDataV3.Export;
-using UniversalDataV3.Items;
-using UniversalDataV3.Node;
-using UniversalDataV3.NodeLoadSaveUpdate;
-using UniversalDataV3.Values;
-using UniversalDataV3.ValuesInfos;
-using UniversalStorageV3.Main;
-using UniversalDataV3.InfGroups;
-using UniversalDataV3.Measure;
-using UniversalDataV3.Export.Device;
-using UniversalDataV3.Export.Measure;
+using UniversalDataV4;
+using UniversalDataV4.Constants;
+using UniversalDataV4.Export;
+using UniversalDataV4.Items;
+using UniversalDataV4.Node;
+using UniversalDataV4.NodeLoadSaveUpdate;
+using UniversalDataV4.Values;
+using UniversalDataV4.ValuesInfos;
+using UniversalStorageV4.Main;
+using UniversalDataV4.InfGroups;
+using UniversalDataV4.Measure;
 
-using XUtils;
 using XUtils.DirsAndFiles;
-using XUtils.Language;
 using EvtaDor.Navigate;
 using XUtils.Time;
-using XUtils.Resources;
 
 
-namespace UniversalStorageV3.ExportImport
+namespace UniversalStorageV4.ExportImport
 {
     public class Export
     {
@@ -74,7 +69,7 @@ namespace UniversalStorageV3.ExportImport
 
             foreach (var rootDevice in rootDevices)
             {
-                var devices = storage.SearchByLINQ(rootDevice.value.dataNode, DataNodeBase.EnumType.Device);
+                var devices = storage.SearchByLINQ(rootDevice.value.dataNode, DataNodeBase.EnumType.Device, null, StorageMain.EnumSearchByLINQParams.None);
                 if (devices == null || devices.Length == 0) continue;
 
                 foreach (var device in devices)
@@ -139,7 +134,7 @@ namespace UniversalStorageV3.ExportImport
                             Dirs.CreateIfNotExist(dir);
 
 
-                            foreach (DataValueMatrix2DByte dm1Ch in itmL.ItemsAllBase)
+                            foreach (DataValueMatrix2DByte dm1Ch in itmL.ItemsAllBase.OfType<DataValueMatrix2DByte>())
                             {
 
                                 StringBuilder sb = new StringBuilder();

@@ -1,30 +1,21 @@
 using System;
 using System.Collections.Generic;
-using UniversalDataV3;
-using UniversalDataV3.Constants;
-using UniversalDataV3.Files;
-using UniversalDataV3.Items;
-using UniversalDataV3.Node;
-using UniversalDataV3.Values;
-using UniversalDataV3.ValuesInfos;
-using UniversalStorageV3.Main;
-using UniversalDataV3.InfGroups;
-using UniversalStorageV3.Convert.CWA_EG6_EEG24;
+using System.IO;
+using UniversalDataV4;
+using UniversalDataV4.Constants;
+using UniversalDataV4.Items;
+using UniversalDataV4.Node;
+using UniversalDataV4.Values;
+using UniversalDataV4.ValuesInfos;
+using UniversalStorageV4.Main;
+using UniversalDataV4.InfGroups;
 
-using XUtils;
 using XUtils.DirsAndFiles;
-using XUtils.Extern;
-using XUtils.MultiLanguages;
-using XUtils.StringX;
 using XUtils.Time;
-using XUtils.VersionsManager;
 
-using UniversalDataV3.Time;
-using UniversalDataV3.Hz;
-using UniversalDataV3.Measure;
-using UniversalDataV3.Math;
+using UniversalDataV4.Measure;
 
-namespace UniversalStorageV3.Convert
+namespace UniversalStorageV4.Convert
 {
     class ConvertMain
     {
@@ -37,15 +28,18 @@ namespace UniversalStorageV3.Convert
         {
             List<DataValueInfoPatient> patsFrom = new List<DataValueInfoPatient>();
 
-            Storage.ProfileName = ProfileFrom;
-            StorageDataValueInfo[] pats = Storage.GetPetients(string.Empty, string.Empty, false);
+            // A profile is a folder beside the storage's setup folder (XUtils.Profile).
+            Storage.PathSetup = Path.Combine(Path.GetDirectoryName(Storage.PathSetup), ProfileFrom);
+            Storage.Open();
+            StorageDataValueInfo[] pats = Storage.GetPetients(string.Empty, string.Empty, null, false);
             foreach (var pat in pats)
             {
                 pat.Load();
                 patsFrom.Add((DataValueInfoPatient)pat.value.dataValue);
             }
 
-            Storage.ProfileName = ProfileTo;
+            Storage.PathSetup = Path.Combine(Path.GetDirectoryName(Storage.PathSetup), ProfileTo);
+            Storage.Open();
             foreach (var patFrom in patsFrom)
             {
                 string patNameFirst = Opravy.GetNameFirst(patFrom.InfoGroups.Get(ConstantItems.Patient.InfoGroups.Basic));

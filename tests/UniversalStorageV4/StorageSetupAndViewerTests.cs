@@ -1,0 +1,117 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using UniversalDataV4.Constants;
+using UniversalDataV4.ValuesInfos;
+using UniversalDataV4.Values;
+using UniversalStorageV4;
+using Constants = UniversalStorageV4.Constants;
+using UniversalStorageV4.Viewer;
+using XUtils.Setup;
+using Xunit;
+
+namespace Tests.UniversalStorageV4
+{
+    public class StorageSetupAndViewerTests
+    {
+        // StorageMain.Open: both setups in <PathSetup>/UniversalStorage, created with defaults, read back after a change
+        [Fact]
+        public void SetupsCreatedWithDefaultsAndReadBack()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "s6-setup-" + Guid.NewGuid().ToString("N"), "UniversalStorage");
+            try
+            {
+                var global = new SetupWrapper<SetupGlobal>(true) { FileName = "StorageSetupGlobal", FilePath = dir };
+                var export = new SetupWrapper<SetupExport>(true) { FileName = "StorageSetupExport", FilePath = dir };
+                global.LoadOrCreate();
+                export.LoadOrCreate();
+
+                // Open() builds the root only for Version4; the viewer needs a colour name and a font size
+                Assert.Equal(Constants.EnumStorageVersion.Version4, global.Items.version);
+                Assert.True(System.Drawing.Color.FromName(global.Items.colorForSelectName).IsKnownColor);
+                Assert.True(global.Items.fontSize > 0);
+                Assert.True(File.Exists(global.FullFileName));
+                string exportXml = File.ReadAllText(export.FullFileName);
+                foreach (string element in new[] { "MainTarget", "NumberOfFiles", "TimeFormat", "TimeToOutput", "ImageType", "ImageSizeTimes", "LastExportDir", "LastImportDir" })
+                    Assert.Contains("<" + element, exportXml);
+
+                global.Items.xmlDatabaseDir = "D:\\Data";
+                global.Items.version = Constants.EnumStorageVersion.Version3;
+                global.Items.fontSize = 20;
+                global.Save();
+                export.Items.lastExportDir = "E:\\Export";
+                export.Save();
+
+                var global2 = new SetupWrapper<SetupGlobal>(true) { FileName = "StorageSetupGlobal", FilePath = dir };
+                var export2 = new SetupWrapper<SetupExport>(true) { FileName = "StorageSetupExport", FilePath = dir };
+                global2.LoadOrCreate();
+                export2.LoadOrCreate();
+                Assert.Equal("D:\\Data", global2.Items.xmlDatabaseDir);
+                Assert.Equal(Constants.EnumStorageVersion.Version3, global2.Items.version);
+                Assert.Equal(20, global2.Items.fontSize);
+                Assert.Equal("E:\\Export", export2.Items.lastExportDir);
+            }
+            finally
+            {
+                Directory.Delete(Path.GetDirectoryName(dir), true);
+            }
+        }
+
+        // 002 selects "patient or device" with LevelOne | LevelTwo: the viewer enables Select on both levels
+        [Fact]
+        public void LevelOneAndTwoSelectPatientsAndDevices()
+        {
+            var level = Constants.EnumSelectLevelType.LevelOne | Constants.EnumSelectLevelType.LevelTwo;
+            Assert.NotEqual(0u, (uint)(level & (Constants.EnumSelectLevelType.PatientOne | Constants.EnumSelectLevelType.PatientMany)));
+            Assert.NotEqual(0u, (uint)(level & (Constants.EnumSelectLevelType.DeviceOne | Constants.EnumSelectLevelType.DeviceMany)));
+        }
+
+        // a patient row shows the names, ident and note of its Basic group (a patient made by the viewer is named "Patient")
+        [Fact]
+        public void PatientRowShowsBasicGroup()
+        {
+            var patient = new DataValueInfoPatient("Patient") { DateTime = new DateTime(2021, 2, 3, 4, 5, 6) };
+            var basic = patient.InfoGroups.Add(ConstantItems.Patient.InfoGroups.Basic);
+            basic.Items.Add(new DataValuePrimitiveString(ConstantItems.Patient.InfoGroups.BasicItems.NameFirst, "Jan"));
+            basic.Items.Add(new DataValuePrimitiveString(ConstantItems.Patient.InfoGroups.BasicItems.NameLast, "Novak"));
+            basic.Items.Add(new DataValuePrimitiveString(ConstantItems.Patient.InfoGroups.BasicItems.Ident, "1.1.1980"));
+
+            var row = new ItemToShow() { data = patient };
+            Assert.Equal("Jan Novak", row.Name);
+            Assert.Equal("1.1.1980", row.Ident);
+            Assert.Equal(string.Empty, row.Note);
+            Assert.Equal("2021/02/03 04:05:06", row.DateTime);
+
+            var empty = new ItemToShow() { data = new DataValueInfoPatient("Patient") };
+            Assert.Equal("Patient", empty.Name);
+            Assert.Equal("---", empty.DateTime);
+        }
+        // Edit (viewer): the WinForms dialog edits the InfoGroups items in place, with the caption the viewer gives in Name
+        [Fact]
+        public void EditDialogWritesItemsBack()
+        {
+            var patient = new DataValueInfoPatient("Patient");
+            var basic = patient.InfoGroups.Add(ConstantItems.Patient.InfoGroups.Basic);
+            basic.Items.Add(new DataValuePrimitiveString(ConstantItems.Patient.InfoGroups.BasicItems.Note, "old"));
+            basic.Items.Add(new DataValuePrimitiveString(ConstantItems.Patient.InfoGroups.BasicItems.NameFirst, "Jan"));
+
+            using (var dlg = new DlgItemsForm() { Name = "Nastavení údajů pro : Patient", Infos = patient.InfoGroups })
+            {
+                dlg.Show();
+                Assert.Equal("Nastavení údajů pro : Patient", dlg.Text);
+
+                // as the PropertyGrid reads and writes the rows
+                var rows = (ICustomTypeDescriptor)((System.Windows.Forms.PropertyGrid)dlg.Controls[0]).SelectedObject;
+                PropertyDescriptorCollection properties = rows.GetProperties(new Attribute[0]);
+                Assert.Equal("Jan", properties["NameFirst"].GetValue(rows));
+                Assert.Equal(ConstantItems.Patient.InfoGroups.Basic, properties["Note"].Category);
+                properties["Note"].SetValue(rows, "new");
+                dlg.Close();
+            }
+
+            Assert.Equal("new", basic.Items.Get<DataValuePrimitiveString>(ConstantItems.Patient.InfoGroups.BasicItems.Note).Value);
+            Assert.Equal("Jan", basic.Items.Get<DataValuePrimitiveString>(ConstantItems.Patient.InfoGroups.BasicItems.NameFirst).Value);
+        }
+    }
+}
