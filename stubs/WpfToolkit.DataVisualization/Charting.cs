@@ -125,11 +125,12 @@ namespace System.Windows.Controls.DataVisualization.Charting
 
             LinearAxis axisX = chart.Axes.FirstOrDefault(axis => axis.Orientation == AxisOrientation.X) ?? new LinearAxis() { Orientation = AxisOrientation.X };
             LinearAxis axisY = chart.Axes.FirstOrDefault(axis => axis.Orientation == AxisOrientation.Y) ?? new LinearAxis() { Orientation = AxisOrientation.Y };
-            double minX = axisX.Minimum ?? 0, maxX = axisX.Maximum ?? 1, minY = axisY.Minimum ?? 0, maxY = axisY.Maximum ?? 1;
+            double minX = axisX.Minimum ?? 0, maxX = Math.Max(axisX.Maximum ?? 1, minX + 1e-6), minY = axisY.Minimum ?? 0, maxY = Math.Max(axisY.Maximum ?? 1, minY + 1e-6);
+            double stepX = axisX.Interval > 0 ? axisX.Interval.Value : (maxX - minX) / 5, stepY = axisY.Interval > 0 ? axisY.Interval.Value : (maxY - minY) / 5;
             Func<Point, Point> toPlot = p => new Point(plot.Left + (p.X - minX) / (maxX - minX) * plot.Width, plot.Bottom - (p.Y - minY) / (maxY - minY) * plot.Height);
 
             // osy: popisky, mrizka, nazvy
-            for (double x = minX; x <= maxX + 1e-9; x += axisX.Interval ?? (maxX - minX) / 5)
+            for (double x = minX; x <= maxX + 1e-9; x += stepX)
             {
                 Point p = toPlot(new Point(x, minY));
                 dc.DrawLine(new Pen(Brushes.Gray, 1), p, new Point(p.X, p.Y + 5));
@@ -137,7 +138,7 @@ namespace System.Windows.Controls.DataVisualization.Charting
                 if (axisX.ShowGridLines)
                     dc.DrawLine(new Pen(Brushes.LightGray, 1), p, new Point(p.X, plot.Top));
             }
-            for (double y = minY; y <= maxY + 1e-9; y += axisY.Interval ?? (maxY - minY) / 5)
+            for (double y = minY; y <= maxY + 1e-9; y += stepY)
             {
                 Point p = toPlot(new Point(minX, y));
                 dc.DrawLine(new Pen(Brushes.Gray, 1), p, new Point(p.X - 5, p.Y));

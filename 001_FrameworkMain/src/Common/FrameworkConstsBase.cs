@@ -4,8 +4,6 @@ using System;
 using System.Windows;
 using XUtils.DirsAndFiles;
 using XUtils.Setup;
-using XUtils.Topology;
-using FrameworkConstants;
 using XUtils;
     public class FrameworkConstsBase
     {
@@ -42,7 +40,10 @@ using XUtils;
             ErrOther        = 5,
             LoggedTimeOut   = 10,
             LoggedBolcked   = 11,
+            Demo            = 15,
+            DemoExpiring    = 16,
             LoggedOK        = 20,
+            LoggedSpecial   = 25,
             LoggedPreSet    = 30,
         }
         public enum EnumTaskEnabled

@@ -1,12 +1,9 @@
 using System.Windows;
 using XUtils.DirsAndFiles;
 using XUtils.Setup;
-using FrameworkConstants;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using XUtils.GUI;
 using XUtils;
-using XUtils.Topology;
 
 namespace FrameworkClasses.Common
 {

@@ -2,7 +2,7 @@ namespace FrameworkClasses.Config
 {
 using System.Xml.Serialization;
 using XUtils.DirsAndFiles;
-using XUtils.DirsAndFiles.SpecialDirs;
+using static XUtils.DirsAndFiles.SpecialDirs;
 
 	public class AppConfigSetup
 	{

@@ -4,9 +4,8 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Xml.Serialization;
 using FrameworkClasses.Common;
-using XUtils;
 using XUtils.Classes;
-using FrameworkConstants;
+using static FrameworkClasses.Common.FrameworkConstants;
 using System.Windows.Controls;
 
 	public class ConfigMain

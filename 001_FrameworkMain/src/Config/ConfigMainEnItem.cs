@@ -2,7 +2,6 @@ namespace FrameworkClasses.Config
 {
 using System.Xml.Serialization;
 using FrameworkClasses.Common;
-using XUtils.Logger;
 
 	public class ConfigMainEnItem
 	{

@@ -1,9 +1,6 @@
 namespace FrameworkClasses.Config
 {
 using System.Xml.Serialization;
-using XUtils.Classes;
-using FrameworkConstants;
-using XUtils;
 using XUtils.Setup;
 
 	public class SetupMonitor

@@ -1,8 +1,7 @@
-namespace FrameworkClasses.Main
+namespace FrameworkClasses.Common
 {
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using FrameworkConstants;
 using XUtils.DirsAndFiles;
 using XUtils;
 

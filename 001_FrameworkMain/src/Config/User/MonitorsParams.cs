@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using XUtils.DirsAndFiles;
 using XUtils;
 using XUtils.Setup;
-using XUtils.Topology;
 
 	public class MonitorsParams
 	{

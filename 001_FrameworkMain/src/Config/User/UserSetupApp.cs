@@ -2,7 +2,6 @@ namespace FrameworkClasses.Config.User
 {
 using System.Windows;
 using System.Xml.Serialization;
-using FrameworkConstants;
 using XUtils.Setup;
 
 	[XmlRoot("UserSetupApp")]

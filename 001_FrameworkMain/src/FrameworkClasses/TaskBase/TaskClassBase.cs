@@ -14,11 +14,14 @@ using System.Windows.Threading;
 using FrameworkClasses.Common;
 using FrameworkClasses.ModuleBase;
 using FrameworkClasses.Utils;
-using UniversalDataV3.Constants;
-using UniversalDataV3.InfGroups;
-using UniversalDataV3.Items;
-using UniversalDataV3.Measure;
-using UniversalDataV3.ValuesOthers;
+using FrameworkClasses.Config;
+using FrameworkClasses.Main;
+using UniversalDataV4.Constants;
+using UniversalDataV4.InfGroups;
+using UniversalDataV4.Items;
+using UniversalDataV4.Measure;
+using UniversalDataV4.ValuesInfos;
+using UniversalDataV4.ValuesOthers;
 using EvtaDor.DialogsSimple;
 using XUtils.Graphics;
 using XUtils.Setup;
@@ -69,6 +72,10 @@ namespace FrameworkClasses.TaskBase
         protected InfoItemGener<int> infoItemLevel = new InfoItemGener<int>();
         protected InfoItemGener<int> infoItemScore = new InfoItemGener<int>();
         protected InfoItemTime infoItemTime = new InfoItemTime();
+        protected InfoItemGener<string> infoItemPatient = new InfoItemGener<string>();
+        protected InfoItemGener<string> infoItemTitle = new InfoItemGener<string>();
+        protected InfoItemGener<DateTime> infoItemDateTime = new InfoItemGener<DateTime>();
+        protected InfoItemGener<string> infoItemTask = new InfoItemGener<string>();
         protected List<InfoItemBase> infoItems = new List<InfoItemBase>();
         StringBuilder sbInfoText = new StringBuilder();
 
@@ -86,7 +93,7 @@ namespace FrameworkClasses.TaskBase
         protected DispatcherTimer timer = new DispatcherTimer();
 
         // definice promenne konfigurace  --------------------------
-        protected List<TabControlItemgInfo> tabConfigInfos = null;
+        protected List<TabControlItemInfo> tabConfigInfos = null;
         DlgSimpleTabsUtils dlgTaskConfig = null;
         protected SetupWrapper<S> taskSetup = new SetupWrapper<S>(false);
         public int urovenDownMez = 30;
@@ -244,6 +251,9 @@ namespace FrameworkClasses.TaskBase
             infoItemLevel.Name = FrameworkCommon.GetText("X1Level", TaskDescItemGet(EnumTaskDescItem.Name).ToString(), taskEntry.textPrefix,null,FrameworkCommon.EnumGetText.KeyInBrackes);
             infoItemScore.Name = FrameworkCommon.GetText("X1Score", TaskDescItemGet(EnumTaskDescItem.Name).ToString(), taskEntry.textPrefix,null,FrameworkCommon.EnumGetText.KeyInBrackes);
             infoItemTime.Name = FrameworkCommon.GetText("X1Time", TaskDescItemGet(EnumTaskDescItem.Name).ToString(), taskEntry.textPrefix,null,FrameworkCommon.EnumGetText.KeyInBrackes);
+            infoItemPatient.Name = FrameworkCommon.GetText("X1Patient", TaskDescItemGet(EnumTaskDescItem.Name).ToString(), taskEntry.textPrefix,null,FrameworkCommon.EnumGetText.KeyInBrackes);
+            infoItemTitle.Value = GetTextLanguage("Title");
+            infoItemTask.Value = TaskDescItemGet(EnumTaskDescItem.Name).ToString();
 
             taskSetup.FilePath = Path.Combine(iFramework.GetDirSpecial(FrameworkConstants.EnumDirSpecial.AppTasksSetup), TaskDescItemGet(EnumTaskDescItem.Name).ToString());
             taskSetup.FileName = "SetupTaskBase";
@@ -598,6 +608,22 @@ namespace FrameworkClasses.TaskBase
             {
                 infoItems.Add(infoItemTime);
             }
+            if (InfoItemsDefault.HasFlag(TaskConstants.EnumInfoItemDefault.Patient))
+            {
+                infoItems.Add(infoItemPatient);
+            }
+            if (InfoItemsDefault.HasFlag(TaskConstants.EnumInfoItemDefault.Title))
+            {
+                infoItems.Add(infoItemTitle);
+            }
+            if (InfoItemsDefault.HasFlag(TaskConstants.EnumInfoItemDefault.DateTime))
+            {
+                infoItems.Add(infoItemDateTime);
+            }
+            if (InfoItemsDefault.HasFlag(TaskConstants.EnumInfoItemDefault.Task))
+            {
+                infoItems.Add(infoItemTask);
+            }
 
             if (infosItemsBases == null) return;
 
@@ -640,6 +666,10 @@ namespace FrameworkClasses.TaskBase
             if ((InfoItemsDefault & TaskConstants.EnumInfoItemDefault.Time) != 0)
             {
                 infoItemTime.Value = timeOfTask.TimeLeft;
+            }
+            if ((InfoItemsDefault & TaskConstants.EnumInfoItemDefault.DateTime) != 0)
+            {
+                infoItemDateTime.Value = MeasureData.TimeStart;
             }
 
             for (int i = 0; i < infoItems.Count; i++)
@@ -754,11 +784,11 @@ namespace FrameworkClasses.TaskBase
         #endregion //  Timer -----------------------------------------------------------------------------------
 
         #region  // Konfigurace ulohy ------------------------------------------------
-        public void TabConfigItemsAdd(params TabControlItemgInfo[] tabConfigItems)
+        public void TabConfigItemsAdd(params TabControlItemInfo[] tabConfigItems)
         {
             if (tabConfigInfos == null)
             {
-                tabConfigInfos = new List<TabControlItemgInfo>();
+                tabConfigInfos = new List<TabControlItemInfo>();
             }
             tabConfigInfos.AddRange(tabConfigItems);
         }
@@ -773,14 +803,15 @@ namespace FrameworkClasses.TaskBase
             }
 
             // go to configuration
-            foreach (TabControlItemgInfo tab in tabConfigInfos)
+            foreach (TabControlItemInfo tab in tabConfigInfos)
             {
-                tab.dataToFromPage = TaskSetup;
+                tab.dataToFromPage = new object[] { TaskSetup };
             }
 
             dlgTaskConfig = new DlgSimpleTabsUtils();
             dlgTaskConfig.Header = FrameworkCommon.GetText("APDlgCfgTit") + " - " + GetTextLanguage("Title");
-            dlgTaskConfig.OnConfigChanged += (() => { try { this.TaskSetupSave(); this.TaskOnSettingChange(); } catch { } });
+            dlgTaskConfig.OthersClasses = new object[] { iFramework };
+            dlgTaskConfig.OnDlgClosed += ((bool ok) => { if (ok) { try { this.TaskSetupSave(); this.TaskOnSettingChange(); } catch { } } return ok; });
 
             dlgTaskConfig.Owner = iFramework.WinMain;
             dlgTaskConfig.StartupLocation = WindowStartupLocation.CenterOwner;
@@ -967,13 +998,55 @@ namespace FrameworkClasses.TaskBase
 
         }
 
+        /// <summary>
+        /// Cesta k datum ulohy v ServerAppDataFiles (podle nazvu ulohy)
+        /// </summary>
+        public string GetDataPathFile(FrameworkConstants.EnumDataPathType dataPathType, params string[] dirs)
+        {
+            return iFramework.GetDataPathFile(dataPathType, TaskDescItemGet(EnumTaskDescItem.Name).ToString(), dirs);
+        }
+
+        /// <summary>
+        /// Vyber pacienta z databaze (UniStoreSimple), jeho jmeno do infoItemPatient
+        /// </summary>
+        protected void DBSelectPatient()
+        {
+            UniversalStorageV4.AppExt.UniStoreSimple.Storage.Owner = iFramework.WinMain;
+            UniversalStorageV4.AppExt.UniStoreSimple.Storage.SelectPatient();
+            infoItemPatient.Value = UniversalStorageV4.AppExt.UniStoreSimple.Storage.GetActualPatintName();
+            if (UniversalStorageV4.AppExt.UniStoreSimple.Storage.actualPatientDataValue != null)
+            {
+                MeasureData.UserFromPatient(UniversalStorageV4.AppExt.UniStoreSimple.Storage.actualPatientDataValue);
+            }
+        }
+
+        /// <summary>
+        /// Vyber ulozenych dat ulohy z databaze (UniStoreSimple), null pokud nic nebo data jine ulohy
+        /// </summary>
+        protected DataValueInfoDevice[] DBSelectDeviceToLoad(string deviceName)
+        {
+            UniversalStorageV4.AppExt.UniStoreSimple.Storage.Owner = iFramework.WinMain;
+            DataValueInfoDevice[] devices = UniversalStorageV4.AppExt.UniStoreSimple.Storage.SelectData(GetTextLanguage("Title"));
+            if (devices == null || devices.Length == 0 || devices[0] == null)
+            {
+                return null;
+            }
+            if (devices[0].Name != deviceName)
+            {
+                MessageBox.Show("Vybrana data nejsou typu '" + deviceName + "'!", GetTextLanguage("Title"), MessageBoxButton.OK);
+                return null;
+            }
+            infoItemPatient.Value = UniversalStorageV4.AppExt.UniStoreSimple.Storage.GetActualPatintName();
+            return devices;
+        }
+
         public MeasureData MeasureData
         {
             get
             {
                 if (measureData == null)
                 {
-                    measureData = new MeasureData(TaskDescItemGet(EnumTaskDescItem.Name).ToString());
+                    measureData = new MeasureData((TaskDescItemGet(EnumTaskDescItem.InternalName) ?? TaskDescItemGet(EnumTaskDescItem.Name)).ToString());
                 }
                 return measureData;
             }
@@ -983,35 +1056,35 @@ namespace FrameworkClasses.TaskBase
         {
             // vytvoreni a/nebo nastaveni zakladnich polozek o taskovi
             measureData.Device.DateTime = DateTime.Now;
-            measureData.Device.Name = TaskDescItemGet(EnumTaskDescItem.Name).ToString();
+            measureData.Device.Name = (TaskDescItemGet(EnumTaskDescItem.InternalName) ?? TaskDescItemGet(EnumTaskDescItem.Name)).ToString();
 
             var ig = measureData.Device.InfoGroups.GetOrCreate(ConstantItems.Device.InfoGroups.Names.DeviceType);
-            ig.Items.GetOrCreate<UniversalDataV3.Values.DataValuePrimitiveString>(ConstantItems.Device.InfoGroups.DeviceTypeDataNames.Name).Value = TaskDescItemGet(EnumTaskDescItem.Name).ToString();
+            ig.Items.GetOrCreate<UniversalDataV4.Values.DataValuePrimitiveString>(ConstantItems.Device.InfoGroups.DeviceTypeDataNames.Name).Value = TaskDescItemGet(EnumTaskDescItem.Name).ToString();
             var ver = (Version)TaskDescItemGet(EnumTaskDescItem.Version);
-            ig.Items.Add(new UniversalDataV3.ValuesOthers.DataValueVersion(ConstantItems.Device.InfoGroups.DeviceTypeDataNames.Version, (byte)ver.Major, (byte)ver.Minor, (byte)ver.Build, (byte)ver.Revision));
-            ig.Items.GetOrCreate<UniversalDataV3.Values.DataValuePrimitiveString>(ConstantItems.Device.InfoGroups.DeviceTypeDataNames.Desc).Value = TaskDescItemGet(EnumTaskDescItem.Desc).ToString();
+            ig.Items.Add(new UniversalDataV4.ValuesOthers.DataValueVersion(ConstantItems.Device.InfoGroups.DeviceTypeDataNames.Version, (byte)ver.Major, (byte)ver.Minor, (byte)ver.Build, (byte)ver.Revision));
+            ig.Items.GetOrCreate<UniversalDataV4.Values.DataValuePrimitiveString>(ConstantItems.Device.InfoGroups.DeviceTypeDataNames.Desc).Value = TaskDescItemGet(EnumTaskDescItem.Desc)?.ToString();
             ig.Items.GetOrCreate<DataValueDateTime>(ConstantItems.Device.InfoGroups.DeviceTypeDataNames.DateTimeCreated).Value = (DateTime)TaskDescItemGet(EnumTaskDescItem.Created);
             ig.Items.GetOrCreate<DataValueDateTime>(ConstantItems.Device.InfoGroups.DeviceTypeDataNames.DateTime).Value = timeOfTask.DateTimeStart;
 
             ig = measureData.Device.InfoGroups.GetOrCreate(ConstantItems.Device.InfoGroups.Names.TaskType);
-            ig.Items.GetOrCreate<UniversalDataV3.Values.DataValuePrimitiveString>(ConstantItems.Device.InfoGroups.TaskTypeDataNames.Title).Value = GetTextLanguage("Title");
-            ig.Items.GetOrCreate<UniversalDataV3.Values.DataValuePrimitiveString>(ConstantItems.Device.InfoGroups.TaskTypeDataNames.TitleShort).Value = GetTextLanguage("TitleShort");
-            ig.Items.GetOrCreate<UniversalDataV3.Values.DataValuePrimitiveString>(ConstantItems.Device.InfoGroups.TaskTypeDataNames.Type).Value = "...";
+            ig.Items.GetOrCreate<UniversalDataV4.Values.DataValuePrimitiveString>(ConstantItems.Device.InfoGroups.TaskTypeDataNames.Title).Value = GetTextLanguage("Title");
+            ig.Items.GetOrCreate<UniversalDataV4.Values.DataValuePrimitiveString>(ConstantItems.Device.InfoGroups.TaskTypeDataNames.TitleShort).Value = GetTextLanguage("TitleShort");
+            ig.Items.GetOrCreate<UniversalDataV4.Values.DataValuePrimitiveString>(ConstantItems.Device.InfoGroups.TaskTypeDataNames.Type).Value = "...";
             ig.Items.GetOrCreate<DataValueDateTime>(ConstantItems.Device.InfoGroups.TaskTypeDataNames.DateTime).Value = MeasureData.TimeStart;
-            ig.Items.GetOrCreate<UniversalDataV3.ValuesOthers.DataValueTimeSpan>(ConstantItems.Device.InfoGroups.TaskTypeDataNames.TimeDuration).Value = timeOfTask.TimeTotal;
+            ig.Items.GetOrCreate<UniversalDataV4.ValuesOthers.DataValueTimeSpan>(ConstantItems.Device.InfoGroups.TaskTypeDataNames.TimeDuration).Value = timeOfTask.TimeTotal;
 
 
             ig = measureData.Device.InfoGroups.GetOrCreate(ConstantItems.Device.InfoGroups.Names.UserIdent);
-            ig.Items.GetOrCreate<UniversalDataV3.Values.DataValuePrimitiveString>(ConstantItems.Device.InfoGroups.UserIdentDataNames.Area).Value = iFramework.TargetArea;
-            ig.Items.GetOrCreate<UniversalDataV3.Values.DataValuePrimitiveString>(ConstantItems.Device.InfoGroups.UserIdentDataNames.Location).Value = iFramework.TargetLocation;
-            ig.Items.GetOrCreate<UniversalDataV3.Values.DataValuePrimitiveString>(ConstantItems.Device.InfoGroups.UserIdentDataNames.Ident).Value = iFramework.UserIdentUniform;
+            ig.Items.GetOrCreate<UniversalDataV4.Values.DataValuePrimitiveString>(ConstantItems.Device.InfoGroups.UserIdentDataNames.Area).Value = iFramework.TargetArea;
+            ig.Items.GetOrCreate<UniversalDataV4.Values.DataValuePrimitiveString>(ConstantItems.Device.InfoGroups.UserIdentDataNames.Location).Value = iFramework.TargetLocation;
+            ig.Items.GetOrCreate<UniversalDataV4.Values.DataValuePrimitiveString>(ConstantItems.Device.InfoGroups.UserIdentDataNames.Ident).Value = iFramework.UserIdentUniform;
 
             if (supVisor && measureData.supVision != null)
             {
                 ig = measureData.Device.InfoGroups.GetOrCreate(ConstantItems.Device.InfoGroups.Names.SupVisor);
-                ig.Items.GetOrCreate<UniversalDataV3.Values.DataValuePrimitiveString>(ConstantItems.Device.InfoGroups.SupVisorDataNames.Name).Value = measureData.supVision.NameXML;
-                ig.Items.GetOrCreate<UniversalDataV3.Values.DataValuePrimitiveString>(ConstantItems.Device.InfoGroups.SupVisorDataNames.Address).Value = measureData.supVision.AddressXML;
-                ig.Items.GetOrCreate<UniversalDataV3.Values.DataValuePrimitiveString>(ConstantItems.Device.InfoGroups.SupVisorDataNames.Contact).Value = measureData.supVision.ContactXML;
+                ig.Items.GetOrCreate<UniversalDataV4.Values.DataValuePrimitiveString>(ConstantItems.Device.InfoGroups.SupVisorDataNames.Name).Value = measureData.supVision.NameXML;
+                ig.Items.GetOrCreate<UniversalDataV4.Values.DataValuePrimitiveString>(ConstantItems.Device.InfoGroups.SupVisorDataNames.Address).Value = measureData.supVision.AddressXML;
+                ig.Items.GetOrCreate<UniversalDataV4.Values.DataValuePrimitiveString>(ConstantItems.Device.InfoGroups.SupVisorDataNames.Contact).Value = measureData.supVision.ContactXML;
 
             }
         }
@@ -1028,7 +1101,7 @@ namespace FrameworkClasses.TaskBase
             },
             (object tag) =>
             {
-                if (iFramework.UserDataSend && NetworkInterface.GetIsNetworkAvailable() && iFramework.ServerCommunEnabled && iFramework.UserLoggedYes && iFramework.UserType != FrameworkConstants.EnumUserType.No)
+                if (iFramework.UserDataSend && NetworkInterface.GetIsNetworkAvailable() && iFramework.ServerCommunEnabled && iFramework.UserLoggedYes && iFramework.UserType != FrameworkConstants.EnumUserType.None)
                 {
                     // prida data a nastavi spravny datum k datum k ulohe
                     MeasureSetAppAndTaskInfo(false);

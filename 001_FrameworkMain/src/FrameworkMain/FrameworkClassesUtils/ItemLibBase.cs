@@ -1,12 +1,9 @@
-using UniversalStorageData;
 using System;
 using System.Windows.Media.Imaging;
-using XCommon.Collections;
 using XUtils.Delegates;
 using System.Windows.Threading;
 using System.Windows.Media;
 using System.Windows;
-using XUtils.Calvara;
 
 namespace FrameworkClasses.Utils
 {
@@ -81,12 +78,12 @@ namespace FrameworkClasses.Utils
 		}
 
         public EnumOrientation orientation = EnumOrientation.Front; // Jak je natočena celá cihla 
-        public void SetOrientation(EnumOrientation orientationIn, DalegatesUniversal.DelegateUniversalVoidToVoid done = null)
+        public void SetOrientation(EnumOrientation orientationIn, DelegatesUniversal.DelegateUniversalVoidToVoid done = null)
         {
             if (element != null && parent != null)
                 parent.OrientationInternal(iOneItem, orientationIn, done);
         }
-        public DalegatesUniversal.DelegateUniversalObjectToVoid OrientationDone = null;
+        public DelegatesUniversal.DelegateUniversalObjectToVoid OrientationDone = null;
         
         public int rotation = 0; // Rotace jednotlivě B, Obrázku c
         public int Rotation
@@ -238,7 +235,7 @@ namespace FrameworkClasses.Utils
         /// <param name="iOneItem"></param>
         /// <param name="orientation"></param>
         /// <param name="done"></param>
-        public virtual void OrientationInternal(IOneItem iOneItem, EnumOrientation orientation, XUtils.Delegates.DalegatesUniversal.DelegateUniversalVoidToVoid done = null)
+        public virtual void OrientationInternal(IOneItem iOneItem, EnumOrientation orientation, XUtils.Delegates.DelegatesUniversal.DelegateUniversalVoidToVoid done = null)
         {
         }
 

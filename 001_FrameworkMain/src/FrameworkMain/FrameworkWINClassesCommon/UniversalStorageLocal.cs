@@ -1,19 +1,16 @@
-using UniversalDataV3.ProfileInterface;
-using UniversalDataV3.Node;
-using UniversalStorageV3;
+using UniversalDataV4.Node;
 
 namespace FrameworkWIN.Common
 {
     public class UniversalStorageLocal
     {
-        public static UniversalStorageV3.Main.StorageMain Storage = null;
+        public static UniversalStorageV4.Main.StorageMain Storage = null;
 
         public static void Init(string setupPath)
         {
-            Storage = new UniversalStorageV3.Main.StorageMain();
-            Storage.MinLevel = DataNodeBase.EnumType.Pro;
-            Storage.TotalPath = setupPath;
-            Storage.ProfileName = "Default";
+            Storage = new UniversalStorageV4.Main.StorageMain();
+            Storage.MinLevel = DataNodeBase.EnumType.Device;
+            Storage.PathSetup = setupPath;
             Storage.Open();
         }
     }

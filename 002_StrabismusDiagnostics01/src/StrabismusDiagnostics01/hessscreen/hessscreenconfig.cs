@@ -8,14 +8,11 @@ using System.Windows.Media;
 using EvtaDor.Enum;
 using EvtaDor.Collections;
 using XUtils.Enums;
-using XUtils.Exceptions;
 using XUtils.Others;
 using EvtaDor.DialogsSimple;
 using XUtils.Delegates;
 
-using Module.Tasks.TaskCommon;
 using FrameworkClasses.Common;
-using FrameworkClasses.Framework;
 
 
 namespace Module.Tasks.TaskHessScreen

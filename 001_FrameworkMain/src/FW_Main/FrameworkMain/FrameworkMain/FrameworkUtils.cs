@@ -5,14 +5,10 @@ using System.Collections.Generic;
 using System.Text;
 using System.Xml.Serialization;
 using XUtils.DirsAndFiles;
-using UniversalDataV3.Communication;
 using FrameworkClasses.Common;
-using XUtilsGlobal;
 using FrameworkClasses.ModuleBase;
 using FrameworkClasses.TaskBase;
 using EvtaDor.FileStorage;
-using UniversalStorageMain;
-using UniversalDataV3.PersonalInfo;
 using System.Windows.Controls;
 
 namespace FrameworkClasses.Common
@@ -229,7 +225,7 @@ namespace FrameworkClasses.Common
         }
     }
 
-    class UserAndPswd
+    public class UserAndPswd
     {
         /// <summary>
         /// V preSetu se nepocita CRC heslo
@@ -289,7 +285,7 @@ namespace FrameworkClasses.Common
                     return;
                 }
 
-                actualUserState = (preSet) ? FrameworkConstsBase.EnumUserState.LoggedSet : FrameworkConstsBase.EnumUserState.LoggedYesCRC;
+                actualUserState = (preSet) ? FrameworkConstsBase.EnumUserState.LoggedPreSet : FrameworkConstsBase.EnumUserState.LoggedOK;
 
                 DateTime? dtValidTo = ValidTimeTo(userPswdStr);
                 if (dtValidTo.HasValue)
@@ -317,7 +313,7 @@ namespace FrameworkClasses.Common
                 {
                     actualUserType = FrameworkConstsBase.EnumUserType.Expert;
                 }
-                else if (11 <= userIndex && userIndex <= 999999)
+                else if (10 <= userIndex && userIndex <= 999999)
                 {
                     actualUserType = FrameworkConstsBase.EnumUserType.User;
                 }

@@ -6,7 +6,7 @@ using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 
-using UniversalStorage.Data;
+using FrameworkClasses.Config;
 
 using FrameworkClasses.Common;
 using FrameworkClasses.TaskBase;

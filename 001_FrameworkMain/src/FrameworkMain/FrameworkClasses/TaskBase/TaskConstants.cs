@@ -6,6 +6,22 @@ namespace FrameworkClasses.TaskBase {
 
         public const int TimerDefautSpeed = 300;
 
+        /// <summary>
+        /// format datumu vytvoreni ulohy (EnumTaskDescItem.Created)
+        /// </summary>
+        public const string formatDate = "yyyy'y'MM'm'dd'd'";
+
+        public enum EnumTaskVersionType { None, Version1 };
+
+        public enum EnumTaskVersionSubType { None };
+
+        /// <summary>
+        /// verze ulohy (EnumTaskDescItem.Version) z typu a podtypu
+        /// </summary>
+        public static Version VersionPackAge(EnumTaskVersionType versionType, int versionSubType) {
+            return new Version((int)versionType, versionSubType, 0, 0);
+        }
+
         [Flags]
         public enum EnumConfigurationEnable {
             None = 0,
@@ -21,6 +37,10 @@ namespace FrameworkClasses.TaskBase {
             Level = 1 << 1,
             Score = 1 << 2,
             Time  = 1 << 3,
+            Patient  = 1 << 4,
+            Title    = 1 << 5,
+            DateTime = 1 << 6,
+            Task     = 1 << 7,
         }
 
         public enum EnumLevelChange { None, Up, Down };
@@ -116,6 +136,10 @@ namespace FrameworkClasses.TaskBase {
             /// return status TaskConstants.EnumUserResult.OK
             /// </summary>
             OK      = 1 << 16,
+            /// <summary>
+            /// task begins its own measure (without OK the state is not changed)
+            /// </summary>
+            MeasureBegin = 1 << 17,
         }
 
         public enum EnumTaskState { None, Create, Load, Init, Ready, Run, Stop, Finish, Close }

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Media;
 
 using XUtils.Time;
-using XUtils.Setting;
 
 namespace FrameworkClasses.TaskBase {
     /// <summary>

@@ -1,7 +1,5 @@
 using System.Xml.Serialization;
 
-using XUtils.Setting;
-
 namespace FrameworkClasses.TaskBase {
     public class TaskSetupBase {
 

@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 //
-using XUtils.Delegates.DalegatesUniversal;
+using static XUtils.Delegates.DelegatesUniversal;
 //
 namespace FrameworkClasses.Utils
 {
@@ -143,7 +143,7 @@ namespace FrameworkClasses.Utils
         }
         public Task Wait(TimeSpan timeToWait)
         {
-            timeState = EnumTimeState.Wait;
+            timeState = (timeState & EnumTimeState.Measure) | EnumTimeState.Wait;
             this.timeToWait = timeToWait;
             dateTimeStartWait = DateTime.Now;
             taskToWait = new TaskCompletionSource<int>();
@@ -160,7 +160,7 @@ namespace FrameworkClasses.Utils
         {
             lock (this)
             {
-                this.timeState = timeStateIn;
+                this.timeState = (this.timeState & EnumTimeState.Measure) | timeStateIn;
                 this.timeToWait = timeToAction;
                 this.delegateTimeOut = timeOut;
                 this.delegateTimeStep = timeStep;

@@ -7,6 +7,8 @@ using System.Windows.Media;
 using System.Windows;
 using System.Windows.Media.TextFormatting;
 using FrameworkWIN.Common;
+using FrameworkClasses.Config;
+using FrameworkClasses.Config.User;
 
 namespace FrameworkClasses.GUI
 {

@@ -53,10 +53,15 @@ namespace Module.Tasks.TaskRozbor
         //-----------------------------------------------------------------------------
         public void SetValues()
             {
+            if ( setup != null )
+                EvtaDor.Enum.Enum02<XUtils.Enums.EnumGlobal.EnumDateTimeFormatToFileName>.ToComboBox( cbDateTimeInFileName, setup.DateTimeFormatToFileName,
+                    strKey => FrameworkCommon.GetText( strKey, "Rozbor" ), true );
             }
         //-----------------------------------------------------------------------------
         public void GetValues()
             {
+            if ( setup != null )
+                setup.DateTimeFormatToFileName = EvtaDor.Enum.Enum02<XUtils.Enums.EnumGlobal.EnumDateTimeFormatToFileName>.FromComboBox( cbDateTimeInFileName );
             }
         //-----------------------------------------------------------------------------
         #endregion

@@ -147,7 +147,7 @@ namespace Module.Tasks.TaskHessScreen
 
                         jmeno += Math.Abs(row).ToString("D");
 
-                        listPoints.Add(new OnePoint(jmeno, col * Stupne, row * Stupne, j, j));
+                        listPoints.Add(new OnePoint(jmeno, col * Stupne, -row * Stupne, j, j));
                         j++;
                     }
                 }

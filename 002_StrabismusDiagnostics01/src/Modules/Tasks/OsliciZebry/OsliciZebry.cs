@@ -35,46 +35,46 @@ namespace Module.Tasks.TaskOsliciZebry
 		{
 			//Základní informace o úloze
 			TaskDescItemAdd(EnumTaskDescItem.InternalName, TaskInternalName);
-			TaskDescItemAdd(EnumTaskDescItem.DateCreate, DateTime.ParseExact("2017y02m22d", TaskConstants.formatDate, null));
+			TaskDescItemAdd(EnumTaskDescItem.Created, DateTime.ParseExact("2017y02m22d", TaskConstants.formatDate, null));
 			TaskDescItemAdd(EnumTaskDescItem.Version, TaskConstants.VersionPackAge(TaskConstants.EnumTaskVersionType.Version1, (int)TaskConstants.EnumTaskVersionSubType.None));
 			TaskDescItemAdd(EnumTaskDescItem.Name, "Oslici-Zebry");
 
 			//Nastavení tlačítek pro akce
 			InfoItemsDefault = TaskConstants.EnumInfoItemDefault.Patient | TaskConstants.EnumInfoItemDefault.Title | TaskConstants.EnumInfoItemDefault.DateTime | TaskConstants.EnumInfoItemDefault.Task;
-			ControlButtonsSet(EnumNumber.N1, "Measure", "XXXXX", "Table", buttonGraphUnit, buttonGraphLog,
+			ControlButtonsSet(EnumNumber.First, "Measure", "XXXXX", "Table", buttonGraphUnit, buttonGraphLog,
 																			 "XXXXX", "Print", "XXXXX", "Info", "Settings", "XXXXX", "DBPatient", "DBLoad", "DBSave", "XXXXX",
 																			 "FullScr", "Back");
-			ControlButtonsSet(EnumNumber.N2, buttonStartOL, buttonStartOP, buttonStartOLP, "XXXXX", "XXXXX", buttonStepBack, buttonStepNext, "XXXXX", buttonTotalEnd);
-			taskGUIItems[EnumNumber.N1] = new TaskGUIItem() { number = EnumNumber.N1, guiItem = EnumGUIItem.MainCanvas };
+			ControlButtonsSet(EnumNumber.Second, buttonStartOL, buttonStartOP, buttonStartOLP, "XXXXX", "XXXXX", buttonStepBack, buttonStepNext, "XXXXX", buttonTotalEnd);
+			taskGUIItems[EnumNumber.First] = new TaskGUIItem() { number = EnumNumber.First, guiItem = EnumGUIItem.Canvas };
 
 			TabConfigItemsAdd(new EvtaDor.DialogsSimple.TabControlItemInfo() { tabName = Text("APDlgCfgTit"), tabContent = "/OsliciZebry/OsliciZebryConfig.xaml", mainControlName = "OsliciZebryTabConfig01" });
 
 			UniversalStorageV4.AppExt.UniStoreSimple.Storage.Open();
-			UniversalStorageV4.AppExt.UniStoreSimple.Storage.DeviceName = "HessScreen";
+			UniversalStorageV4.AppExt.UniStoreSimple.Storage.DeviceName = TaskInternalName;
 
 			MeasureData.AddListNames("PatientRight", "PatientLeft", "PatientRightLeft");
 		}
 
 		protected override void TaskOnInit()
 		{
-			if (taskGUIItems[EnumNumber.N1].canvas != null)
-				taskGUIItems[EnumNumber.N1].canvas.Children.Clear();
+			if (taskGUIItems[EnumNumber.First].canvas != null)
+				taskGUIItems[EnumNumber.First].canvas.Children.Clear();
 
 			InfoItemsAdd(0, infoTaskState, infoEye, infoCpd, infoEyeDone);
 
-			taskGUIItems[EnumNumber.N1].canvas.Background = TaskSetup.BackgroundColor.Brush;
+			taskGUIItems[EnumNumber.First].canvas.Background = TaskSetup.BackgroundColor.Brush;
 
-			iFramework.ButtonsSetEnable(EnumNumber.N2, false);
+			iFramework.ButtonsSetEnable(EnumNumber.Second, false);
 
-			TaskAction(TaskConstants.EnumTaskAction.Init);
+			TaskAction(TaskConstants.EnumTaskAction.IntNew);
 		}
 
 		protected override void TaskOnSizeChange()
 		{
 			scale = Math.Min((TaskGridGlobal.ColumnDefinitions[0].ActualWidth - 20) / basePicSize.X, (TaskGridGlobal.RowDefinitions[0].ActualHeight - 20) / basePicSize.Y);
 
-			taskGUIItems[EnumNumber.N1].canvas.Width = imageBase.Width = basePicSize.X * scale;
-			taskGUIItems[EnumNumber.N1].canvas.Height = imageBase.Height = basePicSize.Y * scale;
+			taskGUIItems[EnumNumber.First].canvas.Width = imageBase.Width = basePicSize.X * scale;
+			taskGUIItems[EnumNumber.First].canvas.Height = imageBase.Height = basePicSize.Y * scale;
 
 			if (taskMode == EnumTaskMode.Table && tableElement != null && tableElement.Visibility == Visibility.Visible)
 			{
@@ -96,8 +96,8 @@ namespace Module.Tasks.TaskOsliciZebry
 			switch (buttonName)
 			{
 				case "Measure":
-					iFramework.ButtonsSetEnable(EnumNumber.N1, false);
-					iFramework.ButtonsSetEnable(EnumNumber.N2, true);
+					iFramework.ButtonsSetEnable(EnumNumber.First, false);
+					iFramework.ButtonsSetEnable(EnumNumber.Second, true);
 					SetMode(EnumTaskMode.Measure);
 					TaskStep(EnumTaskStep.TotalStart);
 					goto case "NewModeButons";
@@ -131,8 +131,8 @@ namespace Module.Tasks.TaskOsliciZebry
 					TaskStep(EnumTaskStep.StepNext);
 					break;
 				case buttonTotalEnd:
-					iFramework.ButtonsSetEnable(EnumNumber.N1, true);
-					iFramework.ButtonsSetEnable(EnumNumber.N2, false);
+					iFramework.ButtonsSetEnable(EnumNumber.First, true);
+					iFramework.ButtonsSetEnable(EnumNumber.Second, false);
 
 					TaskStep(EnumTaskStep.TotalEnd);
 					buttonName = "Table";
@@ -184,14 +184,14 @@ namespace Module.Tasks.TaskOsliciZebry
 					if (taskMode == EnumTaskMode.Table)
 					{
 						FrameworkPrintOrPicture.LastDir = TaskSetup.SaveLastDirTable;
-						FrameworkPrintOrPicture.ElementToImage(FrameworkPrintOrPicture.EnumTarget.Picture, tableElement, fileName);
+						FrameworkPrintOrPicture.ElementToImage(FrameworkPrintOrPicture.EnumTarget.ToFile, tableElement, fileName);
 						TaskSetup.SaveLastDirTable = FrameworkPrintOrPicture.LastDir;
 					}
 
 					if (taskMode == EnumTaskMode.GraphUnit || taskMode == EnumTaskMode.GraphLog)
 					{
 						FrameworkPrintOrPicture.LastDir = TaskSetup.SaveLastDirGraph;
-						FrameworkPrintOrPicture.ElementToImage(FrameworkPrintOrPicture.EnumTarget.Picture, chartElement, fileName);
+						FrameworkPrintOrPicture.ElementToImage(FrameworkPrintOrPicture.EnumTarget.ToFile, chartElement, fileName);
 						TaskSetup.SaveLastDirGraph = FrameworkPrintOrPicture.LastDir;
 					}
 					break;
@@ -200,15 +200,15 @@ namespace Module.Tasks.TaskOsliciZebry
 
 		protected override void TaskOnSettingChange()
 		{
-			taskGUIItems[EnumNumber.N1].canvas.Background = TaskSetup.BackgroundColor.Brush;
+			taskGUIItems[EnumNumber.First].canvas.Background = TaskSetup.BackgroundColor.Brush;
 			if (chartElement != null && chartElement.Visibility == Visibility.Visible) ShowGraph();
 		}
 
 		protected override TaskConstants.EnumTaskOnReturn TaskOnNew(TaskConstants.EnumTaskAction action)
 		{
-			if (!taskGUIItems[EnumNumber.N1].canvas.Children.Contains(imageBase))
+			if (!taskGUIItems[EnumNumber.First].canvas.Children.Contains(imageBase))
 			{
-				taskGUIItems[EnumNumber.N1].canvas.Children.Add(imageBase);
+				taskGUIItems[EnumNumber.First].canvas.Children.Add(imageBase);
 				Canvas.SetZIndex(imageBase, 1000);
 				Canvas.SetLeft(imageBase, 0);
 				Canvas.SetTop(imageBase, 0);
@@ -302,7 +302,7 @@ namespace Module.Tasks.TaskOsliciZebry
 
 			if (stepType == EnumTaskStep.TotalEnd)
 			{
-				TaskAction(TaskConstants.EnumTaskAction.TaskEnd);
+				TaskAction(TaskConstants.EnumTaskAction.IntFinish);
 				return;
 			}
 
@@ -353,10 +353,10 @@ namespace Module.Tasks.TaskOsliciZebry
 		{
 			foreach (OneZebra one in zebry)
 			{
-				if (taskGUIItems[EnumNumber.N1].canvas.Children.Contains(one.image))
-					taskGUIItems[EnumNumber.N1].canvas.Children.Remove(one.image);
-				if (taskGUIItems[EnumNumber.N1].canvas.Children.Contains(one.imageSelect))
-					taskGUIItems[EnumNumber.N1].canvas.Children.Remove(one.imageSelect);
+				if (taskGUIItems[EnumNumber.First].canvas.Children.Contains(one.image))
+					taskGUIItems[EnumNumber.First].canvas.Children.Remove(one.image);
+				if (taskGUIItems[EnumNumber.First].canvas.Children.Contains(one.imageSelect))
+					taskGUIItems[EnumNumber.First].canvas.Children.Remove(one.imageSelect);
 			}
 			zebry.Clear();
 
@@ -367,9 +367,9 @@ namespace Module.Tasks.TaskOsliciZebry
 
 				one.Create(scale, zebryPos[i, 0], zebryPos[i, 1], zebryPos[i, 2], zebryPos[i, 3]);
 
-				if (!taskGUIItems[EnumNumber.N1].canvas.Children.Contains(one.image))
+				if (!taskGUIItems[EnumNumber.First].canvas.Children.Contains(one.image))
 				{
-					taskGUIItems[EnumNumber.N1].canvas.Children.Add(one.image);
+					taskGUIItems[EnumNumber.First].canvas.Children.Add(one.image);
 					Canvas.SetZIndex(one.image, 100 + i);
 				}
 				Canvas.SetLeft(one.image, one.posX1);
@@ -378,9 +378,9 @@ namespace Module.Tasks.TaskOsliciZebry
 				one.imageSelect.IsHitTestVisible = false;
 				one.imageSelect.Source = LoadPicture("ImageSelect");
 
-				if (!taskGUIItems[EnumNumber.N1].canvas.Children.Contains(one.imageSelect))
+				if (!taskGUIItems[EnumNumber.First].canvas.Children.Contains(one.imageSelect))
 				{
-					taskGUIItems[EnumNumber.N1].canvas.Children.Add(one.imageSelect);
+					taskGUIItems[EnumNumber.First].canvas.Children.Add(one.imageSelect);
 					Canvas.SetZIndex(one.imageSelect, 1100 + i);
 				}
 				Canvas.SetLeft(one.imageSelect, one.posX1);
@@ -421,7 +421,7 @@ namespace Module.Tasks.TaskOsliciZebry
 					case EnumTaskEye.EyeOLP: list = MeasureData.GetList("PatientRightLeft"); break;
 				}
 
-				string dataName = "CPD " + cpdValues[cpdValuesPos].ToString();
+				string dataName = "CPD " + cpdValues[cpdValuesPos].ToString(System.Globalization.CultureInfo.GetCultureInfo("cs-CZ"));
 				dataListDouble = (UniversalDataV4.Values.DataValueListDouble)list.Items.All.FirstOrDefault(item => item.Name == dataName);
 				if (dataListDouble != null)
 					dataListDouble.Values.Clear();
@@ -436,15 +436,15 @@ namespace Module.Tasks.TaskOsliciZebry
 			if (((OneZebra)image.Tag).imageSelect.Visibility == Visibility.Collapsed)
 			{
 				if (dataListDouble != null)
-					dataListDouble.Values.Add((double)(byte)pos);
+					dataListDouble.Values.Add(pos);
 
 				((OneZebra)image.Tag).imageSelect.Visibility = Visibility.Visible;
 			}
 			else
 			{
-				if (dataListDouble.Values.Contains((double)(byte)pos))
+				if (dataListDouble.Values.Contains(pos))
 				{
-					dataListDouble.Values.Remove((double)(byte)pos);
+					dataListDouble.Values.Remove(pos);
 					((OneZebra)image.Tag).imageSelect.Visibility = Visibility.Collapsed;
 				}
 			}
@@ -498,11 +498,11 @@ namespace Module.Tasks.TaskOsliciZebry
 				XUtils.WPFTable.WPFTableMain.Text.Text = userInfo + " / " + info;
 			}
 
-			if (!taskGUIItems[EnumNumber.N1].canvas.Children.Contains(tableElement))
+			if (!taskGUIItems[EnumNumber.First].canvas.Children.Contains(tableElement))
 			{
-				taskGUIItems[EnumNumber.N1].canvas.Children.Add(tableElement);
-				tableElement.Width = taskGUIItems[EnumNumber.N1].canvas.ActualWidth;
-				tableElement.Height = taskGUIItems[EnumNumber.N1].canvas.ActualHeight;
+				taskGUIItems[EnumNumber.First].canvas.Children.Add(tableElement);
+				tableElement.Width = taskGUIItems[EnumNumber.First].canvas.ActualWidth;
+				tableElement.Height = taskGUIItems[EnumNumber.First].canvas.ActualHeight;
 			}
 		}
 
@@ -530,8 +530,8 @@ namespace Module.Tasks.TaskOsliciZebry
 		{
 			if (chartElement != null)
 			{
-				if (taskGUIItems[EnumNumber.N1].canvas.Children.Contains(chartElement))
-					taskGUIItems[EnumNumber.N1].canvas.Children.Remove(chartElement);
+				if (taskGUIItems[EnumNumber.First].canvas.Children.Contains(chartElement))
+					taskGUIItems[EnumNumber.First].canvas.Children.Remove(chartElement);
 				chartElement = null;
 			}
 
@@ -572,11 +572,11 @@ namespace Module.Tasks.TaskOsliciZebry
 
 			chartElement.UpdateLayout();
 
-			if (!taskGUIItems[EnumNumber.N1].canvas.Children.Contains(chartElement))
+			if (!taskGUIItems[EnumNumber.First].canvas.Children.Contains(chartElement))
 			{
-				taskGUIItems[EnumNumber.N1].canvas.Children.Add(chartElement);
-				chartElement.Width = taskGUIItems[EnumNumber.N1].canvas.ActualWidth;
-				chartElement.Height = taskGUIItems[EnumNumber.N1].canvas.ActualHeight;
+				taskGUIItems[EnumNumber.First].canvas.Children.Add(chartElement);
+				chartElement.Width = taskGUIItems[EnumNumber.First].canvas.ActualWidth;
+				chartElement.Height = taskGUIItems[EnumNumber.First].canvas.ActualHeight;
 			}
 		}
 

@@ -1,11 +1,9 @@
 using FrameworkClasses.Common;
-using FrameworkClasses.PatientHistory;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Documents;
 using System.Windows.Media;
-using XUtils.DevicesCommon.DevicesItems;
 using XUtils.DirsAndFiles;
 using XUtils.Others;
 

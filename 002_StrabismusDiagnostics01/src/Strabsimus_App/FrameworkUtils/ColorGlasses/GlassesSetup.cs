@@ -1,8 +1,6 @@
 using System.Xml.Serialization;
-using XUtils.Abstract;
 using XUtils.Others;
 using XUtils.Setup;
-using XUtils.SetupRepositories;
 
 namespace FrameworkUtils.ColorGlasses
 {

@@ -87,6 +87,10 @@ namespace UniversalXmlV4.Node
                 return GetChildren(Path.Combine(dirName, "Items"));
             return GetChildren(dirName);
         }
+        public override DataNodeBase GetChild(ushort number)
+        {
+            return GetChildren()[number];
+        }
         public override DataNodeBase AddChild(DataValueExtBase dataValueChild, ushort index = 0)
         {
             if ((dataValue != null) && (dataValue.DataType != EnumDataValueType.Root))

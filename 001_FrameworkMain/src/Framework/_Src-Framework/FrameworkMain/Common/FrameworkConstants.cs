@@ -1,14 +1,10 @@
 using System;
-using System.Windows.Media.Media3D;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
-using System.Windows.Media.Animation;
-using UniversalDataV3.PersonalInfo;
+using UniversalDataV4.PersonalInfo;
 using XUtils.DirsAndFiles;
 using System.Reflection;
-using UniversalDataV3.Communication;
 using EvtaDor.FileStorage;
+using FrameworkClasses.Config;
 
 namespace FrameworkClasses.Common
 {
@@ -99,6 +95,10 @@ namespace FrameworkClasses.Common
         /// </summary>
         bool ControlButtonsState(EnumControlButtonState controlButtonState, params string[] buttonsNames);
         /// <summary>
+        /// Povoleni / zakazani cele rady buttonu tasku
+        /// </summary>
+        void ButtonsSetEnable(EnumNumber rowNumber, bool enable);
+        /// <summary>
         /// Mala data
         /// </summary>
         void DataToServerClass<T>(FrameworkConstants.EnumCommunWithServer sendToServer, string fileName = null, T data = null) where T : class, new();
@@ -135,6 +135,14 @@ namespace FrameworkClasses.Common
         /// </summary>
         string GetDirSpecial(FrameworkConstants.EnumDirSpecial dirType);
         /// <summary>
+        /// Vrati cestu k datum aplikace (v ServerAppDataFiles)
+        /// </summary>
+        string GetDataPathFile(FrameworkConstants.EnumDataPathType dataPathType, string name, string[] dirs);
+        /// <summary>
+        /// Vrati cestu k setupu (v adresari lokace setupu)
+        /// </summary>
+        string GetSetupPathFile(FrameworkConstants.EnumSetupPathType setupPathType, FrameworkCommon.EnumPathParams pathParams, object obj, string dir);
+        /// <summary>
         /// Hlavni konfigurace
         /// </summary>
         ConfigMain ConfigMain { get; }
@@ -154,7 +162,8 @@ namespace FrameworkClasses.Common
         EnableOff = 3,
         VisibleOn = 4,
         VisibleOff = 5,
-        SelectFirst = 6
+        SelectFirst = 6,
+        VisibleStateToActiveState = 7
     }
 
     public enum EnumExtensionType

@@ -1,5 +1,7 @@
 using UniversalDataV4.PersonalInfo;
 using XUtils.DirsAndFiles;
+using FrameworkClasses.Config;
+using FrameworkClasses.Config.User;
 
 namespace FrameworkClasses.Common
 {

@@ -56,6 +56,6 @@ namespace FrameworkClasses.TaskBase
 
     public enum EnumTaskDescItem
     {
-        Name, Desc, Author, Created, Version
+        Name, Desc, Author, Created, Version, InternalName
     }
 }

@@ -1,5 +1,4 @@
 using FrameworkClasses.Common;
-using FrameworkClasses.DeviceBase;
 using FrameworkClasses.ModuleBase;
 using FrameworkClasses.TaskBase;
 using System;
@@ -14,23 +13,22 @@ using System.Windows.Media;
 using System.Windows.Navigation;
 using UniversalDataV4;
 using UniversalDataV4.Constants;
+using static UniversalDataV4.Constants.ConstantTypes;
 using UniversalDataV4.InfGroups;
 using UniversalDataV4.Items;
-using UniversalDataV4.UData;
 using UniversalDataV4.Values;
 using UniversalDataV4.ValuesInfos;
 using UniversalDataV4.ValuesItems;
-using UniversalStorageV4.Constants;
+using static UniversalStorageV4.Constants;
 using UniversalStorageV4.AppExt;
 using EvtaDor.DialogsSimple;
-using XUtils.FileIO;
 using EvtaDor.FileStorage;
 using XUtils.Graphics;
 using XUtils.Others;
 using EvtaDor.Text;
 using XUtils.Time;
 using EvtaDor.Windows;
-using FrameworkClasses.TaskBase.TaskConstants;
+using static FrameworkClasses.TaskBase.TaskConstants;
 
 namespace Module.Tasks.TaskRozbor
 {
@@ -80,7 +78,7 @@ namespace Module.Tasks.TaskRozbor
         private void StorageSelectPatient()
         {
             StorageDataValueInfo[] selectedInfos = null;
-            if (!UniStoreSimple.Storage.LoadWithProgress("Výběr pacienta / rozboru", EnumSelectLevelType.LevelOne | EnumSelectLevelType.LevelTwo, out selectedInfos))
+            if (!UniStoreSimple.Storage.LoadWithProgress("Výběr pacienta / rozboru", EnumSelectLevelType.LevelOne | EnumSelectLevelType.LevelTwo, ref selectedInfos))
                 return;
             if ((selectedInfos != null) && (selectedInfos.Length == 1))
             {
@@ -135,7 +133,7 @@ namespace Module.Tasks.TaskRozbor
         {
             DataValueInfoDevice[] deviceInfos = null;
             UniStoreSimple.Storage.DeviceName = TaskInternalName;
-            if (!UniStoreSimple.Storage.LoadWithProgressDevices(out deviceInfos))
+            if (!UniStoreSimple.Storage.LoadWithProgressDevices(ref deviceInfos))
                 return;
             //kontrola jestli jsou vybrana data typu Rozbor
             if (deviceInfos[0].Name != TaskInternalName)
@@ -147,7 +145,7 @@ namespace Module.Tasks.TaskRozbor
             deviceLoaded = deviceInfos[0];
             //novy pristup, je to ve varstve dat, pro jeden cviceni je jen jedna polozka dat v .../1/Polozky
             DataValueBase dataItems = ((DataValueInfoItems)((DataValueInfoHigh2Base<DataValueInfoList>)((DataValueInfoHigh2Base<DataValueInfoSet>)deviceLoaded).Items[0]).Items.Get("Polozky")).Items[0];
-            if ((int)((DataValueBase)dataItems).DataValueType == (int)EnumDataValueType.ItemsNamePrimitiveString)
+            if ((int)((DataValueBase)dataItems).DataValueType == (int)EnumDataValueType.ItmsNamPrmStr)
             {
                 DataValueItemsNamePrimitiveString rozborItemsValue = (DataValueItemsNamePrimitiveString)dataItems;
                 //projdu vsechny polozky z vysledku cviceni
@@ -187,7 +185,7 @@ namespace Module.Tasks.TaskRozbor
             if ((deviceLoaded != null) && (deviceLoaded.InfoGroups.Count > 0))
                 deviceSave.InfoGroups.AddRange(deviceLoaded.InfoGroups.GetAll());
             //lokace na data cviceni - pod uzlem .../1/Polozky
-            DataValueInfoList tempList = ((DataValueInfoHigh2Base<DataValueInfoList>)((DataValueInfoHigh2Base<DataValueInfoSet>)deviceSave.Items.Add("1")).Items.Add("Polozky"));
+            DataValueInfoList tempList = ((DataValueInfoList)((DataValueInfoSet)deviceSave.Items.Add("1")).Items.Add("Polozky"));
             //projdu vsechny prvky
             DataValueItemsNamePrimitiveString rozborItemsData = new DataValueItemsNamePrimitiveString();
             foreach (TextBox textBox in GUIComponents.FindVisualChildren<TextBox>(rozborForm.MainGrid))
@@ -242,7 +240,8 @@ namespace Module.Tasks.TaskRozbor
                     }
                 }
             }
-            Clipboard.SetText(stringSchranka.ToString());
+            stringSchranka.Append(odsazeni);
+            System.Windows.Clipboard.SetText(stringSchranka.ToString());
         }
         /// <summary>
         /// uloží obrázek rozboru z okna aplikace do souboru
@@ -269,39 +268,10 @@ namespace Module.Tasks.TaskRozbor
         /// </summary>
         private async void ReadItemsRozborFromFile()
         {
-            textyDoPolozek.Clear();
-            string polozka = string.Empty;
-            int radekCislo = 0;
             string data = await iFramework.ServerAppDataFiles.LoadFileAsText(GetDataPathFile(FrameworkConstants.EnumDataPathType.PathModuleData), "ItemsRozbor.txt");
-            foreach (string itemLine in data.Split('\n'))
-            {
-                //zpracuji jenom radky které nejsou prázdné
-                if (!string.IsNullOrWhiteSpace(itemLine))
-                {
-                    radekCislo++;
-                    //radek s položkou jejichm řetězec začíná '#'
-                    if (itemLine.StartsWith("#"))
-                    {
-                        //název položky je celý ř.bez prvního znaku '#' (a posírám koncové znaky '\n' a '\r')
-                        polozka = itemLine.Substring(1);
-                        polozka = polozka.Trim(new char[] { '\n', '\r' });
-                        //kontrola jestli zadaný název položky je existující položka / textBox v okně
-                        if (GUIComponents.FindVisualChildByName<TextBox>(rozborForm.MainGrid, "tb" + polozka) != null)
-                            textyDoPolozek.Add(polozka, new List<string>());
-                        else
-                        {
-                            MessageBox.Show("Položka s názvem '" + polozka + "' ve formuláři neexistuje!" + "\n" + "(Chyba ve vstupním souboru, řádek číslo: " + radekCislo + ")", "!!! Chyba v názvu položky !!!", MessageBoxButton.OK);
-                            polozka = null;
-                        }
-                    }
-                    else
-                    {
-                        //ostatní řádky vezmu jako možnost k předešlé položce (pokud nějaká platná položka je)
-                        if (!string.IsNullOrEmpty(polozka))
-                            textyDoPolozek[polozka].Add(itemLine.Trim(new char[] { '\n', '\r' }));
-                    }
-                }
-            }
+            ItemsRozbor.Read(data, textyDoPolozek,
+                polozka => GUIComponents.FindVisualChildByName<TextBox>(rozborForm.MainGrid, "tb" + polozka) != null,
+                (polozka, radekCislo) => MessageBox.Show("Položka s názvem '" + polozka + "' ve formuláři neexistuje!" + "\n" + "(Chyba ve vstupním souboru, řádek číslo: " + radekCislo + ")", "!!! Chyba v názvu položky !!!", MessageBoxButton.OK));
         }
         /// <summary>
         /// zapíše zadané texty k položkám výsledků rozboru do uloženého souboru konfigurace
@@ -337,13 +307,13 @@ namespace Module.Tasks.TaskRozbor
         {
             if (rozborForm == null)
                 return;
-            rozborForm.Background = SolidColorBrushes.GetByColor(TaskSetup.EditEnable ? Colors.LightPink : Colors.White);
+            rozborForm.Background = XUtils.Graphics.Brushes.GetSolidColorBrush(TaskSetup.EditEnable ? Colors.LightPink : Colors.White);
             //informační položky jsou v režimu editace zapisovatelné
             foreach (TextBox textBox in GUIComponents.FindVisualChildren<TextBox>(rozborForm.MainGrid))
             {
                 if (textBox.Name.StartsWith("tbInfo"))
                 {
-                    textBox.Background = SolidColorBrushes.GetByColor(TaskSetup.EditEnable ? Colors.LightGray : Colors.White);
+                    textBox.Background = XUtils.Graphics.Brushes.GetSolidColorBrush(TaskSetup.EditEnable ? Colors.LightGray : Colors.White);
                     textBox.IsReadOnly = !TaskSetup.EditEnable;
                 }
             }
@@ -356,10 +326,10 @@ namespace Module.Tasks.TaskRozbor
         protected override void TaskOnCreate()
         {
             TaskDescItemAdd(EnumTaskDescItem.Name, TaskInternalName);
-            TaskDescItemAdd(EnumTaskDescItem.DateCreate, DateTime.ParseExact("2015y01m01d", "yyyy'y'MM'm'dd'd'", null));
+            TaskDescItemAdd(EnumTaskDescItem.Created, DateTime.ParseExact("2015y01m01d", "yyyy'y'MM'm'dd'd'", null));
             TaskDescItemAdd(EnumTaskDescItem.Version, new Version(1, 0, 0, 0));
-            ControlButtonsSet(EnumNumber.Number1, new string[] { "LevelMinus", "LevelPlus", "XXXXX", "Info", "Settings", "XXXXX", "DBPatient", "DBLoad", "DBSave", "XXXXX", "Clear", buttonCopy, "Picture", "Print", "XXXXX", "FullScr", "Back" });
-            taskGUIItems[EnumNumber.Number1] = new TaskGUIItem { number = EnumNumber.Number1, guiItem = EnumGUIItem.Frame, control = new Frame() };
+            ControlButtonsSet(EnumNumber.First, new string[] { "LevelMinus", "LevelPlus", "XXXXX", "Info", "Settings", "XXXXX", "DBPatient", "DBLoad", "DBSave", "XXXXX", "Clear", buttonCopy, "Picture", "Print", "XXXXX", "FullScr", "Back" });
+            taskGUIItems[EnumNumber.First] = new TaskGUIItem { number = EnumNumber.First, guiItem = EnumGUIItem.ControlUser, control = new Frame() };
             TabConfigItemsAdd(new TabControlItemInfo[] { new TabControlItemInfo { tabName = Text("APDlgCfgTit"), tabContent = "/Rozbor/TaskRozborConfig.xaml", mainControlName = "RozborTabConfig01" } });
         }
 
@@ -367,8 +337,7 @@ namespace Module.Tasks.TaskRozbor
         {
             infoItemLevel.Value = TaskSetup.FormSize;
             Application.Current.Resources[SystemParameters.VerticalScrollBarWidthKey] = (double)TaskSetup.ScrollSize;
-            infoItemLevel.Value = 1;
-            Frame frame = (Frame)taskGUIItems[EnumNumber.Number1].control;
+            Frame frame = (Frame)taskGUIItems[EnumNumber.First].control;
             if (frame.Content == null)
             {
                 frame.JournalOwnership = JournalOwnership.OwnsJournal;
@@ -382,7 +351,7 @@ namespace Module.Tasks.TaskRozbor
                         rozborForm.TouchTime = TaskSetup.TouchTime;
                         rozborForm.onItemAction += (Key key) => { ProcessAction(key); };
                         TaskOnSizeChange();
-                        TaskAction(EnumTaskAction.New);
+                        TaskAction(EnumTaskAction.IntNew);
                     }
                 };
             }
@@ -409,7 +378,7 @@ namespace Module.Tasks.TaskRozbor
         {
             if ((TaskGridGlobal != null) && (TaskGridGlobal.RowDefinitions.Count > 0) && (rozborForm != null))
             {
-                Frame frame = (Frame)taskGUIItems[EnumNumber.Number1].control;
+                Frame frame = (Frame)taskGUIItems[EnumNumber.First].control;
                 double scale = 1f + infoItemLevel.Value / 10f;
                 rozborForm.MainGrid.RenderTransform = new ScaleTransform { ScaleX = scale, ScaleY = scale };
                 rozborForm.MainGrid.Height = 1070 * scale;
@@ -469,7 +438,7 @@ namespace Module.Tasks.TaskRozbor
         {
             InfoTexts();
             ReadItemsRozborFromFile();
-            return EnumTaskOnReturn.Ok;
+            return EnumTaskOnReturn.OK;
         }
         /// <summary>
         /// vymaže zapsané položky formuláře

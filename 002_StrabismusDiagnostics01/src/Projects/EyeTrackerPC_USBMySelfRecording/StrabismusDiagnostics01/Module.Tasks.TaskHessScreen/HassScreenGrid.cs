@@ -4,7 +4,7 @@ namespace Module.Tasks.TaskHessScreen
     using System.Windows.Controls;
     using System.Windows.Media;
     using System.Windows.Shapes;
-    using XUtils.Graphics;
+    using Brushes = XUtils.Graphics.Brushes;
 
     public class HassScreenGrid
     {

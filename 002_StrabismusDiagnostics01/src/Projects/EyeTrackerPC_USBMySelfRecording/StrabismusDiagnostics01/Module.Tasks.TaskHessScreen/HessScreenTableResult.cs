@@ -134,6 +134,7 @@ namespace Module.Tasks.TaskHessScreen
                 catch { valPatLeftRot = null; }
                 try { valPatRightRot = measureData.GetList("PatientRightRot").Items.Get<DataValuePrimitiveDouble>(name); }
                 catch { valPatRightRot = null; }
+                if (valPatLeft == null || valPatRight == null) { oneItem.textHor.Text = oneItem.textVer.Text = oneItem.textRot.Text = string.Empty; continue; }
 
                 oneItem.textHor.Text = ((valPatLeft.ValueX > valPatRight.ValueX) ? "EX  " : "XT  ")
                     + Math.Abs(valPatLeft.ValueX - valPatRight.ValueX).ToString(NumberPrecision);

@@ -114,7 +114,7 @@ namespace Module.Tasks.TaskHessScreen
             _FourEdg10Pnts = 128,
 
             Pnt1Sqr8Sqr8 = _ZeroPoint | _OneSqr8Pnts | _TwoSqr8Pnts,
-            Pnt1Sqr8Sqr8Edg6 = _ZeroPoint | _OneSqr8Pnts | _TwoSqr8Pnts | _ThreeEdg10Pnts,
+            Pnt1Sqr8Sqr8Edg6 = _ZeroPoint | _OneSqr8Pnts | _TwoSqr8Pnts | _ThreeEdg6Pnts,
             Pnt1Sqr8Sqr8Edg6Edg6 = _ZeroPoint | _OneSqr8Pnts | _TwoSqr8Pnts | _ThreeEdg6Pnts | _FourEdg6Pnts,
             Pnt1Sqr8Sqr16 = _ZeroPoint | _OneSqr8Pnts | _TwoSqr16Pnts,
             Pnt1Sqr8Sqr16Edg10 = _ZeroPoint | _OneSqr8Pnts | _TwoSqr16Pnts | _ThreeEdg10Pnts,

@@ -209,6 +209,7 @@ namespace Module.Tasks.TaskRozbor
                     break;
                 }
             }
+            changed = true;
         }
 
         private void ButtonCancelOrOKClick(object sender, RoutedEventArgs e)

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using XUtils.Delegates;
-using XUtilsGlobalDeskTop.GUI;
 using FrameworkClasses.Common;
 using FrameworkClasses.GUI;
 
@@ -14,8 +13,8 @@ namespace FrameworkClasses.GUI
     /// </summary>
     public partial class UCPanelMain : UserControl
     {
-        public event DalegatesUniversal.DelegateUniversalGenerToVoid<FrameworkConstants.MainControlButton> OnButtonClickEnum = null;
-        public event DalegatesUniversal.DelegateUniversalGenerToVoid<FrameworkConstants.EnumExtraMainButtons> OnButtonExtraClick = null;
+        public event DelegatesUniversal.DelegateUniversalGenerToVoid<FrameworkConstants.MainControlButton> OnButtonClickEnum = null;
+        public event DelegatesUniversal.DelegateUniversalGenerToVoid<FrameworkConstants.EnumExtraMainButtons> OnButtonExtraClick = null;
         public UCPanelMain()
         {
             InitializeComponent();

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using FrameworkClasses.Common;
-using XUtilsGlobalDeskTop.GUI;
 using FrameworkClasses.GUI;
 
 namespace FrameworkClasses.GUI

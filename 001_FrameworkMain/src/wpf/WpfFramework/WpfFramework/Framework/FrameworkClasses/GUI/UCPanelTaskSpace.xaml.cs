@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.TextFormatting;
-using XUtilsGlobalDeskTop.GUI;
 using Brush = System.Windows.Media.Brush;
 using ToolTip = System.Windows.Controls.ToolTip;
 using FrameworkClasses.GUI;

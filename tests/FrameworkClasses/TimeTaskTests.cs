@@ -1,0 +1,50 @@
+using System;
+using System.Threading;
+using FrameworkClasses.Utils;
+using Xunit;
+
+namespace Tests.FrameworkClasses
+{
+    public class TimeTaskTests
+    {
+        [Fact]
+        public void CountdownRunsBesideStopwatch()
+        {
+            TimeTask time = new TimeTask();
+            int steps = 0;
+            object tagOut = null;
+
+            time.TimeStart();
+            time.TimeToZero(TimeSpan.FromMilliseconds(50), left => steps++, tag => tagOut = tag, "done");
+            Assert.True(time.IsMeasureRun);
+
+            time.TimeTick();
+            Assert.Equal(1, steps);
+            Assert.Null(tagOut);
+
+            Thread.Sleep(80);
+            time.TimeTick();
+            Assert.Equal("done", tagOut);
+            Assert.True(time.IsMeasureRun);
+            Assert.True(time.TimeLeft >= TimeSpan.FromMilliseconds(80));
+
+            time.TimeStop();
+            Assert.False(time.IsTimeRun);
+            TimeSpan total = time.TimeTotal;
+            Thread.Sleep(20);
+            Assert.Equal(total, time.TimeLeft);
+        }
+
+        [Fact]
+        public void WaitCompletesOnTickAfterItsTime()
+        {
+            TimeTask time = new TimeTask();
+            var wait = time.Wait(TimeSpan.FromMilliseconds(30));
+            time.TimeTick();
+            Assert.False(wait.IsCompleted);
+            Thread.Sleep(50);
+            time.TimeTick();
+            Assert.True(wait.IsCompleted);
+        }
+    }
+}
