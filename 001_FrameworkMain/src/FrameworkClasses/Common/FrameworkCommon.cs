@@ -73,11 +73,12 @@ namespace FrameworkClasses.Common
         #region // konfigurace a texty --------------------------------------------------------------------
 
         /// <summary>
-        /// Nacte AppConfigMain (lokalni soubor), z ServerAppDataFiles ConfigMain, texty a konfiguraci tasku modulu,
+        /// Nacte AppConfigMain (lokalni soubor, relativne k adresari programu), z ServerAppDataFiles ConfigMain, texty a konfiguraci tasku modulu,
         /// pak setupy uzivatele a kontrolu uzivatele.
         /// </summary>
         public async Task ConfigLoad(string appConfigFile)
         {
+            appConfigFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, appConfigFile);
             appConfig = XmlSerialization.XmlFileToClass<AppConfigMain>(appConfigFile);
             appConfig.appLanguageActual = appConfig.appLanguages.Split('|')[0].Trim();
             if (!string.IsNullOrWhiteSpace(appConfig.appSetupName))
@@ -85,9 +86,9 @@ namespace FrameworkClasses.Common
                 appConfigSetup = XmlSerialization.XmlFileToClass<AppConfigSetup>(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(appConfigFile)), appConfig.appSetupName));
             }
 
-            // soubory aplikace na serveru (adresa z AppFilesDataPath)
-            serverAppDataFiles = new EvtaDor.Server.HttpServeDirAndFileUtils(EvtaDor.Server.HttpServeDirAndFileUtils.EnumStorageLocation.Web, appConfig.appFilesDataPath);
-            serverUserDataFiles = new EvtaDor.Server.HttpServeDirAndFileUtils(EvtaDor.Server.HttpServeDirAndFileUtils.EnumStorageLocation.HttpServerUserFromPc, appConfig.appFilesDataPath);
+            // soubory aplikace na serveru (adresa z AppFilesDataPath nebo FILESERVICE_URL), jinak v lokalnim adresari AppFilesDataPath
+            serverAppDataFiles = FileStorage(EvtaDor.Server.HttpServeDirAndFileUtils.EnumStorageLocation.Web);
+            serverUserDataFiles = FileStorage(EvtaDor.Server.HttpServeDirAndFileUtils.EnumStorageLocation.HttpServerUserFromPc);
 
             mainConfig = await serverAppDataFiles.LoadFileAsXmlClass<ConfigMain>(string.Empty, appConfig.appConfigName);
 
@@ -112,6 +113,16 @@ namespace FrameworkClasses.Common
 
             UserSetupsLoad();
             UserCheck();
+        }
+
+        IFileStorage FileStorage(EvtaDor.Server.HttpServeDirAndFileUtils.EnumStorageLocation storageLocation)
+        {
+            if (appConfig.appFilesDataPath.StartsWith("http", StringComparison.OrdinalIgnoreCase)
+                || !string.IsNullOrWhiteSpace(Environment.GetEnvironmentVariable(EvtaDor.Server.HttpServeDirAndFileUtils.UrlSettingName)))
+            {
+                return new EvtaDor.Server.HttpServeDirAndFileUtils(storageLocation, appConfig.appFilesDataPath);
+            }
+            return new FileStorageLocal(appConfig.appFilesDataPath);
         }
 
         /// <summary>

@@ -398,6 +398,7 @@ namespace Module.Tasks.TaskOsliciZebry
 			if (cpdValuesPos >= 0)
 				range = 2 * Math.Tan(1f / cpdValues[cpdValuesPos] / 1f * Math.PI / 180f) * (float)TaskSetup.PatientDist * FrameworkStatic.SetupMonitor.Items.monitorParams.resWidth / FrameworkStatic.SetupMonitor.Items.monitorParams.sizeWidth;
 
+			ran.Reload();
 			foreach (OneZebra one in zebry)
 			{
 				one.image.Visibility = cpdValuesPos < 0 ? Visibility.Collapsed : Visibility.Visible;

@@ -52,6 +52,7 @@ namespace FrameworkUtils.ColorGlasses
         }
         public void GetValues()
         {
+            glassesSetup.SetByRGB = cbSetByRGB.IsChecked == true;
         }
         private void GlassesTypeSelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {

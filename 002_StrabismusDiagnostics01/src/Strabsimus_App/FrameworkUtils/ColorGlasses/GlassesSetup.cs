@@ -17,7 +17,7 @@ namespace FrameworkUtils.ColorGlasses
         public SetupColor ColorBack { get; set; } = new SetupColor() { Color = System.Windows.Media.Colors.Black };
 
         [XmlElement("ColorRight")]
-        public SetupColor ColorRight { get; set; } = new SetupColor() { Color = System.Windows.Media.Colors.Green };
+        public SetupColor ColorRight { get; set; } = new SetupColor() { Color = System.Windows.Media.Colors.Lime };
 
         [XmlElement("ColorLeft")]
         public SetupColor ColorLeft { get; set; } = new SetupColor() { Color = System.Windows.Media.Colors.Red };
