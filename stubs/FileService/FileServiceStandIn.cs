@@ -1,7 +1,7 @@
 // Stand-in for the directory and file web service ServerDirAndFileUtilsV2.php (the server that
 // EvtaDor.Server.HttpServeDirAndFileUtils talks to), which can't be had. A small HTTP server on 127.0.0.1
-// that performs the actions of EvtaDor.FileStorage.EnumServerAction on a local folder.
-// Request: POST form fields Password, Action, Directory, FileName, Data (Base64), OtherParams.
+// that performs on a local folder the actions of EvtaDor.FileStorage.EnumServerAction that the program sends
+// (ListOfFiles, FileDataStore, FileDataLoad). Request: POST form fields Password, Action, Directory, FileName, Data (Base64).
 // Answer: 200 + text or file data, 403 wrong password, 404 missing file or directory, 400 unknown action.
 using System;
 using System.Collections.Generic;
@@ -113,55 +113,22 @@ namespace Stubs.FileService
             string dir = Path.Combine(root, Field("Directory").Replace('/', Path.DirectorySeparatorChar));
             string name = Field("FileName");
             byte[] data = Convert.FromBase64String(Field("Data"));
-            string otherParams = Field("OtherParams");
-
-            if (otherParams == "TimeFile" && name.Length > 0)
-                name = DateTime.Now.ToString("yyyyMMdd_HHmmss_") + name;
-            if (otherParams == "TimeItem")
-                data = Encoding.UTF8.GetBytes(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss ")).Concat(data).ToArray();
-
             string file = Path.Combine(dir, name);
-            string filter = name.Length > 0 ? name : "*";
 
             switch (Field("Action"))
             {
-                case "GetDateTime":
-                    return Encoding.UTF8.GetBytes(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 case "ListOfFiles":
-                    return Names(Directory.GetFiles(dir, filter));
-                case "ListOfDirectories":
-                    return Names(Directory.GetDirectories(dir, filter));
-                case "FileCreate":
-                    Directory.CreateDirectory(dir);
-                    if (name.Length > 0)
-                        File.WriteAllBytes(file, new byte[0]);
-                    return new byte[0];
+                    return Encoding.UTF8.GetBytes(string.Join("\n", Directory.GetFiles(dir, name.Length > 0 ? name : "*").Select(Path.GetFileName)));
                 case "FileDataStore":
                     Directory.CreateDirectory(dir);
                     File.WriteAllBytes(file, data);
                     return new byte[0];
-                case "FileDataAppend":
-                    Directory.CreateDirectory(dir);
-                    using (FileStream stream = new FileStream(file, FileMode.Append))
-                        stream.Write(data, 0, data.Length);
-                    return new byte[0];
                 case "FileDataLoad":
                     return File.ReadAllBytes(file);
-                case "FileDelete":
-                    if (name.Length > 0)
-                        File.Delete(file);
-                    else
-                        Directory.Delete(dir, true);
-                    return new byte[0];
                 default:
                     status = 400;
                     return Encoding.UTF8.GetBytes("action");
             }
-        }
-
-        private static byte[] Names(string[] paths)
-        {
-            return Encoding.UTF8.GetBytes(string.Join("\n", paths.Select(Path.GetFileName)));
         }
     }
 }

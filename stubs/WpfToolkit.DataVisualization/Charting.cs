@@ -13,7 +13,6 @@ namespace System.Windows.Controls.DataVisualization.Charting
 {
     public enum AxisOrientation
     {
-        None,
         X,
         Y
     }

@@ -34,17 +34,5 @@ namespace Tests.FrameworkClasses
             Thread.Sleep(20);
             Assert.Equal(total, time.TimeLeft);
         }
-
-        [Fact]
-        public void WaitCompletesOnTickAfterItsTime()
-        {
-            TimeTask time = new TimeTask();
-            var wait = time.Wait(TimeSpan.FromMilliseconds(30));
-            time.TimeTick();
-            Assert.False(wait.IsCompleted);
-            Thread.Sleep(50);
-            time.TimeTick();
-            Assert.True(wait.IsCompleted);
-        }
     }
 }

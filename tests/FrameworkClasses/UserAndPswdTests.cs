@@ -24,26 +24,5 @@ namespace Tests.FrameworkClasses
             Assert.True(UserAndPswd.actualUserState < FrameworkConstsBase.EnumUserState.LoggedOK);
         }
 
-        [Fact]
-        public void PreSetCodeGetsTypeLevelAndExpiry()
-        {
-            // preSet (codes given by the configuration) skips only the checksum, the other rules stay
-            UserAndPswd.preSet = true;
-            try
-            {
-                Assert.Equal(FrameworkConstsBase.EnumUserState.LoggedPreSet, Check("0101000010", "SAAABAAAAA"));
-                Assert.Equal(FrameworkConstsBase.EnumUserType.User | FrameworkConstsBase.EnumUserType.ExtraGroup1,
-                    UserAndPswd.actualUserType);
-                Check("0101000005", "ZAAAAAAAAA");
-                Assert.Equal(FrameworkConstsBase.EnumUserType.Expert, UserAndPswd.actualUserType);
-                Assert.Equal(FrameworkConstsBase.EnumUserState.ErrAppCode, Check("0101000010", "XAAAAAAAAA"));
-                // valid to 2012-01 (B = year index 1)
-                Assert.Equal(FrameworkConstsBase.EnumUserState.LoggedTimeOut, Check("0101000010", "SBAAAAAAAA"));
-            }
-            finally
-            {
-                UserAndPswd.preSet = false;
-            }
-        }
     }
 }

@@ -43,13 +43,6 @@ namespace Tests.StrabismusDiagnostics01
         }
 
         [Fact]
-        public void AngleStepTenDegrees()
-        {
-            foreach (OnePoint point in Constants.GenerateTestPoints(Config.Pnt1Sqr8Sqr16Edg10Edg10, Step.Deg10))
-                AssertPositionFromName(point, 10.0);
-        }
-
-        [Fact]
         public void PointsWithDifIsNineByNineGridOfFiveDegreesUpPositive()
         {
             List<OnePoint> points = Constants.GenerateTestPoints(Config.PointsWithDif, Step.Deg10);

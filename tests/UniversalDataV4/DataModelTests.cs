@@ -178,8 +178,9 @@ namespace Tests.UniversalDataV4
                 new DataValuePrimitiveDouble("a"), new DataValueListString("b"), new DataValueMatrix3DBool("c"), new DataValueMatrix3DDouble("d"),
                 new DataValueItemsDateTimePrimitiveInt32("e"), new DataValueItemsNumberPrimitiveSingle("f"), new DataValueInfoList("g"), new DataValueInfoPatient("h"), new DataValueItemsTimeSpanPrimitiveDouble("i"),
             };
-            Assert.Equal(new[] { "PrmDbl", "LstStr", "Mat3DBol", "Mat3DDbl", "ItmsDtmPrmI32", "ItmsNumPrmSgl", "InfLst", "InfPat", "ItmsTmsPrmDbl" },
-                Array.ConvertAll(values, v => v.DataValueType.ToString()));
+            Assert.Equal(new[] { EnumDataValueType.PrmDbl, EnumDataValueType.LstStr, EnumDataValueType.Mat3DBol, EnumDataValueType.Mat3DDbl, EnumDataValueType.ItmsDtmPrm | EnumDataValueType.I32,
+                EnumDataValueType.ItmsNumPrm | EnumDataValueType.Sgl, EnumDataValueType.InfLst, EnumDataValueType.InfPat, EnumDataValueType.ItmsTmsPrmDbl },
+                Array.ConvertAll(values, v => v.DataValueType));
             Assert.Equal(EnumDataValueType.HigLst, values[6].DataType);
             Assert.IsType<DataValuePrimitiveDouble>(TableOfClasses.GetInstance(EnumDataValueType.PrmDbl, string.Empty));
         }

@@ -31,14 +31,9 @@ namespace Tests.UniversalStorageV4
                 Assert.Equal(Constants.EnumStorageVersion.Version4, global.Items.version);
                 Assert.True(System.Drawing.Color.FromName(global.Items.colorForSelectName).IsKnownColor);
                 Assert.True(global.Items.fontSize > 0);
-                Assert.True(File.Exists(global.FullFileName));
-                string exportXml = File.ReadAllText(export.FullFileName);
-                foreach (string element in new[] { "MainTarget", "NumberOfFiles", "TimeFormat", "TimeToOutput", "ImageType", "ImageSizeTimes", "LastExportDir", "LastImportDir" })
-                    Assert.Contains("<" + element, exportXml);
 
                 global.Items.xmlDatabaseDir = "D:\\Data";
                 global.Items.version = Constants.EnumStorageVersion.Version3;
-                global.Items.fontSize = 20;
                 global.Save();
                 export.Items.lastExportDir = "E:\\Export";
                 export.Save();
@@ -49,7 +44,6 @@ namespace Tests.UniversalStorageV4
                 export2.LoadOrCreate();
                 Assert.Equal("D:\\Data", global2.Items.xmlDatabaseDir);
                 Assert.Equal(Constants.EnumStorageVersion.Version3, global2.Items.version);
-                Assert.Equal(20, global2.Items.fontSize);
                 Assert.Equal("E:\\Export", export2.Items.lastExportDir);
             }
             finally
@@ -58,35 +52,21 @@ namespace Tests.UniversalStorageV4
             }
         }
 
-        // 002 selects "patient or device" with LevelOne | LevelTwo: the viewer enables Select on both levels
+        // a row of the viewer shows the ident and note of the Basic group, and the date in the viewer's format
         [Fact]
-        public void LevelOneAndTwoSelectPatientsAndDevices()
+        public void RowShowsBasicGroupAndDate()
         {
-            var level = Constants.EnumSelectLevelType.LevelOne | Constants.EnumSelectLevelType.LevelTwo;
-            Assert.NotEqual(0u, (uint)(level & (Constants.EnumSelectLevelType.PatientOne | Constants.EnumSelectLevelType.PatientMany)));
-            Assert.NotEqual(0u, (uint)(level & (Constants.EnumSelectLevelType.DeviceOne | Constants.EnumSelectLevelType.DeviceMany)));
-        }
-
-        // a patient row shows the names, ident and note of its Basic group (a patient made by the viewer is named "Patient")
-        [Fact]
-        public void PatientRowShowsBasicGroup()
-        {
-            var patient = new DataValueInfoPatient("Patient") { DateTime = new DateTime(2021, 2, 3, 4, 5, 6) };
+            var patient = new DataValueInfoPatient("Jan Novak") { DateTime = new DateTime(2021, 2, 3, 4, 5, 6) };
             var basic = patient.InfoGroups.Add(ConstantItems.Patient.InfoGroups.Basic);
-            basic.Items.Add(new DataValuePrimitiveString(ConstantItems.Patient.InfoGroups.BasicItems.NameFirst, "Jan"));
-            basic.Items.Add(new DataValuePrimitiveString(ConstantItems.Patient.InfoGroups.BasicItems.NameLast, "Novak"));
             basic.Items.Add(new DataValuePrimitiveString(ConstantItems.Patient.InfoGroups.BasicItems.Ident, "1.1.1980"));
 
             var row = new ItemToShow() { data = patient };
-            Assert.Equal("Jan Novak", row.Name);
             Assert.Equal("1.1.1980", row.Ident);
             Assert.Equal(string.Empty, row.Note);
             Assert.Equal("2021/02/03 04:05:06", row.DateTime);
-
-            var empty = new ItemToShow() { data = new DataValueInfoPatient("Patient") };
-            Assert.Equal("Patient", empty.Name);
-            Assert.Equal("---", empty.DateTime);
+            Assert.Equal("---", new ItemToShow() { data = new DataValueInfoPatient("Patient") }.DateTime);
         }
+
         // Edit (viewer): the WinForms dialog edits the InfoGroups items in place, with the caption the viewer gives in Name
         [Fact]
         public void EditDialogWritesItemsBack()

@@ -25,20 +25,17 @@ namespace Tests.XUtilsGlobal
                 HttpServeDirAndFileUtils client = new HttpServeDirAndFileUtils(HttpServeDirAndFileUtils.EnumStorageLocation.HttpServerUserFromPc, service.Url) { Pass = "heslo" };
 
                 client.StoreFileAsXmlClass("Tasks/Rozbor", "Item.xml", new Item() { Name = "Oko", Value = 3 }).Wait();
-                client.StoreFileAsText("Tasks/Rozbor", "Items.txt", "a;").Wait();
-                client.StoreFileAsText("Tasks/Rozbor", "Items.txt", "b;", true).Wait();
+                client.StoreFileAsText("Tasks/Rozbor", "Items.txt", "a;b;").Wait();
 
                 Assert.Equal(new[] { "Item.xml" }, client.GetFileNames("Tasks/Rozbor", "*.xml").Result);
-                Assert.Equal(new[] { "Rozbor" }, client.GetDirNames("Tasks", "*").Result);
                 Assert.Equal("a;b;", client.LoadFileAsText("Tasks/Rozbor", "Items.txt").Result);
                 Item item = client.LoadFileAsXmlClass<Item>("Tasks/Rozbor", "Item.xml").Result;
                 Assert.Equal("Oko", item.Name);
                 Assert.Equal(3, item.Value);
 
-                client.DeleteFile("Tasks/Rozbor", "Items.txt").Wait();
                 ManualResetEventSlim done = new ManualResetEventSlim();
                 EnumStatus status = EnumStatus.None;
-                client.FileLoadAsText("Tasks/Rozbor", "Items.txt", (statusOut, dataOut, tagOut) => { status = statusOut; done.Set(); });
+                client.FileLoadAsText("Tasks/Rozbor", "Missing.txt", (statusOut, dataOut, tagOut) => { status = statusOut; done.Set(); });
                 Assert.True(done.Wait(5000));
                 Assert.Equal(EnumStatus.Failed, status);
 

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Xml.Serialization;
+using XUtils;
 using XUtils.DirsAndFiles;
 using FrameworkClasses;
 using FrameworkClasses.GUI;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Xml.Serialization;
 using FrameworkClasses.Common;
+using XUtils;
 using XUtils.Classes;
 using static FrameworkClasses.Common.FrameworkConstants;
 using System.Windows.Controls;

@@ -1,6 +1,8 @@
 namespace FrameworkClasses.Config
 {
 using System.Xml.Serialization;
+using XUtils.Classes;
+using XUtils;
 using XUtils.Setup;
 
 	public class SetupMonitor

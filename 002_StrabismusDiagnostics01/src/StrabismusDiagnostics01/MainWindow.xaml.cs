@@ -58,7 +58,6 @@ namespace StrabismusDiagnostics01
             framework.mainGUI = new MainGUI()
             {
                 panelTotal = PanelTotal,
-                GridRoot = (Grid)PanelTotal.FindName("GridRoot"),
                 panelMain = panelMain,
                 panelTaskControl = panelTaskControl,
                 panelTaskSpaceGrid = taskSpace
@@ -219,7 +218,7 @@ namespace StrabismusDiagnostics01
         }
 
         /// <summary>
-        /// Plocha ulohy z TaskGUIItems: kazda polozka v jednom radku, vytvorena podle guiItem a zapsana zpet do polozky.
+        /// Plocha ulohy z TaskGUIItems: kazda polozka v jednom radku, Canvas vytvoreny a zapsany zpet do polozky, jinak jeji control.
         /// </summary>
         private void TaskSpaceBuild()
         {
@@ -230,32 +229,12 @@ namespace StrabismusDiagnostics01
                     Height = item.height == int.MaxValue ? new GridLength(1, GridUnitType.Star) : new GridLength(item.height)
                 });
 
-                FrameworkElement element = null;
+                FrameworkElement element = item.control;
                 if ((item.guiItem & EnumGUIItem.Canvas) != 0)
                 {
                     if (item.canvas == null)
                         item.canvas = CanvasCreate(item.number);
                     element = item.canvas;
-                }
-                else if ((item.guiItem & EnumGUIItem.Grid) != 0)
-                {
-                    if (item.grid == null)
-                        item.grid = GridCreate(item.number);
-                    element = item.grid;
-                }
-                else if ((item.guiItem & EnumGUIItem.ViewPort3D) != 0)
-                {
-                    if (item.viewport3D == null)
-                        item.viewport3D = new Viewport3D();
-                    element = item.viewport3D;
-                }
-                else if ((item.guiItem & EnumGUIItem.GridSplitter) != 0)
-                {
-                    element = new GridSplitter() { HorizontalAlignment = HorizontalAlignment.Stretch, Height = 5 };
-                }
-                else
-                {
-                    element = item.control;
                 }
 
                 if (element != null)
@@ -274,20 +253,6 @@ namespace StrabismusDiagnostics01
             canvas.MouseUp += (sender, e) => taskActual?.AppMouseCanvasPosition(FrameworkConstants.EnumMouseAction.Up, e.GetPosition(canvas), number);
             canvas.MouseWheel += (sender, e) => taskActual?.AppMouseCanvasWheel(FrameworkConstants.EnumMouseAction.Wheel, e.Delta, number);
             return canvas;
-        }
-
-        private Grid GridCreate(EnumNumber number)
-        {
-            Grid grid = new Grid();
-            grid.MouseDown += (sender, e) =>
-            {
-                Point position = e.GetPosition(grid);
-                int col = 0, row = 0;
-                for (double x = 0; col < grid.ColumnDefinitions.Count - 1 && (x += grid.ColumnDefinitions[col].ActualWidth) < position.X; col++) ;
-                for (double y = 0; row < grid.RowDefinitions.Count - 1 && (y += grid.RowDefinitions[row].ActualHeight) < position.Y; row++) ;
-                taskActual?.AppMouseGridPosition(FrameworkConstants.EnumMouseAction.Down, col, row, number);
-            };
-            return grid;
         }
 
         #endregion
@@ -325,9 +290,7 @@ namespace StrabismusDiagnostics01
 
         private string ButtonText(string buttonName)
         {
-            return FrameworkCommon.GetText(buttonName, TaskSection, null, null, FrameworkCommon.EnumGetText.NNN)
-                ?? FrameworkCommon.GetText(buttonName, "FW", null, null, FrameworkCommon.EnumGetText.NNN)
-                ?? buttonName;
+            return FrameworkCommon.GetText(buttonName, TaskSection, null, null, FrameworkCommon.EnumGetText.NNN) ?? buttonName;
         }
 
         private string TaskSection
@@ -357,7 +320,7 @@ namespace StrabismusDiagnostics01
 
         #endregion
 
-        #region // globalni tlacitka, velikost, klavesy, soubory ------------------------------
+        #region // globalni tlacitka, velikost, klavesy ----------------------------------------
 
         private void GlobalButtonClick(FrameworkConstants.MainControlButton button)
         {
@@ -428,12 +391,6 @@ namespace StrabismusDiagnostics01
         private void WindowPreviewKeyUp(object sender, KeyEventArgs e)
         {
             taskActual?.AppKey(FrameworkConstants.EnumKeyAction.Up, e.Key);
-        }
-
-        private void WindowDrop(object sender, DragEventArgs e)
-        {
-            if (taskActual != null && e.Data.GetDataPresent(DataFormats.FileDrop))
-                taskActual.AppDropFile(((string[])e.Data.GetData(DataFormats.FileDrop)).Select(file => new FileInfo(file)).ToArray());
         }
 
         #endregion

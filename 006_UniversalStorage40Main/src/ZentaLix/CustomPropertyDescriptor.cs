@@ -48,27 +48,11 @@ namespace ZentaLix
             }
         }
 
-        public override bool IsBrowsable
-        {
-            get
-            {
-                return m_Property.Visible;
-            }
-        }
-
         public override string Category
         {
             get
             {
                 return m_Property.Category;
-            }
-        }
-
-        public override string DisplayName
-        {
-            get
-            {
-                return m_Property.Name;
             }
         }
 

@@ -62,7 +62,7 @@ namespace EvtaDor.DialogsSimple
 
     public bool IsTabs { get { return tabs != null && tabs.Count > 0; } }
 
-    public TabControlItemInfo[] Tabs { get { return IsTabs ? tabs.ToArray() : null; } }
+    public TabControlItemInfo[] Tabs { get { return tabs.ToArray(); } }
   }
 
   public class DlgSimpleTabsUtils 
@@ -81,8 +81,6 @@ namespace EvtaDor.DialogsSimple
     public object[] OthersClasses { get; set; }
 
     public DelegateDlgClosed OnDlgClosed;
-
-    public event XUtils.Delegates.DelegatesUniversal.DelegateUniversalVoidToVoid OnConfigChanged;
 
     public bool NoCancelButton { get; set; }
 
@@ -147,8 +145,6 @@ namespace EvtaDor.DialogsSimple
               }
               if (OnDlgClosed != null)
                 OnDlgClosed(true);
-              if (OnConfigChanged != null)
-                OnConfigChanged();
               return;
             }
           if (OnDlgClosed != null)

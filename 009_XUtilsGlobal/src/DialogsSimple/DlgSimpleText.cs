@@ -8,7 +8,7 @@ namespace EvtaDor.DialogsSimple
   {
     private DlgSimpleEmpty dlgSimpleEmpty = new DlgSimpleEmpty();
 
-    public enum EnumButtons { None = 0, Yes = 1, No = 2, YesNo = 3, Ok = 4, Cancel = 8, YesNoCancel = 11 } 
+    public enum EnumButtons { None = 0, Yes = 1, No = 2, YesNo = 3, Ok = 4 } 
 
     public Window Owner { get; set; }
     public string TextDailog { get; set; }
@@ -54,15 +54,8 @@ namespace EvtaDor.DialogsSimple
             dlgSimpleEmpty.DialogResult = true;
             dlgSimpleEmpty.Close();
           });
-        if (Buttons.HasFlag(EnumButtons.Cancel))
-          this.CreateButton(gridButtons, 2, "Storno", () =>
-          {
-            Result = EnumButtons.Cancel;
-            dlgSimpleEmpty.DialogResult = true;
-            dlgSimpleEmpty.Close();
-          });
         if (Buttons.HasFlag(EnumButtons.Ok))
-          this.CreateButton(gridButtons, 3, "OK", () =>
+          this.CreateButton(gridButtons, 2, "OK", () =>
           {
             Result = EnumButtons.Ok;
             dlgSimpleEmpty.DialogResult = true;

@@ -1,9 +1,7 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
-using System.Xml.Serialization;
 using EvtaDor.FileStorage;
 using XUtils.Xml;
 
@@ -11,19 +9,15 @@ namespace FrameworkClasses.Common
 {
     /// <summary>
     /// Soubory aplikace v lokalnim adresari (AppFilesDataPath neni adresa serveru): cesta = adresar\path\name
+    /// Program soubory jen cte, zapisuje a otvira podle cesty; ostatni operace IFileStorage nepouziva.
     /// </summary>
     public class FileStorageLocal : IFileStorage
     {
-        public string Root { get; }
+        readonly string root;
 
         public FileStorageLocal(string root)
         {
-            Root = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, root ?? string.Empty);
-        }
-
-        public Task<string> ActionSpecial(EnumServerAction action)
-        {
-            return Task.FromResult(action == EnumServerAction.GetDateTime ? DateTime.Now.ToString("s") : string.Empty);
+            this.root = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, root ?? string.Empty);
         }
 
         public string GetDirFilePath(string path, string name = null)
@@ -33,45 +27,12 @@ namespace FrameworkClasses.Common
 
         public string GetTotalStringPathAndFileName(string path, string name)
         {
-            return Path.Combine(Root, GetDirFilePath(path, name));
-        }
-
-        public Uri GetTotalUriPathAndFileName(string path, string name)
-        {
-            return new Uri(Path.GetFullPath(GetTotalStringPathAndFileName(path, name)));
-        }
-
-        public Task<string[]> GetDirNames(string path, string filter)
-        {
-            return Task.FromResult(Directory.GetDirectories(GetTotalStringPathAndFileName(path, null), string.IsNullOrEmpty(filter) ? "*" : filter).Select(Path.GetFileName).ToArray());
-        }
-
-        public Task<string[]> GetFileNames(string path, string filter)
-        {
-            return Task.FromResult(Directory.GetFiles(GetTotalStringPathAndFileName(path, null), string.IsNullOrEmpty(filter) ? "*" : filter).Select(Path.GetFileName).ToArray());
-        }
-
-        public Task<byte[]> LoadFileAsBinary(string path, string name)
-        {
-            return Task.FromResult(File.ReadAllBytes(GetTotalStringPathAndFileName(path, name)));
-        }
-
-        public Task<byte[][]> LoadFilesAsBinary(string path, string[] name)
-        {
-            return Task.FromResult(name.Select(item => File.ReadAllBytes(GetTotalStringPathAndFileName(path, item))).ToArray());
+            return Path.Combine(root, GetDirFilePath(path, name));
         }
 
         public Task<string> LoadFileAsText(string path, string name)
         {
             return Task.FromResult(File.ReadAllText(GetTotalStringPathAndFileName(path, name), Encoding.UTF8));
-        }
-
-        /// <summary>
-        /// Soubory jako "adresar/jmeno"
-        /// </summary>
-        public Task<string[]> LoadFilesAsText(string[] files)
-        {
-            return Task.FromResult(files.Select(item => File.ReadAllText(GetTotalStringPathAndFileName(item, null), Encoding.UTF8)).ToArray());
         }
 
         public async Task<T> LoadFileAsXmlClass<T>(string path, string name) where T : class, new()
@@ -95,36 +56,68 @@ namespace FrameworkClasses.Common
             return StoreFileAsBinary(path, name, Encoding.UTF8.GetBytes(data ?? string.Empty), apend, parms);
         }
 
+        #region // nepouzivane operace --------------------------------------------------------------------
+
+        public Task<string> ActionSpecial(EnumServerAction action)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Uri GetTotalUriPathAndFileName(string path, string name)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<string[]> GetDirNames(string path, string filter)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<string[]> GetFileNames(string path, string filter)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<byte[]> LoadFileAsBinary(string path, string name)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<byte[][]> LoadFilesAsBinary(string path, string[] name)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<string[]> LoadFilesAsText(string[] files)
+        {
+            throw new NotSupportedException();
+        }
+
         public Task StoreFileAsXmlClass<T>(string path, string name, T data, bool apend = false, EnumOtherParams parms = EnumOtherParams.None) where T : class, new()
         {
-            using (StringWriter stringWriter = new StringWriter())
-            {
-                new XmlSerializer(typeof(T)).Serialize(stringWriter, data);
-                return StoreFileAsText(path, name, stringWriter.ToString(), apend, parms);
-            }
+            throw new NotSupportedException();
         }
 
         public Task CreateDir(string path, string name)
         {
-            Directory.CreateDirectory(GetTotalStringPathAndFileName(path, name));
-            return Task.FromResult(0);
+            throw new NotSupportedException();
         }
 
         public Task DeleteFile(string path, string name)
         {
-            File.Delete(GetTotalStringPathAndFileName(path, name));
-            return Task.FromResult(0);
+            throw new NotSupportedException();
         }
 
         public Task DeleteDir(string path)
         {
-            Directory.Delete(GetTotalStringPathAndFileName(path, null), true);
-            return Task.FromResult(0);
+            throw new NotSupportedException();
         }
 
         public Task<string> RequestData(string data)
         {
             throw new NotSupportedException("RequestData: lokalni soubory nemaji server");
         }
+
+        #endregion
     }
 }

@@ -180,7 +180,7 @@ namespace FrameworkClasses.Common
             {
                 return getText == EnumGetText.KeyInBrackes ? "[" + key + "]" : null;
             }
-            return obj != null ? string.Format(text, obj) : text;
+            return text;
         }
 
         static string TextFind(string section, string key)
@@ -229,13 +229,7 @@ namespace FrameworkClasses.Common
 
         public string GetDirSpecial(FrameworkConstants.EnumDirSpecial dirType)
         {
-            switch (dirType)
-            {
-                case FrameworkConstants.EnumDirSpecial.AppTasksSetup:
-                    return Path.Combine(appConfig.appFilesSetupPath, "TasksSetup");
-                default:
-                    return Path.Combine(appConfig.appFilesSetupPath, "UserConfiguration");
-            }
+            return Path.Combine(appConfig.appFilesSetupPath, "TasksSetup");
         }
 
         /// <summary>
@@ -405,17 +399,12 @@ namespace FrameworkClasses.Common
 
         public Window WinMain { get; set; }
 
+        /// <summary>
+        /// Autory tasku framework nevede (nikdo se na ne nepta)
+        /// </summary>
         public string GetAuthorItems(string taskIdent, FrameworkConstants.EnumAutorType autorType)
         {
-            switch (autorType)
-            {
-                case FrameworkConstants.EnumAutorType.Name:
-                    return SupVisionInfo.Name;
-                case FrameworkConstants.EnumAutorType.Contact:
-                    return SupVisionInfo.Contact;
-                default:
-                    return string.Empty;
-            }
+            throw new NotSupportedException();
         }
 
         /// <summary>

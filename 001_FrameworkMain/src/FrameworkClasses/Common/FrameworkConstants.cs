@@ -18,9 +18,7 @@ namespace FrameworkClasses.Common
 
         public enum EnumAutorType
         {
-            None = 0,
-            Name,
-            Contact
+            None = 0
         }
 
         /// <summary>
@@ -60,8 +58,7 @@ namespace FrameworkClasses.Common
 
         public enum EnumDirSpecial
         {
-            AppTasksSetup = 0,
-            TaskUserConfigurationPath
+            AppTasksSetup = 0
         }
 
         public enum EnumSetupPathType
@@ -115,23 +112,18 @@ namespace FrameworkClasses.Common
 
         public enum EnumSrvAppStatus
         {
-            None = 0,
-            Active,
-            Blocked
+            None = 0
         }
 
         public enum EnumSrvUsrStatus
         {
-            None = 0,
-            Active,
-            Blocked
+            None = 0
         }
 
         public enum EnumUserPermissionState
         {
             None = 0,
-            Active,
-            Blocked
+            Active
         }
     }
 }

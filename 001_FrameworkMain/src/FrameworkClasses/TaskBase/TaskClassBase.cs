@@ -805,7 +805,7 @@ namespace FrameworkClasses.TaskBase
             // go to configuration
             foreach (TabControlItemInfo tab in tabConfigInfos)
             {
-                tab.dataToFromPage = new object[] { TaskSetup };
+                tab.dataToFromPage = tab.dataToFromPage ?? new object[] { TaskSetup };
             }
 
             dlgTaskConfig = new DlgSimpleTabsUtils();

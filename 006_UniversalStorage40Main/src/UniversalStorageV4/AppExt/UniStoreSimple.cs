@@ -7,6 +7,6 @@ namespace UniversalStorageV4.AppExt
   /// </summary>
   public static class UniStoreSimple
   {
-    public static StorageMain Storage = new StorageMain();
+    public static StorageMain Storage;
   }
 }

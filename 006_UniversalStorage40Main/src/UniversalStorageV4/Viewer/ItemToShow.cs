@@ -2,7 +2,6 @@ namespace UniversalStorageV4.Viewer
 {
     using System.ComponentModel;
 
-    using UniversalDataV4;
     using ConstantItem = UniversalDataV4.Constants.ConstantItems;
     using DataConvert = UniversalDataV4.Convert.DataConvert;
     using InfGroups = UniversalDataV4.InfGroups;
@@ -52,22 +51,9 @@ namespace UniversalStorageV4.Viewer
             get { return this.data.DateTimeXMLSpecified ? this.data.DateTime : System.DateTime.MinValue; }
         }
 
-        /// <summary>
-        /// A patient is shown by the names in its Basic group.
-        /// </summary>
         public string Name
         {
-            get
-            {
-                InfGroups.InfoGroup basic = this.Basic;
-                if (this.data is ValuesInfos.DataValueInfoPatient && basic != null)
-                {
-                    string name = (basic.GetNameFirst() + " " + basic.GetNameLast()).Trim();
-                    if (name.Length != 0)
-                        return name;
-                }
-                return this.data.Name;
-            }
+            get { return this.data.Name; }
         }
 
         public string Ident

@@ -5,7 +5,7 @@ using System.Windows.Controls;
 namespace EvtaDor.Collections
 {
     /// <summary>
-    /// Texts of the controls by groups, key = prefix + name of the element (elements without a text keep theirs)
+    /// Texts of the controls by groups, key = prefix + name (or text) of the element (elements without a text keep theirs)
     /// </summary>
     public class LanguagesTexts
     {
@@ -39,7 +39,9 @@ namespace EvtaDor.Collections
             if (fe == null)
                 return;
 
-            if (!string.IsNullOrEmpty(fe.Name) && items.TryGetValue(prefix + fe.Name, out string text))
+            // key: the element's name, else its text (labels carry their key as Content)
+            string key = !string.IsNullOrEmpty(fe.Name) ? fe.Name : (fe as ContentControl)?.Content as string;
+            if (!string.IsNullOrEmpty(key) && items.TryGetValue(prefix + key, out string text))
             {
                 if (fe is TextBlock)
                     ((TextBlock)fe).Text = text;

@@ -4,10 +4,10 @@ namespace EvtaDor.DialogsSimple
 {
   public static class Utils01
   {
-    public enum EnumToWhat { Width, Height, Big, Small }
+    public enum EnumToWhat { Big, Small }
 
     /// <summary>
-    /// Size of the dialog as percent of the owner (Width / Height only, Big = both, Small = both but not bigger than now)
+    /// Size of the dialog as percent of the owner (Big, Small = not bigger than now), 0 % keeps the size
     /// </summary>
     public static void SetDialogSizeToOwner(Window owner, Window dlg, int percentWidth, int percentHeight, EnumToWhat toWhat)
     {
@@ -25,9 +25,9 @@ namespace EvtaDor.DialogsSimple
           height = dlg.Height;
       }
 
-      if (toWhat != EnumToWhat.Height)
+      if (percentWidth > 0)
         dlg.Width = width;
-      if (toWhat != EnumToWhat.Width)
+      if (percentHeight > 0)
         dlg.Height = height;
 
       dlg.Owner = owner;

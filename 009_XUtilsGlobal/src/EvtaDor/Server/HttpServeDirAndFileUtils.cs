@@ -27,11 +27,8 @@ namespace EvtaDor.Server
         public HttpServeDirAndFileUtils(EnumStorageLocation location, string url)
         {
             string urlSetting = Environment.GetEnvironmentVariable(UrlSettingName);
-            Location = location;
             Url = !string.IsNullOrWhiteSpace(urlSetting) ? urlSetting : url;
         }
-
-        public EnumStorageLocation Location { get; }
 
         public string Url { get; }
 
@@ -44,13 +41,26 @@ namespace EvtaDor.Server
 
         #region Callbacks
 
-        public async void GetFiles(string path, Action<EnumStatus, string[], object> callback, string filter, object tag = null)
+        public void GetFiles(string path, Action<EnumStatus, string[], object> callback, string filter)
+        {
+            Answer(GetFileNames(path, filter), callback);
+        }
+
+        public void FileLoadAsText(string path, string name, Action<EnumStatus, string, object> callback)
+        {
+            Answer(LoadFileAsText(path, name), callback);
+        }
+
+        /// <summary>
+        /// The answer of the service to the callback (Failed when the service refuses the action, Error when it can't be asked)
+        /// </summary>
+        private async void Answer<T>(Task<T> action, Action<EnumStatus, T, object> callback)
         {
             EnumStatus status = EnumStatus.OK;
-            string[] data = null;
+            T data = default(T);
             try
             {
-                data = await GetFileNames(path, filter);
+                data = await action;
             }
             catch (HttpRequestException)
             {
@@ -60,36 +70,10 @@ namespace EvtaDor.Server
             {
                 status = EnumStatus.Error;
             }
-            Callback(() => callback(status, data, tag));
-        }
-
-        public async void FileLoadAsText(string path, string name, Action<EnumStatus, string, object> callback, object tag = null)
-        {
-            EnumStatus status = EnumStatus.OK;
-            string data = null;
-            try
-            {
-                data = await LoadFileAsText(path, name);
-            }
-            catch (HttpRequestException)
-            {
-                status = EnumStatus.Failed;
-            }
-            catch
-            {
-                status = EnumStatus.Error;
-            }
-            Callback(() => callback(status, data, tag));
-        }
-
-        private void Callback(Action action)
-        {
-            if (action == null)
-                return;
             if (EventOnUIDispatcher)
-                CallbackOnDispatcher(action);
+                CallbackOnDispatcher(() => callback(status, data, null));
             else
-                action();
+                callback(status, data, null);
         }
 
         private static void CallbackOnDispatcher(Action action)

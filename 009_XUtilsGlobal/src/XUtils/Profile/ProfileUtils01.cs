@@ -22,13 +22,12 @@ namespace XUtils.Profile
         public string ProfileName { get { return setupLast.Items.lastUsedNameOfProfile; } }
         public string ProfileDir { get { return Path.Combine(setupLast.FilePath, ProfileName); } }
 
-        // profileName = null: the last used one
+        // the last used profile (callers give profileName = null)
         public void Init(Window owner, string dir, string profileName)
         {
             this.owner = owner;
             setupLast.FilePath = Path.Combine(dir, profilesDir);
             setupLast.LoadOrCreate();
-            if (!string.IsNullOrWhiteSpace(profileName)) { SetProfile(profileName); }
             Directory.CreateDirectory(ProfileDir);
         }
 
@@ -61,23 +60,13 @@ namespace XUtils.Profile
             };
             bOk.Click += (s, e) => dlg.DialogResult = true;
 
-            if (dlg.ShowDialog() != true || string.IsNullOrWhiteSpace(cb.Text))
-            {
-                if (shutdownOnCancel) { Application.Current.Shutdown(); }
-                return false;
-            }
+            if (dlg.ShowDialog() != true || string.IsNullOrWhiteSpace(cb.Text)) { return false; }
             if (cb.Text.Trim() == ProfileName) { return false; }
 
-            SetProfile(cb.Text.Trim());
+            setupLast.Items.lastUsedNameOfProfile = cb.Text.Trim();
+            setupLast.Save();
             Directory.CreateDirectory(ProfileDir);
             return true;
-        }
-
-        void SetProfile(string profileName)
-        {
-            if (profileName == ProfileName) { return; }
-            setupLast.Items.lastUsedNameOfProfile = profileName;
-            setupLast.Save();
         }
     }
 }

@@ -4,28 +4,24 @@ using XUtils.Xml;
 
 namespace XUtils.Setup
 {
-    // Setup stored as an XML file: <location dir>\<InPath>\<FilePath>\<FileName><FileExtension>
+    // Setup stored as an XML file: <location dir>\<InPath>\<FilePath>\<FileName>.xml
     public abstract class SetupWrapper
     {
         public string FileName { get; set; } = "Setup";
-        public string FileExtension { get; set; } = ".xml";
         public string FilePath { get; set; } = string.Empty;        // folder, a rooted one replaces the location
         public string InPath { get; set; } = string.Empty;          // sub folder of the location
         public SpecialDirs.EnumLocationType LocationType { get; set; } = SpecialDirs.EnumLocationType.Data;
-        public bool IsExeVersion { get; }                           // setup of the desktop (exe) application
         public bool IsLoaded { get; set; }
 
-        protected SetupWrapper(bool isExeVersion)
+        protected SetupWrapper(bool isExeVersion)       // isExeVersion: setup of the desktop (exe) application
         {
-            IsExeVersion = isExeVersion;
         }
 
-        public string FullFileName
+        protected string FullFileName
         {
             get
             {
-                return Path.Combine(SpecialDirs.GetDirectory(LocationType), InPath ?? string.Empty, FilePath ?? string.Empty,
-                    FileName + "." + (FileExtension ?? string.Empty).TrimStart('.'));
+                return Path.Combine(SpecialDirs.GetDirectory(LocationType), InPath ?? string.Empty, FilePath ?? string.Empty, FileName + ".xml");
             }
         }
 

@@ -37,11 +37,9 @@ namespace XUtils.Time
         }
 
         // e.g. "01 Dni 02 Hod 03 Min 04 Sek"
-        public static string TimeSpanToString(TimeSpan ts, EnumTimeSpanFormat format, EnumDateTimeLang lang = EnumDateTimeLang.LangNone)
+        public static string TimeSpanToString(TimeSpan ts, EnumTimeSpanFormat format, EnumDateTimeLang lang)
         {
-            string[] units = lang == EnumDateTimeLang.LangCzech ? new string[] { "Dni", "Hod", "Min", "Sek" } : new string[] { "Days", "Hours", "Min", "Sec" };
-            return ((int)ts.TotalDays).ToString("00") + " " + units[0] + " " + ts.Hours.ToString("00") + " " + units[1] + " "
-                + ts.Minutes.ToString("00") + " " + units[2] + " " + ts.Seconds.ToString("00") + " " + units[3];
+            return ((int)ts.TotalDays).ToString("00") + " Dni " + ts.Hours.ToString("00") + " Hod " + ts.Minutes.ToString("00") + " Min " + ts.Seconds.ToString("00") + " Sek";
         }
 
         public static string DateTimeToString(DateTime dt, EnumDateTimeFormat format = EnumDateTimeFormat.Default, EnumDateTimeLang lang = EnumDateTimeLang.LangNone)

@@ -143,7 +143,7 @@ namespace FrameworkClasses.Utils
         }
         public Task Wait(TimeSpan timeToWait)
         {
-            timeState = (timeState & EnumTimeState.Measure) | EnumTimeState.Wait;
+            timeState = EnumTimeState.Wait;
             this.timeToWait = timeToWait;
             dateTimeStartWait = DateTime.Now;
             taskToWait = new TaskCompletionSource<int>();

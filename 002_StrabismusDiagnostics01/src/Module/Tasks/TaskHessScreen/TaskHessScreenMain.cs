@@ -49,6 +49,7 @@ namespace Module.Tasks.TaskHessScreen
 			taskGUIItems[EnumNumber.First] = new TaskGUIItem() { number = EnumNumber.First, guiItem = EnumGUIItem.Canvas };
 
 			TabConfigItemsAdd(new EvtaDor.DialogsSimple.TabControlItemInfo() { tabName = Text("APDlgCfgTit"), tabContent = "/HessScreen/HessScreenConfig.xaml", mainControlName = "HessScreenTabConfig01" });
+			TabConfigItemsAdd(new EvtaDor.DialogsSimple.TabControlItemInfo() { tabName = FrameworkCommon.GetText("Title", FrameworkUtils.ColorGlasses.GlassesConsts.TextIdent), tabContent = "/ColorGlasses/ColorGlassesConfigUC.xaml", dataToFromPage = new object[] { FrameworkUtils.ColorGlasses.GlassesMain.setup } });
 
 			UniversalStorageV4.AppExt.UniStoreSimple.Storage.Open();
 			UniversalStorageV4.AppExt.UniStoreSimple.Storage.DeviceName = TaskInternalName;

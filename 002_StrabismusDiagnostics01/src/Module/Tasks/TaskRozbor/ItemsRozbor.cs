@@ -26,7 +26,7 @@ namespace Module.Tasks.TaskRozbor
                     if (itemLine.StartsWith(Constants.fileFormatComment))
                         continue;
                     //radek s položkou jejichm řetězec začíná '#'
-                    if (itemLine.StartsWith(Constants.fileFormatItem))
+                    if (itemLine.StartsWith("#"))
                     {
                         //název položky je celý ř.bez prvního znaku '#' (a posírám koncové znaky '\n' a '\r')
                         polozka = itemLine.Substring(1);

@@ -91,36 +91,34 @@ namespace UniversalXmlV4.Relation
                 bool pathItemsEmpty = xtr.IsEmptyElement;
                 xtr.ReadStartElement();
                 if (!pathItemsEmpty)
+                do
                 {
-                    do
+                    DataRelations.PathItem pathItem = new DataRelations.PathItem
                     {
-                        DataRelations.PathItem pathItem = new DataRelations.PathItem
-                        {
-                            type = (DataConstants.ConstantTypes.EnumDataValueType)Enum.Parse(typeof(DataConstants.ConstantTypes.EnumDataValueType), xtr.GetAttribute(typeTag)),
-                            name = xtr.GetAttribute(nameTag)
-                        };
-                        relation.AddPathItemsFrom(pathItem, false);
-                    } while (xtr.ReadToNextSibling(pathItemTag));
+                        type = (DataConstants.ConstantTypes.EnumDataValueType)Enum.Parse(typeof(DataConstants.ConstantTypes.EnumDataValueType), xtr.GetAttribute(typeTag)),
+                        name = xtr.GetAttribute(nameTag)
+                    };
+                    relation.AddPathItemsFrom(pathItem, false);
+                } while (xtr.ReadToNextSibling(pathItemTag));
+                if (!pathItemsEmpty)
                     xtr.ReadEndElement();
-                }
                 xtr.ReadEndElement();
                 xtr.ReadStartElement();
                 relation.DateTimeTo = DateTime.ParseExact(xtr.ReadElementContentAsString(), "yyyy'y'MM'm'dd'd' HH'h'mm'm'ss's'fff", null);
                 pathItemsEmpty = xtr.IsEmptyElement;
                 xtr.ReadStartElement();
                 if (!pathItemsEmpty)
+                do
                 {
-                    do
+                    DataRelations.PathItem pathItem = new DataRelations.PathItem
                     {
-                        DataRelations.PathItem pathItem = new DataRelations.PathItem
-                        {
-                            type = (DataConstants.ConstantTypes.EnumDataValueType)Enum.Parse(typeof(DataConstants.ConstantTypes.EnumDataValueType), xtr.GetAttribute(typeTag)),
-                            name = xtr.GetAttribute(nameTag)
-                        };
-                        relation.AddPathItemsTo(pathItem, false);
-                    } while (xtr.ReadToNextSibling(pathItemTag));
+                        type = (DataConstants.ConstantTypes.EnumDataValueType)Enum.Parse(typeof(DataConstants.ConstantTypes.EnumDataValueType), xtr.GetAttribute(typeTag)),
+                        name = xtr.GetAttribute(nameTag)
+                    };
+                    relation.AddPathItemsTo(pathItem, false);
+                } while (xtr.ReadToNextSibling(pathItemTag));
+                if (!pathItemsEmpty)
                     xtr.ReadEndElement();
-                }
                 xtr.ReadEndElement();
                 xtr.ReadEndElement();
             }

@@ -19,7 +19,7 @@ namespace UniversalXmlV4.Values
             for (int index = 0; index < dataValueListBase.ValueCount; index++)
             {
                 string value = null;
-                xtw.WriteStartElement((dataValueListBase.ValueType & EnumDataValueType.ValueTypeMask).ToString());
+                xtw.WriteStartElement((dataValueListBase.ValueType & EnumDataValueType.DataMaskValues).ToString());
                 try
                 {
                     if (dataValueListBase.ValueToString(index, out value,
@@ -43,7 +43,7 @@ namespace UniversalXmlV4.Values
             if (xtr.Name != "VS") return;
             while (xtr.Read())
             {
-                if (xtr.Name != (dataValueListBase.DataValueType & EnumDataValueType.ValueTypeMask).ToString())
+                if (xtr.Name != (dataValueListBase.DataValueType & EnumDataValueType.DataMaskValues).ToString())
                     break;
                 string xmlValue = null;
                 try

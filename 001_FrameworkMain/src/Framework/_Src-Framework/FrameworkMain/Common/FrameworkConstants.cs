@@ -1,5 +1,9 @@
 using System;
+using System.Windows.Media.Media3D;
 using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Media.Animation;
 using UniversalDataV4.PersonalInfo;
 using XUtils.DirsAndFiles;
 using System.Reflection;

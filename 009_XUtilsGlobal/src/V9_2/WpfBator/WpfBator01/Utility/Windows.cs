@@ -91,7 +91,7 @@ namespace EvtaDor.Windows {
 
             var bitmap = new RenderTargetBitmap((int)(w0 * scale), (int)(h0 * scale), 96, 96, PixelFormats.Default);
             bitmap.Render(element);
-            if ((param & EnumTarget.ToClipboard) == EnumTarget.ToClipboard && (param & EnumTarget.AsImage) == EnumTarget.AsImage) {
+            if ((param & EnumTarget.ToMask) == EnumTarget.ToClipboard && (param & EnumTarget.AsImage) == EnumTarget.AsImage) {
                 Clipboard.SetImage(bitmap); 
             } 
             if ((param & EnumTarget.ToFile) == EnumTarget.ToFile) {
