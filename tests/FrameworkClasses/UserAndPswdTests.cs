@@ -24,5 +24,14 @@ namespace Tests.FrameworkClasses
             Assert.True(UserAndPswd.actualUserState < FrameworkConstsBase.EnumUserState.LoggedOK);
         }
 
+        [Fact]
+        public void RefusedKeyLeavesNoExtraGroupsForTheTasks()
+        {
+            // Hess/Weiss read the licence's extra groups from InfoUserStatic; a refused key must not leave old ones there
+            EvtaDor.Infos.InfoUserStatic.Info.ExtraGroups = EvtaDor.Security.UserIdentAndPsw.EnumAddGroups.Group1;
+            Assert.Equal(FrameworkConstsBase.EnumUserState.ErrCrcPswd, Check("0101000011", "SAABBAAXYZ"));
+            Assert.Equal(EvtaDor.Security.UserIdentAndPsw.EnumAddGroups.None, EvtaDor.Infos.InfoUserStatic.Info.ExtraGroups);
+        }
+
     }
 }

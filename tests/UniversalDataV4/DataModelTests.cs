@@ -149,6 +149,19 @@ namespace Tests.UniversalDataV4
         }
 
         [Fact]
+        public void RevisitedListIsReusedNotAddedTwice()
+        {
+            // OsliciZebry's StepBack: the "CPD x" list of a revisited frequency is found again and cleared
+            var measure = new MeasureData("KontrastCit", "PatientLeft");
+            measure.Start();
+            measure.AddSet("Mereni");
+            var list = measure.GetList("PatientLeft");
+            list.Items.GetOrCreate<DataValueListDouble>("CPD 3").Values.Add(0.5);
+            Assert.Same(list.Items.Get<DataValueListDouble>("CPD 3"), list.Items.GetOrCreate<DataValueListDouble>("CPD 3"));
+            Assert.Single(list.Items.All);
+        }
+
+        [Fact]
         public void PatientAndSupervisorTextComeFromInfoGroups()
         {
             var patient = new DataValueInfoPatient("P");

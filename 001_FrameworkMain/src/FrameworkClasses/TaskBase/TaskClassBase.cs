@@ -398,6 +398,10 @@ namespace FrameworkClasses.TaskBase
                     break;
 
                 case TaskConstants.EnumTaskAction.ExtReturn:
+                    if ((taskOnReturn & TaskConstants.EnumTaskOnReturn.MeasureBegin) != 0)
+                    {
+                        timeOfTask.TimeStart();
+                    }
                     if ((taskOnReturn & TaskConstants.EnumTaskOnReturn.ToMask) != 0)
                     {
                         taskOnReturn &= TaskConstants.EnumTaskOnReturn.ToMask;
@@ -1026,6 +1030,7 @@ namespace FrameworkClasses.TaskBase
         protected DataValueInfoDevice[] DBSelectDeviceToLoad(string deviceName)
         {
             UniversalStorageV4.AppExt.UniStoreSimple.Storage.Owner = iFramework.WinMain;
+            UniversalStorageV4.AppExt.UniStoreSimple.Storage.DeviceName = deviceName;
             DataValueInfoDevice[] devices = UniversalStorageV4.AppExt.UniStoreSimple.Storage.SelectData(GetTextLanguage("Title"));
             if (devices == null || devices.Length == 0 || devices[0] == null)
             {

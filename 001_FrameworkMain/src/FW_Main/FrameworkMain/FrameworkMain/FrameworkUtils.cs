@@ -241,6 +241,8 @@ namespace FrameworkClasses.Common
         public static void UserCheck(string appCode, DateTime dateTimeActual, SetupServer setupServer)
         {
             CheckUserParams(appCode, dateTimeActual, setupServer.targetArea, setupServer.targetLocation, setupServer.userIdent, setupServer.userPswd, setupServer.userLoggedYes || preSet);
+            // skupiny rozsireni z hesla (ExtraGroup1 = Group1, ...) pro ulohy, ktere je ctou z InfoUserStatic
+            EvtaDor.Infos.InfoUserStatic.Info.ExtraGroups = (EvtaDor.Security.UserIdentAndPsw.EnumAddGroups)((int)(actualUserType & FrameworkConstsBase.EnumUserType.ExtraGroupsMask) >> 8);
         }
         /// <summary>
         /// Vstup je zadane CRC a z USerName a UserIdent se podle stejnych klicu vypocita CRC,
@@ -313,7 +315,7 @@ namespace FrameworkClasses.Common
                 {
                     actualUserType = FrameworkConstsBase.EnumUserType.Expert;
                 }
-                else if (10 <= userIndex && userIndex <= 999999)
+                else if (11 <= userIndex && userIndex <= 999999)
                 {
                     actualUserType = FrameworkConstsBase.EnumUserType.User;
                 }

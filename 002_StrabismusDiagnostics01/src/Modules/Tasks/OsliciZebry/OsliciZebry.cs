@@ -426,7 +426,7 @@ namespace Module.Tasks.TaskOsliciZebry
 				dataListDouble = (UniversalDataV4.Values.DataValueListDouble)list.Items.All.FirstOrDefault(item => item.Name == dataName);
 				if (dataListDouble != null)
 					dataListDouble.Values.Clear();
-				dataListDouble = list.Items.Add<UniversalDataV4.Values.DataValueListDouble>(dataName);
+				dataListDouble = list.Items.GetOrCreate<UniversalDataV4.Values.DataValueListDouble>(dataName);
 			}
 		}
 
