@@ -67,7 +67,8 @@ namespace Tests.UniversalStorageV4
             Assert.Equal("---", new ItemToShow() { data = new DataValueInfoPatient("Patient") }.DateTime);
         }
 
-        // Edit (viewer): the WinForms dialog edits the InfoGroups items in place, with the caption the viewer gives in Name
+        // Edit (viewer): the WinForms dialog edits the InfoGroups items in place, with the caption the viewer gives in Name,
+        // and marks the edited ones changed: the store's Update (MainXml, not loadable under Mono) writes only those
         [Fact]
         public void EditDialogWritesItemsBack()
         {
@@ -75,6 +76,7 @@ namespace Tests.UniversalStorageV4
             var basic = patient.InfoGroups.Add(ConstantItems.Patient.InfoGroups.Basic);
             basic.Items.Add(new DataValuePrimitiveString(ConstantItems.Patient.InfoGroups.BasicItems.Note, "old"));
             basic.Items.Add(new DataValuePrimitiveString(ConstantItems.Patient.InfoGroups.BasicItems.NameFirst, "Jan"));
+            basic.Change = false; // as loaded from the store
 
             using (var dlg = new DlgItemsForm() { Name = "Nastavení údajů pro : Patient", Infos = patient.InfoGroups })
             {
@@ -92,6 +94,8 @@ namespace Tests.UniversalStorageV4
 
             Assert.Equal("new", basic.Items.Get<DataValuePrimitiveString>(ConstantItems.Patient.InfoGroups.BasicItems.Note).Value);
             Assert.Equal("Jan", basic.Items.Get<DataValuePrimitiveString>(ConstantItems.Patient.InfoGroups.BasicItems.NameFirst).Value);
+            Assert.True(basic.Items.Get<DataValuePrimitiveString>(ConstantItems.Patient.InfoGroups.BasicItems.Note).ChangeData);
+            Assert.False(basic.Items.Get<DataValuePrimitiveString>(ConstantItems.Patient.InfoGroups.BasicItems.NameFirst).ChangeData);
         }
     }
 }

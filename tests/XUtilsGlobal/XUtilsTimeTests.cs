@@ -26,7 +26,8 @@ namespace Tests.XUtilsGlobal
             Assert.Contains("2024", full);
             Assert.Contains("8:15:07", full);
             Assert.Equal(full, TimeUtil01.DateTimeToString(dt, ~TimeUtil01.EnumDateTimeFormat.Default, TimeUtil01.EnumDateTimeLang.LangCzech));
-            Assert.DoesNotContain(":07", TimeUtil01.DateTimeToString(dt, TimeUtil01.EnumDateTimeFormat.Default, TimeUtil01.EnumDateTimeLang.LangCzech));
+            // Export names a device folder with the default format: nothing a Windows file name refuses
+            Assert.Equal("2024-01-31 08-15-07", TimeUtil01.DateTimeToString(dt));
         }
     }
 }

@@ -219,7 +219,7 @@ namespace UniversalStorageV4.Main
 
     void MatlabTestStartOnClick(object sender, RoutedEventArgs e)
     {
-
+      MatlabMain.Start(Profile.ProfileName);
     }
 
     void MatlabTestConfigOnClick(object sender, RoutedEventArgs e)

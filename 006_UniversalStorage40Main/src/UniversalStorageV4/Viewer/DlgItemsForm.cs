@@ -59,7 +59,15 @@ namespace UniversalStorageV4.Viewer
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             foreach (KeyValuePair<CustomPropertyBase, string> property in properties)
+            {
+                string valueStr;
+                property.Key.dataValueExtBase.ValueToString(property.Value, out valueStr);
+                if ((valueStr ?? string.Empty) == (string)property.Key.Value)
+                    continue;
+                // the store's Update writes only changed values
                 property.Key.dataValueExtBase.ValueFromString(property.Value, (string)property.Key.Value);
+                property.Key.dataValueExtBase.ChangeData = true;
+            }
 
             base.OnFormClosing(e);
         }

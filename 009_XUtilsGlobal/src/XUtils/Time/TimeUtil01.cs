@@ -9,7 +9,7 @@ namespace XUtils.Time
         [Flags]
         public enum EnumDateTimeFormat
         {
-            Default = 0,            // short date and time
+            Default = 0,            // date and time that a file name can hold (Export names folders with it)
             DateTimeFull = 0x01,    // day name, date and time with seconds
         }
 
@@ -44,7 +44,7 @@ namespace XUtils.Time
 
         public static string DateTimeToString(DateTime dt, EnumDateTimeFormat format = EnumDateTimeFormat.Default, EnumDateTimeLang lang = EnumDateTimeLang.LangNone)
         {
-            return dt.ToString((format & EnumDateTimeFormat.DateTimeFull) != 0 ? "F" : "g", Culture(lang));
+            return dt.ToString((format & EnumDateTimeFormat.DateTimeFull) != 0 ? "F" : "yyyy-MM-dd HH-mm-ss", Culture(lang));
         }
 
         // format = EnumGlobal.EnumDateTimeFormatToFileName flags: 0x01 yyyy, 0x02 MM, 0x04 dd, 0x08 HH, 0x10 mm, 0x20 ss

@@ -49,7 +49,7 @@ namespace EvtaDor.Graph.VersionV2
             BackColor = Color.White;
             StartPosition = FormStartPosition.CenterScreen;
 
-            FlowLayoutPanel panel = new FlowLayoutPanel() { Dock = DockStyle.Bottom, Height = 32, BackColor = SystemColors.Control };
+            FlowLayoutPanel panel = new FlowLayoutPanel() { Dock = DockStyle.Bottom, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, BackColor = SystemColors.Control };
             panel.Controls.Add(CreateButton("Nastaveni", GraphSimpleUtils.EnumCmdFromForm.Setting));
             panel.Controls.Add(CreateButton("Obnovit", GraphSimpleUtils.EnumCmdFromForm.Refresh));
             AddGroup(panel, "Rozsah", labelRange, GraphSimpleUtils.EnumCmdFromForm.RangeMinus, GraphSimpleUtils.EnumCmdFromForm.RangeDef, GraphSimpleUtils.EnumCmdFromForm.RangePlus);
