@@ -21,6 +21,8 @@ namespace Tests.StrabismusDiagnostics01
             string language = "_" + appConfig.appLanguages.Split('|')[0].Trim() + ".txt";
 
             Assert.Equal("Data", appConfig.appFilesDataPath);
+            // the configuration dialog's message to the server is stored, not dropped
+            Assert.True((config.settingsServer & global::FrameworkClasses.Common.FrameworkConstants.EnumCommunWithServer.TechMsgUser) != 0);
             Assert.True(File.Exists(Path.Combine(data, config.frameworkTextsFile + language)));
             Assert.True(File.Exists(Path.Combine(data, config.moduleTextsFile + language)));
 

@@ -24,7 +24,8 @@ namespace Tests.XUtilsGlobal
             {
                 HttpServeDirAndFileUtils client = new HttpServeDirAndFileUtils(HttpServeDirAndFileUtils.EnumStorageLocation.HttpServerUserFromPc, service.Url) { Pass = "heslo" };
 
-                client.StoreFileAsXmlClass("Tasks/Rozbor", "Item.xml", new Item() { Name = "Oko", Value = 3 }).Wait();
+                // the framework passes Windows paths (Path.Combine)
+                client.StoreFileAsXmlClass(@"Tasks\Rozbor", "Item.xml", new Item() { Name = "Oko", Value = 3 }).Wait();
                 client.StoreFileAsText("Tasks/Rozbor", "Items.txt", "a;b;").Wait();
 
                 Assert.Equal(new[] { "Item.xml" }, client.GetFileNames("Tasks/Rozbor", "*.xml").Result);

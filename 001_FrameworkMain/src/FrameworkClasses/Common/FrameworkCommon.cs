@@ -86,8 +86,9 @@ namespace FrameworkClasses.Common
                 appConfigSetup = XmlSerialization.XmlFileToClass<AppConfigSetup>(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(appConfigFile)), appConfig.appSetupName));
             }
 
-            // soubory aplikace na serveru (adresa z AppFilesDataPath nebo FILESERVICE_URL), jinak v lokalnim adresari AppFilesDataPath
-            serverAppDataFiles = FileStorage(EvtaDor.Server.HttpServeDirAndFileUtils.EnumStorageLocation.Web);
+            // soubory aplikace v lokalnim adresari AppFilesDataPath (ulohy je otviraji i lokalni cestou),
+            // data uzivatele na serveru (adresa z AppFilesDataPath nebo FILESERVICE_URL), jinak tamtez
+            serverAppDataFiles = new FileStorageLocal(appConfig.appFilesDataPath);
             serverUserDataFiles = FileStorage(EvtaDor.Server.HttpServeDirAndFileUtils.EnumStorageLocation.HttpServerUserFromPc);
 
             mainConfig = await serverAppDataFiles.LoadFileAsXmlClass<ConfigMain>(string.Empty, appConfig.appConfigName);
@@ -120,7 +121,7 @@ namespace FrameworkClasses.Common
             if (appConfig.appFilesDataPath.StartsWith("http", StringComparison.OrdinalIgnoreCase)
                 || !string.IsNullOrWhiteSpace(Environment.GetEnvironmentVariable(EvtaDor.Server.HttpServeDirAndFileUtils.UrlSettingName)))
             {
-                return new EvtaDor.Server.HttpServeDirAndFileUtils(storageLocation, appConfig.appFilesDataPath);
+                return new EvtaDor.Server.HttpServeDirAndFileUtils(storageLocation, appConfig.appFilesDataPath) { Pass = Environment.GetEnvironmentVariable("FILESERVICE_PASS") ?? string.Empty };
             }
             return new FileStorageLocal(appConfig.appFilesDataPath);
         }

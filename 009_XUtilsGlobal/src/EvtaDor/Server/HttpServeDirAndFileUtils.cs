@@ -97,7 +97,7 @@ namespace EvtaDor.Server
             {
                 { EnumActionParams.Password.ToString(), Pass ?? string.Empty },
                 { EnumActionParams.Action.ToString(), action.ToString() },
-                { EnumActionParams.Directory.ToString(), path ?? string.Empty },
+                { EnumActionParams.Directory.ToString(), (path ?? string.Empty).Replace('\\', '/') }, // the framework gives Windows paths
                 { EnumActionParams.FileName.ToString(), name ?? string.Empty },
                 { EnumActionParams.Data.ToString(), data != null ? Convert.ToBase64String(data) : string.Empty },
                 { EnumActionParams.OtherParams.ToString(), otherParams.ToString() },
