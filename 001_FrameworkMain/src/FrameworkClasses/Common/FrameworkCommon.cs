@@ -121,7 +121,7 @@ namespace FrameworkClasses.Common
             if (appConfig.appFilesDataPath.StartsWith("http", StringComparison.OrdinalIgnoreCase)
                 || !string.IsNullOrWhiteSpace(Environment.GetEnvironmentVariable(EvtaDor.Server.HttpServeDirAndFileUtils.UrlSettingName)))
             {
-                return new EvtaDor.Server.HttpServeDirAndFileUtils(storageLocation, appConfig.appFilesDataPath) { Pass = Environment.GetEnvironmentVariable("FILESERVICE_PASS") ?? string.Empty };
+                return new EvtaDor.Server.HttpServeDirAndFileUtils(storageLocation, appConfig.appFilesDataPath);
             }
             return new FileStorageLocal(appConfig.appFilesDataPath);
         }

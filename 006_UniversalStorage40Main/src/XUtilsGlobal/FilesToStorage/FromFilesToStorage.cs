@@ -18,7 +18,7 @@ namespace UniversalStorageV4.FilesToStorage
     {
       var u = new HttpServeDirAndFileUtils(HttpServeDirAndFileUtils.EnumStorageLocation.HttpServerUserFromPc,
         @"http://storage.example/WebUsersData/ServerDirAndFileUtilsV2.php");
-      u.Pass = Environment.GetEnvironmentVariable("FILESERVICE_PASS") ?? "PASSWORD_PLACEHOLDER";
+      u.Pass = Environment.GetEnvironmentVariable(HttpServeDirAndFileUtils.PassSettingName) ?? "PASSWORD_PLACEHOLDER";
       u.EventOnUIDispatcher = true;
       serverUserDataFiles = u;
     }

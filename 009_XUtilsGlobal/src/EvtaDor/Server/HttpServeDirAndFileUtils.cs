@@ -14,13 +14,16 @@ namespace EvtaDor.Server
     /// <summary>
     /// Client of the directory and file web service (ServerDirAndFileUtilsV2.php): POST of the fields EnumActionParams,
     /// Data as Base64, the answer is the text or the data of the file (HTTP 200 = OK, 4xx = Failed, others = Error)
-    /// The setting (environment variable) FILESERVICE_URL replaces the address given to the constructor
+    /// The setting (environment variable) FILESERVICE_URL replaces the address given to the constructor,
+    /// FILESERVICE_PASS gives the password unless one is set
     /// </summary>
     public class HttpServeDirAndFileUtils : EvtaDor.FileStorage.IFileStorage
     {
         public enum EnumStorageLocation { Web, HttpServerUserFromPc }
 
         public const string UrlSettingName = "FILESERVICE_URL";
+
+        public const string PassSettingName = "FILESERVICE_PASS";
 
         private static readonly HttpClient httpClient = new HttpClient();
 
@@ -32,7 +35,7 @@ namespace EvtaDor.Server
 
         public string Url { get; }
 
-        public string Pass { get; set; } = string.Empty;
+        public string Pass { get; set; } = Environment.GetEnvironmentVariable(PassSettingName) ?? string.Empty;
 
         /// <summary>
         /// Callbacks (GetFiles, FileLoadAsText) called on the UI Dispatcher
@@ -97,7 +100,7 @@ namespace EvtaDor.Server
             {
                 { EnumActionParams.Password.ToString(), Pass ?? string.Empty },
                 { EnumActionParams.Action.ToString(), action.ToString() },
-                { EnumActionParams.Directory.ToString(), (path ?? string.Empty).Replace('\\', '/') }, // the framework gives Windows paths
+                { EnumActionParams.Directory.ToString(), GetDirFilePath(path) }, // the framework gives Windows paths
                 { EnumActionParams.FileName.ToString(), name ?? string.Empty },
                 { EnumActionParams.Data.ToString(), data != null ? Convert.ToBase64String(data) : string.Empty },
                 { EnumActionParams.OtherParams.ToString(), otherParams.ToString() },
