@@ -129,8 +129,6 @@ namespace FrameworkClasses.Common
         private System.Windows.Media.LinearGradientBrush brush = null;
         public BrushSolidColor()
         {
-            stops.Add(new BrushColorStop());
-            stops.Add(new BrushColorStop());
         }
         [XmlIgnore]
         public System.Windows.Media.LinearGradientBrush Brush
