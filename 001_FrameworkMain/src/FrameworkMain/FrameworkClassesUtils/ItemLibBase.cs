@@ -129,6 +129,7 @@ namespace FrameworkClasses.Utils
         {
             set
             {
+                GraphicsLocal.BackgroundBrushNormal = value;
                 if (parent != null)
                     parent.ShowOrUpdate(this, EnumToChange.Background);
             }
