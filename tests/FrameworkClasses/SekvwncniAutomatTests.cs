@@ -21,6 +21,7 @@ namespace Tests.FrameworkClasses
                     new OneStepBase<string> { step = "End", infoText = "Konec" },
                 },
                 hasButtons = (owner, step) => shown.Add(step.step),
+                hasInfoText = (owner, step) => shown.Add(step.infoText),
             };
 
             Assert.True(automat.FindNextStep(null));
@@ -34,6 +35,7 @@ namespace Tests.FrameworkClasses
             Assert.True(automat.FindNextStep("No"));
             Assert.Equal(3, automat.stepActual);
             Assert.Equal(3, automat.stepWithInfoText);
+            Assert.Equal("Konec", shown[shown.Count - 1]);
             Assert.False(automat.FindNextStep(null));
         }
     }

@@ -110,7 +110,11 @@ namespace Utils
 
             // Stav další -------------
             if (steps[stepActual].infoText != null)
+            {
                 stepWithInfoText = stepActual;
+                if (hasInfoText != null)
+                    hasInfoText(tag, steps[stepActual]);
+            }
 
             if (steps[stepActual].buttons != null && hasButtons != null)
             {
