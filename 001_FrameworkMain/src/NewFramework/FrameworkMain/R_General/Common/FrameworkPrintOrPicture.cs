@@ -110,6 +110,11 @@ namespace FrameworkClasses.Common.WIN
                         BitmapEncoder encoder = new PngBitmapEncoder();
                         encoder.Frames.Add(BitmapFrame.Create(source));
 
+                        if (string.IsNullOrWhiteSpace(fileName))
+                        {
+                            fileName = Path.Combine(Path.GetTempPath(), "Obrazek.png");
+                        }
+
                         using (FileStream fstream = File.Open(fileName, FileMode.Create))
                             encoder.Save(fstream);
 
