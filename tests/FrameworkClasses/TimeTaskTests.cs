@@ -34,5 +34,25 @@ namespace Tests.FrameworkClasses
             Thread.Sleep(20);
             Assert.Equal(total, time.TimeLeft);
         }
+
+        [Fact]
+        public void WaitKeepsTheStopwatchAndEndsWithItsTimeOut()
+        {
+            TimeTask time = new TimeTask();
+            object tagOut = null;
+
+            time.TimeStart();
+            System.Threading.Tasks.Task wait = time.Wait(TimeSpan.FromMilliseconds(10));
+            Assert.True(time.IsMeasureRun);
+            Thread.Sleep(30);
+            time.TimeTick();
+            Assert.True(wait.IsCompleted);
+
+            time.TimeToWait(TimeSpan.FromMilliseconds(10), null, tag => tagOut = tag, "waited");
+            Thread.Sleep(30);
+            time.TimeTick();
+            Assert.Equal("waited", tagOut);
+            Assert.True(time.IsMeasureRun);
+        }
     }
 }

@@ -113,6 +113,12 @@ namespace FrameworkClasses.Utils
                         {
                             taskToWait.TrySetResult(1);
                         }
+                        if (delegateTimeOut != null)
+                        {
+                            var delegateTemp = delegateTimeOut;
+                            delegateTimeOut = null;
+                            delegateTemp(delegateTimeOutTag);
+                        }
                     }
                     else
                     {
@@ -143,7 +149,7 @@ namespace FrameworkClasses.Utils
         }
         public Task Wait(TimeSpan timeToWait)
         {
-            timeState = EnumTimeState.Wait;
+            timeState = (timeState & EnumTimeState.Measure) | EnumTimeState.Wait;
             this.timeToWait = timeToWait;
             dateTimeStartWait = DateTime.Now;
             taskToWait = new TaskCompletionSource<int>();
