@@ -167,7 +167,7 @@ namespace Module.Tasks.TaskRozbor
             if (listBoxItems.SelectedIndex > 0)
                 if (MessageBox.Show("Skutečně chcete tuto možnost odstranit?", "!!! Pozor !!!", MessageBoxButton.OKCancel) == MessageBoxResult.OK)
                 {
-                    polozky.Remove((string)listBoxItems.SelectedValue);
+                    polozky.RemoveAt(listBoxItems.SelectedIndex - 1);
                     Polozky = polozky;
                     changed = true;
                 }
@@ -178,9 +178,9 @@ namespace Module.Tasks.TaskRozbor
             if (!string.IsNullOrEmpty(tbEditedItem.Text))
             {
                 for (int index = 0; index < polozky.Count; index++)
-                    if (polozky[index] == (string)listBoxItems.SelectedValue)
+                    if (polozky[index] == (string)listBoxItems.SelectedValue || polozky[index] == "!" + (string)listBoxItems.SelectedValue)
                     {
-                        polozky[index] = tbEditedItem.Text;
+                        polozky[index] = (polozky[index].StartsWith("!") ? "!" : "") + tbEditedItem.Text;
                         Polozky = polozky;
                         break;
                     }
