@@ -168,8 +168,9 @@ namespace UniversalDataV3.ValuesItems
 		{
 		}
 
-		public ItemNamePrimitiveString(string value) : base(value)
+		public ItemNamePrimitiveString(string value) : base()
 		{
+			this.value = value;
 		}
 
 		public ItemNamePrimitiveString(string value, string name) : base(value, name)
