@@ -135,8 +135,9 @@ namespace UniversalDataV3.ValuesItems
 		{
 		}
 
-		public ItemNumberPrimitiveInt64(Int64 value) : base(value)
+		public ItemNumberPrimitiveInt64(Int64 value)
 		{
+			this.value = value;
 		}
 
 		public ItemNumberPrimitiveInt64(Int64 value, long number) : base(value, number)
