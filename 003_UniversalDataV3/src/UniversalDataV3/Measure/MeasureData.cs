@@ -131,6 +131,9 @@ namespace UniversalDataV3.Measure
         {
             device = new DataValueInfoDevice(deviceName) { DateTime = DateTime.Now };
             Finished = false;
+            measureActual = 0;
+            setActual = null;
+            listNamesToLists.Keys.ToList().ForEach(key => listNamesToLists[key] = null);
         }
 
         /// <summary>
@@ -247,10 +250,17 @@ namespace UniversalDataV3.Measure
                     var setLast = device.Items[device.Items.Count - 1];
 
                     device.Items.Remove(setLast);
+                    if (measureActual > 0) measureActual--;
 
                     if (device.Items.Count > 0)
                     {
                         setActual = device.Items[device.Items.Count - 1];
+                        listNamesToLists.Keys.ToList().ForEach(key => listNamesToLists[key] = setActual.Items[key]);
+                    }
+                    else
+                    {
+                        setActual = null;
+                        listNamesToLists.Keys.ToList().ForEach(key => listNamesToLists[key] = null);
                     }
                 }
             }
