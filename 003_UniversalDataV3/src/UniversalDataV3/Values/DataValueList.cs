@@ -123,7 +123,7 @@ namespace UniversalDataV3.Values
 
     public override bool ValueFromStringAdd(string valueStr, DataConvert.EnumStringFormat stringFormat = DataConvert.EnumStringFormat.Default)
     {
-      values.Add(DataConvert.ValueFromString<T>(valueStr, DataConvert.EnumStringFormat.Default));
+      values.Add(DataConvert.ValueFromString<T>(valueStr, stringFormat));
       return true;
     }
 
