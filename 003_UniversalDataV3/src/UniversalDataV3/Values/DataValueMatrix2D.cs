@@ -105,6 +105,11 @@ namespace UniversalDataV3.Values
         set
         {
           values = value;
+          if (values != null)
+          {
+            sizeX = (ushort)values.GetLength(0);
+            sizeY = (ushort)values.GetLength(1);
+          }
           change = true;
         }
       }
@@ -176,8 +181,8 @@ namespace UniversalDataV3.Values
     public override string ToString()
         {
             ToStringStart();
-            sb.Append("SizeX = ").Append(values.GetLength(0)).Append(", ");
-            sb.Append("SizeY = ").Append(values.GetLength(1)).Append(", ");
+            sb.Append("SizeX = ").Append(sizeX).Append(", ");
+            sb.Append("SizeY = ").Append(sizeY).Append(", ");
             sb.Append("Value = ").Append("...").Append(", ");
       ToStringEnd();
             return sb.ToString();
