@@ -16,10 +16,10 @@ namespace UniversalDataV3.ValuesItems
     /// <remarks>29.09.2023 20:21:40</remarks>
     public class DataValueItemsDateTimePrimitiveBase : DataValueItemsDateTimeValueBase
     {
-        public DataValueItemsDateTimePrimitiveBase(EnumDataValueType valueType) : base(EnumDataValueType.ItemsTimeSpanPrimitive | valueType)
+        public DataValueItemsDateTimePrimitiveBase(EnumDataValueType valueType) : base(EnumDataValueType.ItemsDateTimePrimitive | valueType)
         { }
 
-        public DataValueItemsDateTimePrimitiveBase(EnumDataValueType valueType, string name) : base(EnumDataValueType.ItemsTimeSpanPrimitive | valueType, name)
+        public DataValueItemsDateTimePrimitiveBase(EnumDataValueType valueType, string name) : base(EnumDataValueType.ItemsDateTimePrimitive | valueType, name)
         { }     
     }
 
