@@ -61,7 +61,6 @@ namespace UniversalDataV3.Items
 
         public void AddRange(T[] ts)
         {
-            items.Clear();
             items.AddRange(ts);
         }
 
