@@ -107,7 +107,7 @@ namespace UniversalDataV3.ValuesGraphics
         public byte[] Value
         {
             get { return value; }
-            set { this.value = value; }
+            set { this.value = value; bitmapImage = null; writeableBitmap = null; }
         }
 
         /// <summary>
@@ -129,7 +129,7 @@ namespace UniversalDataV3.ValuesGraphics
         [XmlElement("V")]  // "V" je value
         public string ValueXml
         {
-            get { return System.Convert.ToBase64String(value); }
+            get { return value == null ? null : System.Convert.ToBase64String(value); }
             set { this.value = System.Convert.FromBase64String(value); }
         }
 
