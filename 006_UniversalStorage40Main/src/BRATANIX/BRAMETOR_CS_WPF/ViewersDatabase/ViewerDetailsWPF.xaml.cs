@@ -149,6 +149,7 @@ namespace UniversalStorageV4.Viewer
             this.actualNode = dataNode;
 
             this.dgViewDetails.ItemsSource = null;
+            this.dgViewDetails.Items.Clear();
             this.dataToShow.Clear();
             this.actualDataType = ConstantTypes.EnumDataValueType.None;
 

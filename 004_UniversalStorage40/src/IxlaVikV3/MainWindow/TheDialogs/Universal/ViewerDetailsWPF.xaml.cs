@@ -161,6 +161,7 @@ namespace UniversalStorageV3.Viewer
             itemsCount = 0;
             actualNode = dataNode;
             dgViewDetails.ItemsSource = null;
+            dgViewDetails.Items.Clear();
             dgViewDetails.ItemsSource = dataToShow;
             dataToShow.Clear();
 
@@ -469,8 +470,12 @@ namespace UniversalStorageV3.Viewer
                         {
                             while (nextData.Value.DataType != UniversalDataV3.Constants.ConstantTypes.EnumDataValueType.Measure)
                             {
-                                
-                                nextData = nextData.GetChildren()[0];
+                                DataNodeBase[] nextChilds = nextData.GetChildren();
+                                if (nextChilds.Length == 0)
+                                {
+                                    break;
+                                }
+                                nextData = nextChilds[0];
                             }
                         }
                        
@@ -496,6 +501,7 @@ namespace UniversalStorageV3.Viewer
                     {
 
                         case UniversalDataV3.Constants.ConstantTypes.EnumDataValueType.ItemList:
+                            dgViewDetails.ItemsSource = null;
                             string toList = null;
                             for (int j = 0; j < ((DataValueListBase)infoItem).ValueCount; j++)
                             {
@@ -508,6 +514,7 @@ namespace UniversalStorageV3.Viewer
                         case UniversalDataV3.Constants.ConstantTypes.EnumDataValueType.ItemSetString:
                         case UniversalDataV3.Constants.ConstantTypes.EnumDataValueType.ItemSetDouble:
                         case UniversalDataV3.Constants.ConstantTypes.EnumDataValueType.ItemSetInt64:
+                            dgViewDetails.ItemsSource = null;
                             DataValueItemsAnyValueBase valueSet = (DataValueItemsAnyValueBase)infoItem;
                             ItemAnyValueBase itemValueSet = null;
                             for (int j = 0; j < valueSet.ValueCount; j++)
@@ -517,6 +524,7 @@ namespace UniversalStorageV3.Viewer
                             }
                             break;
                         case UniversalDataV3.Constants.ConstantTypes.EnumDataValueType.ItemSetString_Values:
+                            dgViewDetails.ItemsSource = null;
                             DataValueItemsAnyValueBase valueSetValues = (DataValueItemsAnyValueBase)infoItem;
                             ItemAnyValueBase itemValueSetValues = null;
                             for (int j = 0; j < valueSetValues.ValueCount; j++)
@@ -736,8 +744,13 @@ namespace UniversalStorageV3.Viewer
             }
 
             List<StorageDataValueInfo> lst = new List<StorageDataValueInfo>();
-            foreach(ItemToShow itemToShow in dgViewDetails.SelectedItems)
+            foreach(object selectedItem in dgViewDetails.SelectedItems)
             {
+                ItemToShow itemToShow = selectedItem as ItemToShow;
+                if (itemToShow == null)
+                {
+                    continue;
+                }
                 DataValueExtBase valueExtSelected = itemToShow.data;
 
                 DataNodeBase nd = (DataNodeBase)valueExtSelected.Tag;
