@@ -299,7 +299,8 @@ namespace UniversalStorage
                         }
                         catch
                         {
-                            continue;
+                            if (noteIn != null)
+                                continue;
                         }
 
                         nodeDevice.Load();
