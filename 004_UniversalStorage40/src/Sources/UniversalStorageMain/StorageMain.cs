@@ -137,6 +137,16 @@ public class StorageMain : IEnumerable
                 }
                 this.profileName2dataNodeRoot.Add(this.profileName, this.dataNodeRoot);
             }
+            if (this.viewerDetails != null)
+            {
+                this.viewerDetails.DataNodeRoot = this.dataNodeRoot;
+                this.viewerDetails.ColorForSelection = (Color)ColorConverter.ConvertFromString(this.SetupGlobal.colorForSelectName);
+                this.viewerDetails.ProfileName = this.profileName;
+            }
+            if (this.viewerTree != null)
+            {
+                this.viewerTree.DataNodeRoot = this.dataNodeRoot;
+            }
                 
         }
     }
