@@ -204,7 +204,7 @@ namespace UniversalStorageV3.Viewer
 
 			if(node.Tag.GetType() == typeof(TreeViewMyItem))
 				ViewerDataBase.View(((TreeViewMyItem)node.Tag).dataNodeBase.Value, false);
-			else if (node.Tag.GetType() != typeof(DataValueExtBase))
+			else if (node.Tag is DataValueExtBase)
 				ViewerDataBase.View((DataValueExtBase)node.Tag, false);
 		}
 
