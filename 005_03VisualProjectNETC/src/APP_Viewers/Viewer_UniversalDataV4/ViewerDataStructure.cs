@@ -153,7 +153,7 @@ namespace UniversalDataV4.Viewers
 
         private static void OnDoubleClick(object sender, System.EventArgs e)
         {
-            var item = (System.Windows.Controls.TreeViewItem)((System.Windows.Controls.TreeView)sender).SelectedItem;
+            var item = ((System.Windows.Controls.TreeView)sender).SelectedItem as System.Windows.Controls.TreeViewItem;
             if (item == null || item.Tag == null) return;
             ViewerDataBase.View(item.Tag, false);
         }
