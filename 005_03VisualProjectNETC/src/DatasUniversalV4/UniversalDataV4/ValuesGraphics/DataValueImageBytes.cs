@@ -44,7 +44,7 @@ namespace UniversalDataV4.ValuesGraphics {
         [XmlIgnore]
         public byte[] Value {
             get { return value; }
-            set { this.value = value; }
+            set { this.value = value; bitmapImage = null; writeableBitmap = null; }
         }
 
         [XmlIgnore]
