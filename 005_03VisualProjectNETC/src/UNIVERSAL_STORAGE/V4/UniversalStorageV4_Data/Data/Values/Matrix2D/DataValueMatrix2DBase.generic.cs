@@ -51,6 +51,8 @@ namespace UniversalDataV4.Values
             set
             {
                 values = value;
+                if (values != null) sizeX = (ushort)values.GetLength(0);
+                if (values != null) sizeY = (ushort)values.GetLength(1);
                 change = true;
             }
         }
