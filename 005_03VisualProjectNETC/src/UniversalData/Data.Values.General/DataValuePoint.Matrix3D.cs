@@ -144,9 +144,9 @@ namespace UniversalDataV4.Values
       sb.Append("Type = ").Append(this.dataValueType.ToString()).Append(", ");
       sb.Append("Name = ").Append(this.Name).Append(", ");
       sb.Append("Value = ").Append("...").Append(", ");
-      sb.Append("SizeX = ").Append(this.values.GetLength(0)).Append(", ");
-      sb.Append("SizeY = ").Append(this.values.GetLength(1)).Append(", ");
-      sb.Append("SizeZ = ").Append(this.values.GetLength(2)).Append(", ");
+      sb.Append("SizeX = ").Append(this.values?.GetLength(0)).Append(", ");
+      sb.Append("SizeY = ").Append(this.values?.GetLength(1)).Append(", ");
+      sb.Append("SizeZ = ").Append(this.values?.GetLength(2)).Append(", ");
       sb.Append("DateTime = ").Append(this.dateTime.ToString()).Append(", ");
       sb.Append("DescIdent = ").Append(this.descIdent);
       sb.Append(" )");
