@@ -474,10 +474,20 @@ namespace UniversalDataV4.Convert
             byte[] binaryData = null;
             if (stream != null && stream.Length > 0)
             {
-                using (System.IO.BinaryReader br = new System.IO.BinaryReader(stream))
+                using (System.IO.BinaryReader br = new System.IO.BinaryReader(stream, Encoding.UTF8, true))
                 {
                     binaryData = br.ReadBytes((Int32)stream.Length);
                     stream.Seek(0, System.IO.SeekOrigin.Begin);
+                }
+            }
+            if (binaryData == null)
+            {
+                var encoder = new System.Windows.Media.Imaging.PngBitmapEncoder();
+                encoder.Frames.Add(System.Windows.Media.Imaging.BitmapFrame.Create(imageSource));
+                using (var ms = new System.IO.MemoryStream())
+                {
+                    encoder.Save(ms);
+                    binaryData = ms.ToArray();
                 }
             }
 
