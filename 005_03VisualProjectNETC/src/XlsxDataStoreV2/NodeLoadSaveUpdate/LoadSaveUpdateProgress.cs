@@ -88,7 +88,7 @@ namespace UniversalDataV4.NodeLoadSaveUpdate
                     dlg.LabelTime = "Cas ... z ... ";
                 }
 
-                if (threadExp.ThreadState == ThreadState.Stopped)
+                if ((threadExp.ThreadState & ThreadState.Stopped) != 0)
                 {
                     break;
                 }
