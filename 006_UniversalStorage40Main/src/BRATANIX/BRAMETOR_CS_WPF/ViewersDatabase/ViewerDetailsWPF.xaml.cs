@@ -421,6 +421,7 @@ namespace UniversalStorageV4.Viewer
                 {
                     case ConstantTypes.EnumDataValueType.Lst:
                         {
+                            this.dgViewDetails.ItemsSource = null;
                             string text = null;
                             for (int i = 0; i < ((Values.DataValueListBase)dataValue).ValueCount; i++)
                             {
@@ -436,6 +437,7 @@ namespace UniversalStorageV4.Viewer
                     case ConstantTypes.EnumDataValueType.ItmsTmsPrm:
                     case ConstantTypes.EnumDataValueType.ItmsTmsPnt3D:
                         {
+                            this.dgViewDetails.ItemsSource = null;
                             Values.DataValueItemsAnyValueBase dataValueoDataValueBase = (Values.DataValueItemsAnyValueBase)dataValue;
                             Values.ItemAnyValueBase dataValueBase = null;
                             for (int i = 0; i < dataValueoDataValueBase.ValueCount; i++)
@@ -448,6 +450,7 @@ namespace UniversalStorageV4.Viewer
 
                     case ConstantTypes.EnumDataValueType.ItmsNamPrm:
                         {
+                            this.dgViewDetails.ItemsSource = null;
                             Values.DataValueItemsAnyValueBase dataValueoDataValueBase = (Values.DataValueItemsAnyValueBase)dataValue;
                             Values.ItemAnyValueBase dataValueBase = null;
                             for (int i = 0; i < dataValueoDataValueBase.ValueCount; i++)
