@@ -45,8 +45,8 @@ namespace UniversalStorageV4
             LevelOne = PatientOne,
             LevelTwo = DeviceOne,
 
-            AllOne = Root | PatientOne | VisitOne | MeasureOne | DeviceOne | DataSetOne | DataListOne | ItemsOne | ValueOne,
-            AllMany = Root | PatientMany | VisitMany | MeasureMany | DeviceMany | DataSetMany | DataListMany | ItemsMany | ValueMany,
+            AllOne = Root | PatientOne | VisitOne | MeasureOne | DeviceOne | DataSetOne | DataListOne | ItemsOne | ItemOne | ValueOne,
+            AllMany = Root | PatientMany | VisitMany | MeasureMany | DeviceMany | DataSetMany | DataListMany | ItemsMany | ItemMany | ValueMany,
             All = Root | AllOne | AllMany,
         }
 
