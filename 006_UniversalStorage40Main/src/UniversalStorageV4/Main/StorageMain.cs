@@ -425,16 +425,18 @@ namespace UniversalStorageV4.Main
         }
       }
       //
+      bool savedAll = true;
       foreach (DataValueInfoDevice dataValueInfoDevice in dataValueInfoDevices)
         if (!SaveWithProgress(headerText, ref data2SaveDataNodePatient, dataValueInfoDevice))
         {
+          savedAll = false;
           DlgLocal(headerText, 
             "Data s názvem '" + dataValueInfoDevice.Name + "'\n" +
             "se nepodařilo uložit!",
             DlgSimpleText.EnumButtons.Ok);
         }
 
-      return true;
+      return savedAll;
     }
 
 
