@@ -175,7 +175,7 @@ namespace UniversalStorageV4.Viewer
             {
                 ViewerDataBase.View(((TreeViewMyItem)tis.Tag).dataNodeBase.Value, false);
             }
-            else if (tis.Tag.GetType() != typeof(DataValueExtBase))
+            else if (tis.Tag is DataValueExtBase)
             {
                 ViewerDataBase.View((DataValueExtBase)tis.Tag, false);
             }
