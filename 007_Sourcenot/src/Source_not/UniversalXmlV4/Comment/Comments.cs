@@ -44,6 +44,7 @@ namespace UniversalXmlV4.Comment
                 xtr.Read();
                 xtr.Read();
                 xtr.Read();
+                if (xtr.Name == Comments.comment)
                 do
                 {
                     CommentItem comment = new CommentItem();
