@@ -196,7 +196,10 @@ namespace UniversalXmlV4.Main
         {
             itemProcessed = 0;
             stopRequest = false;
-            directory = Path.Combine(directory, $"V{number:D7}");
+            string numberedName = $"V{number:D7}";
+            if (!Directory.Exists(Path.Combine(directory, numberedName)))
+                return ValueFromXml(directory, numberedName, all);
+            directory = Path.Combine(directory, numberedName);
             return ValueFromXml(directory, null, all);
         }
 
