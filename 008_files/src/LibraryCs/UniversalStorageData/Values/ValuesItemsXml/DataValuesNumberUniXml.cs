@@ -112,7 +112,10 @@ namespace UniversalDataV4.ValuesItems
                 localString = valuesString.Split(new char[] { ',' });
                 for (int ind = 0; ind < localString.Length; ind++)
                 {
-                    ((double[])itemUni.Values)[ind] = double.Parse(localString[ind], UniversalXmlV3.Constants.cultureInfoDefault);
+                    if (dataValueItemsUniBase.ItemValueType == Constants.Constants.EnumValueType.INT32)
+                        ((int[])itemUni.Values)[ind] = int.Parse(localString[ind], UniversalXmlV3.Constants.cultureInfoDefault);
+                    else
+                        ((double[])itemUni.Values)[ind] = double.Parse(localString[ind], UniversalXmlV3.Constants.cultureInfoDefault);
                 }
                 dataValueItemsUniBase.AddValueUni(itemUni);
             }
