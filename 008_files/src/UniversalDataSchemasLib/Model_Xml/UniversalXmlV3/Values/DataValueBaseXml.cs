@@ -342,6 +342,8 @@ namespace UniversalXmlV3.Values
 
             while (xtr.Read())
             {
+                if (xtr.Name == "Points" && (xtr.NodeType == XmlNodeType.EndElement || xtr.IsEmptyElement))
+                    break;
                 if (xtr.Name == "Point")
                 {
                     DataValueGraphicsHelpPoint dataValueGraphicsHelpPoint = new DataValueGraphicsHelpPoint ();
