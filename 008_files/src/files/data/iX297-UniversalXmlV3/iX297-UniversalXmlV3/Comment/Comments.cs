@@ -47,7 +47,7 @@ namespace UniversalXmlV3.Comment
 
                 reader.Read(); // < Comments
                 reader.Read(); // < Comment > 1
-                do {
+                if (reader.IsStartElement(comment)) do {
                     UniversalDataV3.Comments.CommentItem comment = new UniversalDataV3.Comments.CommentItem();
                     comment.Key = reader.GetAttribute(key);
                     comment.Value = reader.GetAttribute(value);
