@@ -99,7 +99,7 @@ namespace UniversalXmlV3.Node
                 if (dataValue == null)
                 {
                     // Cteni datovy hodnoty
-                    dataValue = iDataStore.Load(dirName, false);
+                    dataValue = string.IsNullOrEmpty(fileName) ? iDataStore.Load(dirName, false) : iDataStore.Load(dirName, fileName, false);
                 }
                 return (dataValue);
             }
@@ -245,7 +245,15 @@ namespace UniversalXmlV3.Node
 
         public override void Delete()
         {
-            System.IO.Directory.Delete(dirName, true);
+            if (string.IsNullOrEmpty(fileName))
+            {
+                System.IO.Directory.Delete(dirName, true);
+            }
+            else
+            {
+                foreach (string file in System.IO.Directory.GetFiles(dirName, fileName + ".*"))
+                    System.IO.File.Delete(file);
+            }
         } 
         #endregion
 
