@@ -107,8 +107,9 @@ namespace UniversalXmlV3.Relation
 
                 reader.ReadStartElement(); // < From
                 relation.DateTimeFrom = DateTime.ParseExact(reader.ReadElementContentAsString(), "yyyy'y'MM'm'dd'd' HH'h'mm'm'ss's'fff", null);
+                bool emptyFrom = reader.IsEmptyElement;
                 reader.ReadStartElement(); // < PathItems
-                do
+                if (!emptyFrom) do
                 {
                     UniversalDataV3.Relations.PathItem pathItem = new UniversalDataV3.Relations.PathItem();
                     pathItem.type = (UniversalDataV3.Constants.ConstantTypes.EnumDataValueType)Enum.Parse(typeof(UniversalDataV3.Constants.ConstantTypes.EnumDataValueType), reader.GetAttribute(typeTag));
@@ -116,13 +117,14 @@ namespace UniversalXmlV3.Relation
                     relation.AddPathItemsFrom(pathItem, false);
                 }
                 while (reader.ReadToNextSibling(pathItemTag));
-                reader.ReadEndElement(); // </ PathItems
+                if (!emptyFrom) reader.ReadEndElement(); // </ PathItems
                 reader.ReadEndElement(); // </ From
 
                 reader.ReadStartElement(); // < To
                 relation.DateTimeTo = DateTime.ParseExact(reader.ReadElementContentAsString(), "yyyy'y'MM'm'dd'd' HH'h'mm'm'ss's'fff", null); 
+                bool emptyTo = reader.IsEmptyElement;
                 reader.ReadStartElement(); // < PathItems
-                do
+                if (!emptyTo) do
                 {
                     UniversalDataV3.Relations.PathItem pathItem = new UniversalDataV3.Relations.PathItem();
                     pathItem.type = (UniversalDataV3.Constants.ConstantTypes.EnumDataValueType)Enum.Parse(typeof(UniversalDataV3.Constants.ConstantTypes.EnumDataValueType), reader.GetAttribute(typeTag));
@@ -130,7 +132,7 @@ namespace UniversalXmlV3.Relation
                     relation.AddPathItemsTo(pathItem, false);
                 }
                 while (reader.ReadToNextSibling(pathItemTag));
-                reader.ReadEndElement(); // </ PathItems
+                if (!emptyTo) reader.ReadEndElement(); // </ PathItems
                 reader.ReadEndElement(); // </ To
                 reader.ReadEndElement(); // </ Relation
             }
