@@ -62,7 +62,7 @@ namespace EvtaDor.DialogsSimple
 
     public bool IsTabs { get { return tabs != null && tabs.Count > 0; } }
 
-    public TabControlItemInfo[] Tabs { get { return tabs.ToArray(); } }
+    public TabControlItemInfo[] Tabs { get { return tabs == null ? new TabControlItemInfo[0] : tabs.ToArray(); } }
   }
 
   public class DlgSimpleTabsUtils 
