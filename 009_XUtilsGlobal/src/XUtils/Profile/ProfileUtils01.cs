@@ -63,9 +63,9 @@ namespace XUtils.Profile
             if (dlg.ShowDialog() != true || string.IsNullOrWhiteSpace(cb.Text)) { return false; }
             if (cb.Text.Trim() == ProfileName) { return false; }
 
+            Directory.CreateDirectory(Path.Combine(setupLast.FilePath, cb.Text.Trim()));
             setupLast.Items.lastUsedNameOfProfile = cb.Text.Trim();
             setupLast.Save();
-            Directory.CreateDirectory(ProfileDir);
             return true;
         }
     }
