@@ -104,6 +104,9 @@ namespace UniversalDataV4.Measure
         {
             device = new DataValueInfoDevice(deviceName) { DateTime = DateTime.Now };
             Finished = false;
+            measureActual = 0;
+            setActual = null;
+            listNamesToLists.Keys.ToList().ForEach(key => listNamesToLists[key] = null);
         }
         public void End()
         {
@@ -200,9 +203,16 @@ namespace UniversalDataV4.Measure
             {
                 DataValueInfoSet dataValueInfoSet = device.Items[device.Items.Count - 1];
                 device.Items.Remove(dataValueInfoSet);
+                if (measureActual > 0) measureActual--;
                 if (device.Items.Count > 0)
                 {
                     setActual = device.Items[device.Items.Count - 1];
+                    listNamesToLists.Keys.ToList().ForEach(key => listNamesToLists[key] = setActual.Items[key]);
+                }
+                else
+                {
+                    setActual = null;
+                    listNamesToLists.Keys.ToList().ForEach(key => listNamesToLists[key] = null);
                 }
             }
         }
