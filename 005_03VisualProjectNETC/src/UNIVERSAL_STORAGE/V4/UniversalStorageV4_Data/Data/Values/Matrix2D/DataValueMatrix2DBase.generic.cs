@@ -133,8 +133,8 @@ namespace UniversalDataV4.Values
         {
             ToStringStart();
 
-            sb.Append("SizeX = ").Append(values.GetLength(0)).Append(", ");
-            sb.Append("SizeY = ").Append(values.GetLength(1)).Append(", ");
+            sb.Append("SizeX = ").Append(sizeX).Append(", ");
+            sb.Append("SizeY = ").Append(sizeY).Append(", ");
             sb.Append("Value = ").Append("...").Append(", ");
 
             ToStringEnd();
