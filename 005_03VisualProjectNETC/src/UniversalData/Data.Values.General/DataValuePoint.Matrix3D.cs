@@ -132,6 +132,12 @@ namespace UniversalDataV4.Values
       set
       {
         this.values = value;
+        if (value != null)
+        {
+          this.sizeX = (UInt16)value.GetLength(0);
+          this.sizeY = (UInt16)value.GetLength(1);
+          this.sizeZ = (UInt16)value.GetLength(2);
+        }
       }
     }
 
