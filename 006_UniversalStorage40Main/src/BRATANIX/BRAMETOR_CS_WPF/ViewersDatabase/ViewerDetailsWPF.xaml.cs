@@ -675,7 +675,7 @@ namespace UniversalStorageV4.Viewer
 
             List<StorageDataValueInfo> list = new List<StorageDataValueInfo>();
 
-            foreach (ItemToShow itemToShow in dgViewDetails.SelectedItems)
+            foreach (ItemToShow itemToShow in dgViewDetails.SelectedItems.OfType<ItemToShow>())
             {
                 Node.DataNodeBase node = (Node.DataNodeBase)itemToShow.data.Tag;
 
