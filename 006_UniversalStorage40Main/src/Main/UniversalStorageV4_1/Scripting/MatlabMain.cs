@@ -335,7 +335,8 @@ namespace UniversalStorage.MatlabV1
                         }
                         catch
                         {
-                            continue;
+                            if (deviceNoteIn != null)
+                                continue;
                         }
 
                         device.Load();
