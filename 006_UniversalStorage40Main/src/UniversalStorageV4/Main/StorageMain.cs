@@ -90,6 +90,8 @@ namespace UniversalStorageV4.Main
       {
         dataNodeRoot = new UniversalXmlV4.Node.DataNodeXmlRoot(xmlDatabaseDir);
       }
+      if (viewerDetails != null) viewerDetails.DataNodeRoot = dataNodeRoot;
+      if (viewerTree != null) viewerTree.DataNodeRoot = dataNodeRoot;
     }
     public void Close()
     {
