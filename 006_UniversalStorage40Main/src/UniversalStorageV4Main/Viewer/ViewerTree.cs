@@ -166,7 +166,7 @@ namespace UniversalStorageV4.Viewer
 
         private void OnDoubleClick(object sender, System.EventArgs e)
         {
-            var tis = (TreeViewItem)((TreeView)sender).SelectedItem;
+            var tis = ((TreeView)sender).SelectedItem as TreeViewItem;
             if (tis == null || tis.Tag == null)
             {
                 return;
