@@ -133,7 +133,11 @@ namespace UniversalXmlV4.Node
         }
         public override void Delete()
         {
-            Directory.Delete(dirName, true);
+            if (string.IsNullOrEmpty(fileName) || fileName == "Value")
+                Directory.Delete(dirName, true);
+            else
+                foreach (string file in Directory.GetFiles(dirName, fileName + ".*"))
+                    File.Delete(file);
         }
         public override event DelegateEventProgress OnEventProgress
         {
