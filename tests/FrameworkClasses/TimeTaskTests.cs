@@ -26,13 +26,13 @@ namespace Tests.FrameworkClasses
             time.TimeTick();
             Assert.Equal("done", tagOut);
             Assert.True(time.IsMeasureRun);
-            Assert.True(time.TimeLeft >= TimeSpan.FromMilliseconds(80));
+            Assert.True(time.TimeElapsed >= TimeSpan.FromMilliseconds(80));
 
             time.TimeStop();
             Assert.False(time.IsTimeRun);
             TimeSpan total = time.TimeTotal;
             Thread.Sleep(20);
-            Assert.Equal(total, time.TimeLeft);
+            Assert.Equal(total, time.TimeElapsed);
         }
 
         [Fact]

@@ -112,13 +112,13 @@ namespace Tests.UniversalDataV4
         public void ComparingTreesReportsOnlyTheDifferences()
         {
             var results = new List<CompareResult>();
-            ComapareMain.Compare(BuildDevice(), BuildDevice(), ref results);
+            CompareMain.Compare(BuildDevice(), BuildDevice(), ref results);
             Assert.Empty(results);
 
             var changed = BuildDevice(1.0);
             ((DataValueListInt32)changed.GetSetAndList("Set1", "List1").Items["Points"]).Values[1] = 7;
             ((DataValueItemsTimeSpanPrimitiveDouble)changed.GetSetAndList("Set1", "List1").Items["Series"]).Values[0].value = 9;
-            ComapareMain.Compare(BuildDevice(), changed, ref results);
+            CompareMain.Compare(BuildDevice(), changed, ref results);
 
             Assert.Equal(new[] { "DataValuePrimitiveDouble", "DataValueListInt32", "ItemTimeSpanPrimitiveDouble" }, results.ConvertAll(r => r.NameClass).ToArray());
             Assert.Equal("V", results[0].NameValue);

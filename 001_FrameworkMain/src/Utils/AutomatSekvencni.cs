@@ -24,15 +24,15 @@ namespace Utils
     /// Kroky jsou zpracovány až do finální pozice, a každý krok má k sobě své nastavené parametry.e
     /// </summary>
     /// <typeparam name="T"></typeparam>
-    public class SekvwncniAutomat<T>
+    public class SekvencniAutomat<T>
     {
         /// <summary>
         /// Tyto objekty nejsou součástí tohoto objektu, ale je nutnmé je sem dodat nějak nastavit aby automat pracoval korektně.
         /// </summary>
         public object tag = null; public delegate bool Compare(T t1, T t2); public Compare findStep = null;
-        public delegate void Petr(object owner, OneStepBase<T> t);
-        public Petr hasButtons = null;
-        public Petr hasInfoText = null;
+        public delegate void DelegateStep(object owner, OneStepBase<T> t);
+        public DelegateStep hasButtons = null;
+        public DelegateStep hasInfoText = null;
         //---------
         /// <summary>
         /// Řídící data, -1 znamená neplatnost

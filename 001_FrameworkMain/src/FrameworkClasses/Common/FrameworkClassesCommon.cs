@@ -71,8 +71,8 @@ namespace FrameworkClasses.Common
     public class GraphicsTheme
     {
         [XmlArray("GraphicsItems")]
-        [XmlArrayItem("GraphicsItem", typeof(BrushSolidColor))]
-        public List<BrushSolidColor> graphicsItems = new List<BrushSolidColor>();
+        [XmlArrayItem("GraphicsItem", typeof(BrushLinearGradient))]
+        public List<BrushLinearGradient> graphicsItems = new List<BrushLinearGradient>();
 
         public void Init()
         {
@@ -80,7 +80,7 @@ namespace FrameworkClasses.Common
             {
                 if (item.ItemType == GraphicsItemBase.EnumItemType.BrushLinearGradient)
                 {
-                    BrushSolidColor brush = (BrushSolidColor)item;
+                    BrushLinearGradient brush = (BrushLinearGradient)item;
                 }
             }
         }
@@ -93,7 +93,7 @@ namespace FrameworkClasses.Common
             {
                 if (name == item.name)
                 {
-                    return ((BrushSolidColor)item).Brush;
+                    return ((BrushLinearGradient)item).Brush;
                 }
             }
             return null;
@@ -114,7 +114,7 @@ namespace FrameworkClasses.Common
         }
     }
 
-    public class BrushSolidColor : GraphicsItemBase
+    public class BrushLinearGradient : GraphicsItemBase
     {
         [XmlElement("Start")]
         public BrushColorPoint start = new BrushColorPoint();
@@ -127,7 +127,7 @@ namespace FrameworkClasses.Common
 
 
         private System.Windows.Media.LinearGradientBrush brush = null;
-        public BrushSolidColor()
+        public BrushLinearGradient()
         {
         }
         [XmlIgnore]

@@ -35,7 +35,7 @@ namespace FrameworkClasses.TaskBase
         #region //  definice promennych --------------------------------------------------------------------
         public TaskEntry taskEntry = null;
         protected IFrameworkTask iFramework = null;
-        protected bool waiwForLayoutUpdated = false;
+        protected bool waitForLayoutUpdated = false;
 
         // definice objektu v aplikacnim designu --------------------------
         protected Grid TaskGridGlobal = null;
@@ -314,9 +314,9 @@ namespace FrameworkClasses.TaskBase
 
         private void LayoutUpdated(object sender, EventArgs e)
         {
-            if (waiwForLayoutUpdated)
+            if (waitForLayoutUpdated)
             {
-                waiwForLayoutUpdated = false;
+                waitForLayoutUpdated = false;
             }
         }
 
@@ -669,7 +669,7 @@ namespace FrameworkClasses.TaskBase
             // predani casu na letu z telu uvnitr tasku do popisku ------------------------
             if ((InfoItemsDefault & TaskConstants.EnumInfoItemDefault.Time) != 0)
             {
-                infoItemTime.Value = timeOfTask.TimeLeft;
+                infoItemTime.Value = timeOfTask.TimeElapsed;
             }
             if ((InfoItemsDefault & TaskConstants.EnumInfoItemDefault.DateTime) != 0)
             {
@@ -964,7 +964,7 @@ namespace FrameworkClasses.TaskBase
         }
 
 
-        public string GetlPathFilesData(EnumPathData dirBase, params string[] dirs)
+        public string GetPathFilesData(EnumPathData dirBase, params string[] dirs)
         {
             string s = string.Empty;
 
@@ -1017,7 +1017,7 @@ namespace FrameworkClasses.TaskBase
         {
             UniversalStorageV4.AppExt.UniStoreSimple.Storage.Owner = iFramework.WinMain;
             UniversalStorageV4.AppExt.UniStoreSimple.Storage.SelectPatient();
-            infoItemPatient.Value = UniversalStorageV4.AppExt.UniStoreSimple.Storage.GetActualPatintName();
+            infoItemPatient.Value = UniversalStorageV4.AppExt.UniStoreSimple.Storage.GetActualPatientName();
             if (UniversalStorageV4.AppExt.UniStoreSimple.Storage.actualPatientDataValue != null)
             {
                 MeasureData.UserFromPatient(UniversalStorageV4.AppExt.UniStoreSimple.Storage.actualPatientDataValue);
@@ -1041,7 +1041,7 @@ namespace FrameworkClasses.TaskBase
                 MessageBox.Show("Vybrana data nejsou typu '" + deviceName + "'!", GetTextLanguage("Title"), MessageBoxButton.OK);
                 return null;
             }
-            infoItemPatient.Value = UniversalStorageV4.AppExt.UniStoreSimple.Storage.GetActualPatintName();
+            infoItemPatient.Value = UniversalStorageV4.AppExt.UniStoreSimple.Storage.GetActualPatientName();
             return devices;
         }
 

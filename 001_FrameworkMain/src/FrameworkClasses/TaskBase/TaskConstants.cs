@@ -4,7 +4,7 @@ using System.Linq;
 namespace FrameworkClasses.TaskBase {
     public class TaskConstants {
 
-        public const int TimerDefautSpeed = 300;
+        public const int TimerDefaultSpeed = 300;
 
         /// <summary>
         /// format datumu vytvoreni ulohy (EnumTaskDescItem.Created)

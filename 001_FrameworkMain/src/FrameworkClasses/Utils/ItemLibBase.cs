@@ -174,7 +174,7 @@ namespace FrameworkClasses.Utils
             }
         }
 
-        public string TtoolTipText { get; set; }
+        public string ToolTipText { get; set; }
         public int Ident { get; set; }
        
         public bool? Ok { get; set; }

@@ -53,13 +53,13 @@ namespace FrameworkClasses.Utils
         }
         public void TimeStop()
         {
-            timeTotal = TimeLeft;
+            timeTotal = TimeElapsed;
             if((timeState & EnumTimeState.Measure) == EnumTimeState.Measure)
             {
                 timeState -= EnumTimeState.Measure;
             }
         }
-        public TimeSpan TimeLeft
+        public TimeSpan TimeElapsed
         {
             get
             {

@@ -10,7 +10,7 @@ namespace FrameworkWIN.Common
     {
         private static string lastDir = string.Empty;
 
-        public static void ToPictute(FrameworkElement element, string fileName = null)
+        public static void ToPicture(FrameworkElement element, string fileName = null)
         {
             if (string.IsNullOrWhiteSpace(fileName))
                 fileName = "Obrazek";

@@ -49,7 +49,7 @@ namespace UniversalDataV3.Measure
         /// <summary>
         /// Zjisteni, zda se bude cist dalsi mereni, jestli je mozne jej ziskat
         /// </summary>
-        public Boolean HesNext { get { return measureActual < measureCount; } }
+        public Boolean HasNext { get { return measureActual < measureCount; } }
 
         /// <summary>
         /// Poradove cislo aktualniho mereni nebo setu

@@ -277,8 +277,8 @@ namespace UniversalDataV3.Node
         protected DataValueExtBase dataValue = null;
         protected DataNodeBase parent = null;
 
-        protected uint chidrenCount = UInt32.MaxValue;
-        protected uint chidrenNumberMax = uint.MaxValue;
+        protected uint childrenCount = UInt32.MaxValue;
+        protected uint childrenNumberMax = uint.MaxValue;
         protected List<DataNodeBase> children = null;
     }
 }

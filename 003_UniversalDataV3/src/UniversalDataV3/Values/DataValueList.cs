@@ -117,7 +117,7 @@ namespace UniversalDataV3.Values
 
     public override bool ValueToString(int index, out string valueStr, DataConvert.EnumStringFormat stringFormat = DataConvert.EnumStringFormat.Default)
     {
-      valueStr = DataConvert.ValueTotring(values[index], stringFormat);
+      valueStr = DataConvert.ValueToString(values[index], stringFormat);
       return true;
     }
 

@@ -125,7 +125,7 @@ namespace UniversalDataV3.Values
           {
             for (int y = 0; y < sizeY; y++)
             {
-              sb.Append(DataConvert.ValueTotring((T)GetValue(x,y), DataConvert.EnumStringFormat.XmlSmall)).Append(" ");
+              sb.Append(DataConvert.ValueToString((T)GetValue(x,y), DataConvert.EnumStringFormat.XmlSmall)).Append(" ");
             }
           }
           if (sb.Length > 0)

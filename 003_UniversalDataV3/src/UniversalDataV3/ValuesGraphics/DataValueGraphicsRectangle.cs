@@ -87,23 +87,23 @@ namespace UniversalDataV3.ValuesGraphics
         /// </summary>
         protected override void InitExt()
         {
-            this.converInfos = new Convernfo[] {
-                new Convernfo(){ dataType=Convernfo.EnumValueType.Value , 
+            this.converInfos = new ConvertInfo[] {
+                new ConvertInfo(){ dataType=ConvertInfo.EnumValueType.Value , 
                     nameValue="L", type=typeof(int),
                     delegateGetValue = delegate() {return Left;}, 
                     delegateSetValue = delegate(object valueObj) {Left=(int)valueObj;}
                 }, 
-                new Convernfo(){ dataType=Convernfo.EnumValueType.Value , 
+                new ConvertInfo(){ dataType=ConvertInfo.EnumValueType.Value , 
                     nameValue="T", type=typeof(int),
                     delegateGetValue = delegate() {return Top;}, 
                     delegateSetValue = delegate(object valueObj) {Top=(int)valueObj;}
                 },
-                new Convernfo(){ dataType=Convernfo.EnumValueType.Value , 
+                new ConvertInfo(){ dataType=ConvertInfo.EnumValueType.Value , 
                     nameValue="W", type=typeof(int),
                     delegateGetValue = delegate() {return Width;}, 
                     delegateSetValue = delegate(object valueObj) {Width=(int)valueObj;}
                 }, 
-                new Convernfo(){ dataType=Convernfo.EnumValueType.Value , 
+                new ConvertInfo(){ dataType=ConvertInfo.EnumValueType.Value , 
                     nameValue="H", type=typeof(int),
                     delegateGetValue = delegate() {return Height;}, 
                     delegateSetValue = delegate(object valueObj) {Height=(int)valueObj;}

@@ -89,10 +89,10 @@ namespace UniversalDataV3.ValuesGraphics
         /// </summary>
         protected override void InitExt()
         {
-            this.converInfos = new Convernfo[] {
+            this.converInfos = new ConvertInfo[] {
 
                 // jméno souboru
-                new Convernfo(){ dataType=Convernfo.EnumValueType.Value , 
+                new ConvertInfo(){ dataType=ConvertInfo.EnumValueType.Value , 
                     nameValue="FN", type=typeof(string),
                     delegateGetValue = delegate() {return FileName;}, 
                     delegateSetValue = delegate(object valueObj) {FileName=(string)valueObj;}

@@ -41,11 +41,11 @@ namespace UniversalDataV3.ValuesItems
 
 		protected override void InitExt()
 		{
-			converInfos = new Convernfo[]
+			converInfos = new ConvertInfo[]
 			{
-				new Convernfo
+				new ConvertInfo
 				{
-					dataType = Convernfo.EnumValueType.Default, nameValue = "T", type = typeof(string),
+					dataType = ConvertInfo.EnumValueType.Default, nameValue = "T", type = typeof(string),
 					delegateGetValue = () => {
 						return Name;
 					},
@@ -53,9 +53,9 @@ namespace UniversalDataV3.ValuesItems
 						Name = (string)valueObj;
 					}
 				},
-				new Convernfo
+				new ConvertInfo
 				{
-					dataType = Convernfo.EnumValueType.Value, nameValue = "V", type = typeof(T),
+					dataType = ConvertInfo.EnumValueType.Value, nameValue = "V", type = typeof(T),
 					delegateGetValue = () => {
 						return value;
 					},

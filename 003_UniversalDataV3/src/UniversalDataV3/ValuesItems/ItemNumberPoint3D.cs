@@ -50,11 +50,11 @@ namespace UniversalDataV3.ValuesItems
 
 		protected override void InitExt()
 		{
-			converInfos = new Convernfo[]
+			converInfos = new ConvertInfo[]
 			{
-				new Convernfo
+				new ConvertInfo
 				{
-					dataType = Convernfo.EnumValueType.Value, nameValue = "T", type = typeof(long),
+					dataType = ConvertInfo.EnumValueType.Value, nameValue = "T", type = typeof(long),
 					delegateGetValue = () => {
 						return Number;
 					},
@@ -62,9 +62,9 @@ namespace UniversalDataV3.ValuesItems
 						Number = (long)valueObj;
 					}
 				},
-				new Convernfo
+				new ConvertInfo
 				{
-					dataType = Convernfo.EnumValueType.Value, nameValue = "Vx", type = typeof(T),
+					dataType = ConvertInfo.EnumValueType.Value, nameValue = "Vx", type = typeof(T),
 					delegateGetValue = () => {
 						return valueX;
 					},
@@ -72,9 +72,9 @@ namespace UniversalDataV3.ValuesItems
 						valueX = (T)valueObj;
 					}
 				},
-				new Convernfo
+				new ConvertInfo
 				{
-					dataType = Convernfo.EnumValueType.Value, nameValue = "Vy", type = typeof(T),
+					dataType = ConvertInfo.EnumValueType.Value, nameValue = "Vy", type = typeof(T),
 					delegateGetValue = () => {
 						return valueY;
 					},
@@ -82,9 +82,9 @@ namespace UniversalDataV3.ValuesItems
 						valueY = (T)valueObj;
 					}
 				},
-				new Convernfo
+				new ConvertInfo
 				{
-					dataType = Convernfo.EnumValueType.Value, nameValue = "Vz", type = typeof(T),
+					dataType = ConvertInfo.EnumValueType.Value, nameValue = "Vz", type = typeof(T),
 					delegateGetValue = () => {
 						return valueZ;
 					},

@@ -39,11 +39,11 @@ namespace UniversalDataV3.ValuesItems
 
 		protected override void InitExt()
 		{
-			converInfos = new Convernfo[]
+			converInfos = new ConvertInfo[]
 			{
-				new Convernfo
+				new ConvertInfo
 				{
-					dataType = Convernfo.EnumValueType.Default, nameValue = "T", type = typeof(long),
+					dataType = ConvertInfo.EnumValueType.Default, nameValue = "T", type = typeof(long),
 					delegateGetValue = () => {
 						return Number;
 					},
@@ -51,9 +51,9 @@ namespace UniversalDataV3.ValuesItems
 						Number = (long)valueObj;
 					}
 				},
-				new Convernfo
+				new ConvertInfo
 				{
-					dataType = Convernfo.EnumValueType.Value, nameValue = "V", type = typeof(T),
+					dataType = ConvertInfo.EnumValueType.Value, nameValue = "V", type = typeof(T),
 					delegateGetValue = () => {
 						return value;
 					},

@@ -82,9 +82,9 @@ namespace UniversalDataV3.ValuesItems
         {
             converInfos = new[]
             {
-                new Convernfo()
+                new ConvertInfo()
                 {
-                    dataType = Convernfo.EnumValueType.Time,
+                    dataType = ConvertInfo.EnumValueType.Time,
                     nameValue = "T",
                     type = typeof(TimeSpan),
                     delegateGetValue = () =>
@@ -96,9 +96,9 @@ namespace UniversalDataV3.ValuesItems
                         time = (TimeSpan) valueObj;
                     }
                 },
-                new Convernfo()
+                new ConvertInfo()
                 {
-                    dataType = Convernfo.EnumValueType.Value,
+                    dataType = ConvertInfo.EnumValueType.Value,
                     nameValue = "Vx",
                     type = typeof(T),
                     delegateGetValue = () =>
@@ -110,9 +110,9 @@ namespace UniversalDataV3.ValuesItems
                        valueX = (T) valueObj;
                     }
                 },
-                new Convernfo()
+                new ConvertInfo()
                 {
-                    dataType = Convernfo.EnumValueType.Value,
+                    dataType = ConvertInfo.EnumValueType.Value,
                     nameValue = "Vy",
                     type = typeof(T),
                     delegateGetValue = () =>

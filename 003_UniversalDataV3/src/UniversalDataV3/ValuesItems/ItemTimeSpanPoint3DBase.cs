@@ -97,9 +97,9 @@ namespace UniversalDataV3.ValuesItems
         {
             converInfos = new[]
             {
-                new Convernfo()
+                new ConvertInfo()
                 {
-                    dataType = Convernfo.EnumValueType.Time,
+                    dataType = ConvertInfo.EnumValueType.Time,
                     nameValue = "T",
                     type = typeof(TimeSpan),
                     delegateGetValue = () =>
@@ -111,9 +111,9 @@ namespace UniversalDataV3.ValuesItems
                         time = (TimeSpan) valueObj;
                     }
                 },
-                new Convernfo()
+                new ConvertInfo()
                 {
-                    dataType = Convernfo.EnumValueType.Value,
+                    dataType = ConvertInfo.EnumValueType.Value,
                     nameValue = "Vx",
                     type = typeof(T),
                     delegateGetValue = () =>
@@ -125,9 +125,9 @@ namespace UniversalDataV3.ValuesItems
                        valueX = (T) valueObj;
                     }
                 },
-                new Convernfo()
+                new ConvertInfo()
                 {
-                    dataType = Convernfo.EnumValueType.Value,
+                    dataType = ConvertInfo.EnumValueType.Value,
                     nameValue = "Vy",
                     type = typeof(T),
                     delegateGetValue = () =>
@@ -139,9 +139,9 @@ namespace UniversalDataV3.ValuesItems
                        valueY = (T) valueObj;
                      }
                 },
-                new Convernfo()
+                new ConvertInfo()
                 {
-                    dataType = Convernfo.EnumValueType.Value,
+                    dataType = ConvertInfo.EnumValueType.Value,
                     nameValue = "Vz",
                     type = typeof(T),
                     delegateGetValue = () =>

@@ -57,9 +57,9 @@ namespace UniversalDataV3.ValuesItems
         {
             converInfos = new[]
             {
-                new Convernfo()
+                new ConvertInfo()
                 {
-                    dataType = Convernfo.EnumValueType.Time,
+                    dataType = ConvertInfo.EnumValueType.Time,
                     nameValue = "T",
                     type = typeof(TimeSpan),
                     delegateGetValue = () =>
@@ -71,9 +71,9 @@ namespace UniversalDataV3.ValuesItems
                         time = (TimeSpan) valueObj;
                     }
                 },
-                new Convernfo()
+                new ConvertInfo()
                 {
-                    dataType = Convernfo.EnumValueType.Value,
+                    dataType = ConvertInfo.EnumValueType.Value,
                     nameValue = "V",
                     type = typeof(T),
                     delegateGetValue = () =>

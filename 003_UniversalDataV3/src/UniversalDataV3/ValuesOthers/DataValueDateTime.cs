@@ -32,9 +32,9 @@ namespace UniversalDataV3.ValuesOthers
 
         protected override void InitExt()
         {
-            converInfos = new Convernfo[]
+            converInfos = new ConvertInfo[]
             {
-                new Convernfo()         {dataType = Convernfo.EnumValueType.Value, nameValue = "V", type = typeof(DateTime), delegateGetValue = () => {return value;}, delegateSetValue = (valueObj) => {value = (DateTime)valueObj;}}};
+                new ConvertInfo()         {dataType = ConvertInfo.EnumValueType.Value, nameValue = "V", type = typeof(DateTime), delegateGetValue = () => {return value;}, delegateSetValue = (valueObj) => {value = (DateTime)valueObj;}}};
         }
         
         [XmlIgnore]

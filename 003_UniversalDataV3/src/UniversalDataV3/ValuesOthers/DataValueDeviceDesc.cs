@@ -49,15 +49,15 @@ namespace UniversalDataV3.ValuesOthers
         protected override void InitExt()
         {
 
-            converInfos = new Convernfo[]
+            converInfos = new ConvertInfo[]
             {
-                new Convernfo()         {dataType = Convernfo.EnumValueType.Value, nameValue = "Manuf", type = typeof(string), delegateGetValue = () => {return Manuf;}, delegateSetValue = (valueObj) => {Manuf = (string)valueObj;}},
-                new Convernfo()         {dataType = Convernfo.EnumValueType.Value, nameValue = "Product", type = typeof(string), delegateGetValue = () => {return Product;}, delegateSetValue = (valueObj) => {Product = (string)valueObj;}},
-                new Convernfo()         {dataType = Convernfo.EnumValueType.Value, nameValue = "Model", type = typeof(string), delegateGetValue = () => {return Model;}, delegateSetValue = (valueObj) => {Model = (string)valueObj;}},
-                new Convernfo()         {dataType = Convernfo.EnumValueType.Value, nameValue = "ResX", type = typeof(ushort), delegateGetValue = () => {return ResX;}, delegateSetValue = (valueObj) => {ResX = (ushort)valueObj;}},
-                new Convernfo()         {dataType = Convernfo.EnumValueType.Value, nameValue = "ResY", type = typeof(ushort), delegateGetValue = () => {return ResY;}, delegateSetValue = (valueObj) => {ResY = (ushort)valueObj;}},
-                new Convernfo()         {dataType = Convernfo.EnumValueType.Value, nameValue = "SizeX", type = typeof(ushort), delegateGetValue = () => {return SizeX;}, delegateSetValue = (valueObj) => {SizeX = (ushort)valueObj;}},
-                new Convernfo()         {dataType = Convernfo.EnumValueType.Value, nameValue = "SizeY", type = typeof(ushort), delegateGetValue = () => {return SizeY;}, delegateSetValue = (valueObj) => {SizeY = (ushort)valueObj;}},
+                new ConvertInfo()         {dataType = ConvertInfo.EnumValueType.Value, nameValue = "Manuf", type = typeof(string), delegateGetValue = () => {return Manuf;}, delegateSetValue = (valueObj) => {Manuf = (string)valueObj;}},
+                new ConvertInfo()         {dataType = ConvertInfo.EnumValueType.Value, nameValue = "Product", type = typeof(string), delegateGetValue = () => {return Product;}, delegateSetValue = (valueObj) => {Product = (string)valueObj;}},
+                new ConvertInfo()         {dataType = ConvertInfo.EnumValueType.Value, nameValue = "Model", type = typeof(string), delegateGetValue = () => {return Model;}, delegateSetValue = (valueObj) => {Model = (string)valueObj;}},
+                new ConvertInfo()         {dataType = ConvertInfo.EnumValueType.Value, nameValue = "ResX", type = typeof(ushort), delegateGetValue = () => {return ResX;}, delegateSetValue = (valueObj) => {ResX = (ushort)valueObj;}},
+                new ConvertInfo()         {dataType = ConvertInfo.EnumValueType.Value, nameValue = "ResY", type = typeof(ushort), delegateGetValue = () => {return ResY;}, delegateSetValue = (valueObj) => {ResY = (ushort)valueObj;}},
+                new ConvertInfo()         {dataType = ConvertInfo.EnumValueType.Value, nameValue = "SizeX", type = typeof(ushort), delegateGetValue = () => {return SizeX;}, delegateSetValue = (valueObj) => {SizeX = (ushort)valueObj;}},
+                new ConvertInfo()         {dataType = ConvertInfo.EnumValueType.Value, nameValue = "SizeY", type = typeof(ushort), delegateGetValue = () => {return SizeY;}, delegateSetValue = (valueObj) => {SizeY = (ushort)valueObj;}},
             };
         }
     }

@@ -36,9 +36,9 @@ namespace UniversalDataV3.ValuesOthers
         /// <remarks>08.11.2020 15:38:55</remarks>
         protected override void InitExt()
         {
-            converInfos = new Convernfo[]
+            converInfos = new ConvertInfo[]
             {
-                new Convernfo()         {dataType = Convernfo.EnumValueType.Value, nameValue = "V", type = typeof(TimeSpan), delegateGetValue = () => {return value;}, delegateSetValue = (valueObj) => {value = (TimeSpan)valueObj;}}
+                new ConvertInfo()         {dataType = ConvertInfo.EnumValueType.Value, nameValue = "V", type = typeof(TimeSpan), delegateGetValue = () => {return value;}, delegateSetValue = (valueObj) => {value = (TimeSpan)valueObj;}}
             };
         }
         

@@ -45,12 +45,12 @@ namespace UniversalDataV3.ValuesOthers
         /// <remarks>08.11.2020 15:33:53</remarks>
         protected override void InitExt()
         {
-            converInfos = new Convernfo[]
+            converInfos = new ConvertInfo[]
             {
-                new Convernfo()         {dataType = Convernfo.EnumValueType.Value, nameValue = "M", type = typeof(byte), delegateGetValue = () => {return major;}, delegateSetValue = (valueObj) => {major = (byte)valueObj;}},
-                new Convernfo()         {dataType = Convernfo.EnumValueType.Value, nameValue = "N", type = typeof(byte), delegateGetValue = () => {return minor;}, delegateSetValue = (valueObj) => {minor = (byte)valueObj;}},
-                new Convernfo()         {dataType = Convernfo.EnumValueType.Value, nameValue = "B", type = typeof(byte), delegateGetValue = () => {return build;}, delegateSetValue = (valueObj) => {build = (byte)valueObj;}},
-                new Convernfo()         {dataType = Convernfo.EnumValueType.Value, nameValue = "R", type = typeof(byte), delegateGetValue = () => {return revision;}, delegateSetValue = (valueObj) => {revision = (byte)valueObj;}},
+                new ConvertInfo()         {dataType = ConvertInfo.EnumValueType.Value, nameValue = "M", type = typeof(byte), delegateGetValue = () => {return major;}, delegateSetValue = (valueObj) => {major = (byte)valueObj;}},
+                new ConvertInfo()         {dataType = ConvertInfo.EnumValueType.Value, nameValue = "N", type = typeof(byte), delegateGetValue = () => {return minor;}, delegateSetValue = (valueObj) => {minor = (byte)valueObj;}},
+                new ConvertInfo()         {dataType = ConvertInfo.EnumValueType.Value, nameValue = "B", type = typeof(byte), delegateGetValue = () => {return build;}, delegateSetValue = (valueObj) => {build = (byte)valueObj;}},
+                new ConvertInfo()         {dataType = ConvertInfo.EnumValueType.Value, nameValue = "R", type = typeof(byte), delegateGetValue = () => {return revision;}, delegateSetValue = (valueObj) => {revision = (byte)valueObj;}},
             };
         }
 

@@ -740,7 +740,7 @@ namespace UniversalStorage
                     object val = null;
 
                     if (valData != null)                               
-                        val = ConverToMatlab(valData);
+                        val = ConvertToMatlab(valData);
 
                     return val;
                 }

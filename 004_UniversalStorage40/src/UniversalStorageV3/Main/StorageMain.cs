@@ -399,7 +399,7 @@ public class StorageMain : IEnumerable
         return dataNodeMeasure;
     }
 
-    public StorageDataValueInfo[] GetPetients(string nameFirstIn, string nameLastIn, bool onlyFirst)
+    public StorageDataValueInfo[] GetPatients(string nameFirstIn, string nameLastIn, bool onlyFirst)
     {
         StorageDataValueInfo[] sdvi = SearchByLINQ(DataNodeRoot, DataNodeBase.EnumType.Patient, null, EnumSearchByLINQParams.None);
         if (sdvi == null || sdvi.Length == 0) return null;
@@ -522,7 +522,7 @@ public class StorageMain : IEnumerable
         DataNodeBase dataNodePatient = null;
         if (nameFirst != null && nameLast != null)
         {
-            StorageDataValueInfo[] dataValueInfos = GetPetients(nameFirst, nameLast, true);
+            StorageDataValueInfo[] dataValueInfos = GetPatients(nameFirst, nameLast, true);
             if (dataValueInfos != null && dataValueInfos.Length > 0)
             {
                 if (DlgLocal(headerText, "Uložit automaticky pod jméno '" + nameFirst + " " + nameLast + "'\n\nYes/Ano - Uložit automaticky\nNo/Ne - Uložím manuálně") == EvtaDor.DialogsSimple.DlgSimpleText.EnumButtons.Yes)
@@ -551,9 +551,9 @@ public class StorageMain : IEnumerable
     {
         return LoadWithProgressDevices(ref dataValueInfoDevices, true, null);
     }
-    public bool LoadWithProgressDevices(ref DataValueInfoDevice[] dataValueInfoDevices, bool oblyOne)
+    public bool LoadWithProgressDevices(ref DataValueInfoDevice[] dataValueInfoDevices, bool onlyOne)
     {
-        return LoadWithProgressDevices(ref dataValueInfoDevices, oblyOne, null);
+        return LoadWithProgressDevices(ref dataValueInfoDevices, onlyOne, null);
     }
     public bool LoadWithProgressDevices(ref DataValueInfoDevice[] dataValueInfoDevices, bool onlyOne, string headerText)
     {
@@ -584,18 +584,18 @@ public class StorageMain : IEnumerable
     {
         EvtaDor.DialogsSimple.DlgSimpleText dlg = new EvtaDor.DialogsSimple.DlgSimpleText()
         {
-            TextDailog = !string.IsNullOrWhiteSpace(textHeader) ? textHeader : "Ukládání dat",
+            TextDialog = !string.IsNullOrWhiteSpace(textHeader) ? textHeader : "Ukládání dat",
             TextMain = textMain,
             Buttons = buttons,
             Owner = this.Owner
         };
         EvtaDor.DialogsSimple.Utils01.SetDialogSizeToOwner(this.Owner, dlg.DlgWindow, 50, 50, EvtaDor.DialogsSimple.Utils01.EnumToWhat.Height);
-        dlg.ShowDailog();
+        dlg.ShowDialog();
         return dlg.Result;
     }
 
 
-    public string GetActualPatintName()
+    public string GetActualPatientName()
     {
         if (this.actualPatientDataValue == null) return "---";
         try

@@ -9,7 +9,7 @@ namespace UniversalDataV4.Convert
     ///////////////////////////////////////////////////////////////
 
     /// <summary>Convert types. Parent data type. For save, load, send, receive...</summary>
-    public class Convernfo
+    public class ConvertInfo
     {
         #region properties
 
@@ -94,7 +94,7 @@ namespace UniversalDataV4.Convert
         /// <param name="value">value</param>
         /// <param name="stringFormat">string format</param>
         /// <returns>string</returns>
-        public static string ValueTotring<T>(T value, EnumStringFormat stringFormat = EnumStringFormat.Default)
+        public static string ValueToString<T>(T value, EnumStringFormat stringFormat = EnumStringFormat.Default)
         {
             //culture
             var cul = cultureInfoDefault;
@@ -240,7 +240,7 @@ namespace UniversalDataV4.Convert
         /// <summary>get auto value names collection</summary>
         /// <param name="infos">value infos</param>
         /// <returns>names array</returns>
-        public static string[] GetValueNames(Convernfo[] infos)
+        public static string[] GetValueNames(ConvertInfo[] infos)
         {
             if (infos == null || infos.Length == 0)
                 return null;
@@ -260,7 +260,7 @@ namespace UniversalDataV4.Convert
         /// <param name="valueStr">value string</param>
         /// <param name="stringFormat">string format</param>
         /// <returns>true - OK, false - this name does not exist</returns>
-        public static bool GetValueStr(Convernfo[] infos, string valueName, out string valueStr, EnumStringFormat stringFormat = EnumStringFormat.Default)
+        public static bool GetValueStr(ConvertInfo[] infos, string valueName, out string valueStr, EnumStringFormat stringFormat = EnumStringFormat.Default)
         {
             //format time
             if (valueName == "Time")
@@ -335,7 +335,7 @@ namespace UniversalDataV4.Convert
         /// <param name="valueStr">value string</param>
         /// <param name="stringFormat">string format</param>
         /// <returns>true - OK, false - error</returns>
-        public static bool SetValueStr(Convernfo[] infos, string valueName, string valueStr, EnumStringFormat stringFormat = EnumStringFormat.Default)
+        public static bool SetValueStr(ConvertInfo[] infos, string valueName, string valueStr, EnumStringFormat stringFormat = EnumStringFormat.Default)
         {
             //format time
             if (valueName == "Time")
@@ -410,7 +410,7 @@ namespace UniversalDataV4.Convert
         /// <param name="infos">infos</param>
         /// <param name="stringFormat">string format</param>
         /// <returns>string</returns>
-        public static string ToString(Convernfo[] infos, EnumOutType outType, EnumStringFormat stringFormat = EnumStringFormat.Default)
+        public static string ToString(ConvertInfo[] infos, EnumOutType outType, EnumStringFormat stringFormat = EnumStringFormat.Default)
         {
             if (infos == null)
                 return string.Empty;
@@ -427,7 +427,7 @@ namespace UniversalDataV4.Convert
             {
                 try
                 {
-                    var infoTime = infos.First(item => item.dataType == Convernfo.EnumValueType.Time);
+                    var infoTime = infos.First(item => item.dataType == ConvertInfo.EnumValueType.Time);
                     valueStr = TimeSpanToString((TimeSpan)infoTime.delegateGetValue(), EnumStringFormat.Info);
                     sb.Append("Time=").Append(valueStr).Append(",");
                 }
@@ -436,7 +436,7 @@ namespace UniversalDataV4.Convert
             //values
             foreach (var item in infos)
             {
-                if (item.dataType != Convernfo.EnumValueType.Value)
+                if (item.dataType != ConvertInfo.EnumValueType.Value)
                     continue;
 
                 if (GetValueStr(infos, item.nameValue, out valueStr, EnumStringFormat.Info))

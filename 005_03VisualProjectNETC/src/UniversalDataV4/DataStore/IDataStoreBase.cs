@@ -34,7 +34,7 @@ namespace UniversalDataV4.DataStore
 
         List<DataValueExtBase> LoadMany(string directory, bool all);
 
-        void ValuesToXml(string directory, string subDir, DataValueExtBase[] eataValueExtBases);
+        void ValuesToXml(string directory, string subDir, DataValueExtBase[] dataValueExtBases);
 
         string ValueToXml(string directory, ushort item, DataValueExtBase dataValueBase, bool onlyThis);
 

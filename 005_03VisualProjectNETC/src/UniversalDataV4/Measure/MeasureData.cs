@@ -48,7 +48,7 @@ namespace UniversalDataV4.Measure
                 measureCount = value;
             }
         }
-        public bool HesNext
+        public bool HasNext
         {
             get
             {

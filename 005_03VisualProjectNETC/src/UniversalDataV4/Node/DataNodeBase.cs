@@ -108,8 +108,8 @@ namespace UniversalDataV4.Node
         // Pole pro deti
         //
 
-        protected uint chidrenCount = 0xFFFFFFFF;
-        protected uint chidrenNumberMax = 0xFFFFFFFF;
+        protected uint childrenCount = 0xFFFFFFFF;
+        protected uint childrenNumberMax = 0xFFFFFFFF;
         protected List<DataNodeBase> children;
 
         // Urci pocet potomku

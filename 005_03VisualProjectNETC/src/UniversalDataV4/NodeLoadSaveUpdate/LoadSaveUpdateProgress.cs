@@ -43,7 +43,7 @@ namespace UniversalDataV4.NodeLoadSaveUpdate
 
             dataNode.Step = step;
 
-            DateTime timeTart = DateTime.Now;
+            DateTime timeStart = DateTime.Now;
             DlgProgressActivity dlg = new DlgProgressActivity();
             dlg.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterOwner;
             dlg.Title = text;
@@ -79,9 +79,9 @@ namespace UniversalDataV4.NodeLoadSaveUpdate
 
                 try
                 {
-                    TimeSpan tsAcrion = DateTime.Now - timeTart;
-                    TimeSpan tsEval = TimeSpan.FromSeconds(tsAcrion.TotalSeconds / itemProcessedActual * pocet);
-                    dlg.LabelTime = "Cas " + TimeUtil01.TimeSpanToString(tsAcrion, TimeUtil01.EnumTimeSpanFormat.dd_Dni__hh_Hod__mm_Min__ss_Sek, TimeUtil01.EnumDateTimeLang.Cz) + " z " + TimeUtil01.TimeSpanToString(tsEval, TimeUtil01.EnumTimeSpanFormat.dd_Dni__hh_Hod__mm_Min__ss_Sek, TimeUtil01.EnumDateTimeLang.Cz);
+                    TimeSpan tsAction = DateTime.Now - timeStart;
+                    TimeSpan tsEval = TimeSpan.FromSeconds(tsAction.TotalSeconds / itemProcessedActual * pocet);
+                    dlg.LabelTime = "Cas " + TimeUtil01.TimeSpanToString(tsAction, TimeUtil01.EnumTimeSpanFormat.dd_Dni__hh_Hod__mm_Min__ss_Sek, TimeUtil01.EnumDateTimeLang.Cz) + " z " + TimeUtil01.TimeSpanToString(tsEval, TimeUtil01.EnumTimeSpanFormat.dd_Dni__hh_Hod__mm_Min__ss_Sek, TimeUtil01.EnumDateTimeLang.Cz);
                 }
                 catch
                 {

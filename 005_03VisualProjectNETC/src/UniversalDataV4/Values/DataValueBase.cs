@@ -224,7 +224,7 @@ namespace UniversalDataV4.Values
         #region Convert
 
         [XmlIgnore]
-        public Convernfo[] converInfos = null;
+        public ConvertInfo[] converInfos = null;
 
         public virtual string[] ValueNames { get { return DataConvert.GetValueNames(converInfos); } }
 
@@ -436,7 +436,7 @@ namespace UniversalDataV4.Values
         #region Convert
 
         [XmlIgnore]
-        protected Convernfo[] converInfos = null;
+        protected ConvertInfo[] converInfos = null;
 
         public virtual string[] ValueNames { get { return DataConvert.GetValueNames(converInfos); } }
 
@@ -566,7 +566,7 @@ namespace UniversalDataV4.Values
 
         public override bool ValueToString(int index, out string valueStr, UniversalDataV4.Convert.DataConvert.EnumStringFormat stringFormat = UniversalDataV4.Convert.DataConvert.EnumStringFormat.Default)
         {
-            valueStr = DataConvert.ValueTotring<T>(values[index], stringFormat);
+            valueStr = DataConvert.ValueToString<T>(values[index], stringFormat);
             return true;
         }
 

@@ -64,7 +64,7 @@ namespace UniversalDataV4.Values
         public override bool ValueToString(int index, out string valueStr, 
             DataConvert.EnumStringFormat stringFormat = DataConvert.EnumStringFormat.Default)
         {
-            valueStr = DataConvert.ValueTotring<T>(values[index], stringFormat);
+            valueStr = DataConvert.ValueToString<T>(values[index], stringFormat);
 
             return true;
         }
@@ -88,12 +88,12 @@ namespace UniversalDataV4.Values
 
         public override double[] GetAsDoubles()
         {
-            double[] Resault = new double[values.Count];
+            double[] result = new double[values.Count];
             for (int i = 0; i < values.Count; i++)
             {
-                Resault[i] = System.Convert.ToDouble(values[i]);
+                result[i] = System.Convert.ToDouble(values[i]);
             }
-            return Resault;
+            return result;
         }
         public override double ValueAsDouble(int index)
         {

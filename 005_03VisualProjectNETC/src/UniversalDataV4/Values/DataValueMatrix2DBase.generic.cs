@@ -67,7 +67,7 @@ namespace UniversalDataV4.Values
                 {
                     for (int y = 0; y < sizeY; y++)
                     {
-                        sb.Append(DataConvert.ValueTotring((T)this.GetValue(x, y), DataConvert.EnumStringFormat.XmlSmall)).Append(" ");
+                        sb.Append(DataConvert.ValueToString((T)this.GetValue(x, y), DataConvert.EnumStringFormat.XmlSmall)).Append(" ");
                     }
                 }
                 if (sb.Length > 0)
@@ -113,16 +113,16 @@ namespace UniversalDataV4.Values
 
         public override double[,] GetAsDoubles()
         {
-            double[,] Resault = new double[values.GetLength(0), values.GetLength(1)];
+            double[,] result = new double[values.GetLength(0), values.GetLength(1)];
             for (int x = 0; x < this.sizeX; x++)
             {
                 for (int y = 0; y < this.sizeY; y++)
                 {
-                    Resault[x, y] = System.Convert.ToDouble(values[x,y]);
+                    result[x, y] = System.Convert.ToDouble(values[x,y]);
                 }
             }
 
-            return Resault;
+            return result;
         }
         public override double ValueAsDouble(int x, int y)
         {

@@ -66,11 +66,11 @@ namespace UniversalDataV4.Values
 
     protected override void InitExt()
     {
-      base.converInfos = new Convernfo[2]
+      base.converInfos = new ConvertInfo[2]
         {
-          new Convernfo()
+          new ConvertInfo()
           {
-            dataType = Convernfo.EnumValueType.Value,
+            dataType = ConvertInfo.EnumValueType.Value,
             nameValue = "Vx",
             type = typeof(T),
             delegateGetValue = delegate()
@@ -82,9 +82,9 @@ namespace UniversalDataV4.Values
               this.valueX = (T)valueObj;
             }
           },
-          new Convernfo()
+          new ConvertInfo()
           {
-            dataType = Convernfo.EnumValueType.Value,
+            dataType = ConvertInfo.EnumValueType.Value,
             nameValue = "Vy",
             type = typeof(T),
             delegateGetValue = delegate()

@@ -57,24 +57,24 @@ namespace UniversalDataV4.Values
 
         protected override void InitExt()
         {
-            converInfos = new Convernfo[]
+            converInfos = new ConvertInfo[]
             {
-                new Convernfo(){
-                    dataType = Convernfo.EnumValueType.Value,
+                new ConvertInfo(){
+                    dataType = ConvertInfo.EnumValueType.Value,
                     nameValue = "Vx",
                     type = typeof(T),
                     delegateGetValue = () => valueX,
                     delegateSetValue = (valueObj) => valueX = (T)valueObj,
                 },
-                new Convernfo(){
-                    dataType = Convernfo.EnumValueType.Value,
+                new ConvertInfo(){
+                    dataType = ConvertInfo.EnumValueType.Value,
                     nameValue = "Vy",
                     type = typeof(T),
                     delegateGetValue = () => valueY,
                     delegateSetValue = (valueObj) => valueY = (T)valueObj,
                 },
-                new Convernfo(){
-                    dataType = Convernfo.EnumValueType.Value,
+                new ConvertInfo(){
+                    dataType = ConvertInfo.EnumValueType.Value,
                     nameValue = "Vz",
                     type = typeof(T),
                     delegateGetValue = () => valueZ,

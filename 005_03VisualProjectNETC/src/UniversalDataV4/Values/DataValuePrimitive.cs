@@ -60,10 +60,10 @@ namespace UniversalDataV4.Values
 
         protected override void InitExt()
         {
-            converInfos = new Convernfo[]
+            converInfos = new ConvertInfo[]
             {
-                new Convernfo(){
-                    dataType = Convernfo.EnumValueType.Value,
+                new ConvertInfo(){
+                    dataType = ConvertInfo.EnumValueType.Value,
                     nameValue = "V",
                     type = typeof(T),
                     delegateGetValue = ()=>value,

@@ -43,11 +43,11 @@ namespace UniversalDataV4.ValuesGraphics
         }
         protected override void InitExt()
         {
-            converInfos = new Convernfo[] 
+            converInfos = new ConvertInfo[] 
             {
-                new Convernfo 
+                new ConvertInfo 
                 { 
-                    dataType = Convernfo.EnumValueType.Value, 
+                    dataType = ConvertInfo.EnumValueType.Value, 
                     nameValue="R",
                     type = typeof(byte),
                     delegateGetValue = ()=>
@@ -59,9 +59,9 @@ namespace UniversalDataV4.ValuesGraphics
                         red = (byte)valueObj;
                     }
                 },
-                new Convernfo 
+                new ConvertInfo 
                 { 
-                    dataType = Convernfo.EnumValueType.Value, 
+                    dataType = ConvertInfo.EnumValueType.Value, 
                     nameValue="G",
                     type = typeof(byte),
                     delegateGetValue = ()=>
@@ -73,9 +73,9 @@ namespace UniversalDataV4.ValuesGraphics
                         green = (byte)valueObj;
                     }
                 },
-                new Convernfo 
+                new ConvertInfo 
                 { 
-                    dataType = Convernfo.EnumValueType.Value, 
+                    dataType = ConvertInfo.EnumValueType.Value, 
                     nameValue="B",
                     type = typeof(byte),
                     delegateGetValue = ()=>

@@ -37,30 +37,30 @@ namespace UniversalDataV4.ValuesGraphics {
         }
 
         protected override void InitExt() {
-            converInfos = new Convernfo[] {
-                new Convernfo() {
-                    dataType = Convernfo.EnumValueType.Value,
+            converInfos = new ConvertInfo[] {
+                new ConvertInfo() {
+                    dataType = ConvertInfo.EnumValueType.Value,
                     nameValue = "L",
                     type = typeof(int),
                     delegateGetValue = delegate() { return Left; },
                     delegateSetValue = delegate(object valueObj) { Left = (int)valueObj; }
                 },
-                new Convernfo() {
-                    dataType = Convernfo.EnumValueType.Value,
+                new ConvertInfo() {
+                    dataType = ConvertInfo.EnumValueType.Value,
                     nameValue = "T",
                     type = typeof(int),
                     delegateGetValue = delegate() { return Top; },
                     delegateSetValue = delegate(object valueObj) { Top = (int)valueObj; }
                 },
-                new Convernfo() {
-                    dataType = Convernfo.EnumValueType.Value,
+                new ConvertInfo() {
+                    dataType = ConvertInfo.EnumValueType.Value,
                     nameValue = "W",
                     type = typeof(int),
                     delegateGetValue = delegate() { return Width; },
                     delegateSetValue = delegate(object valueObj) { Width = (int)valueObj; }
                 },
-                new Convernfo() {
-                    dataType = Convernfo.EnumValueType.Value,
+                new ConvertInfo() {
+                    dataType = ConvertInfo.EnumValueType.Value,
                     nameValue = "H",
                     type = typeof(int),
                     delegateGetValue = delegate() { return Height; },

@@ -30,9 +30,9 @@ namespace UniversalDataV4.ValuesGraphics {
 
         protected override void InitExt() {
 
-            converInfos = new Convernfo[] {
-                new Convernfo() {
-                    dataType = Convernfo.EnumValueType.Value,
+            converInfos = new ConvertInfo[] {
+                new ConvertInfo() {
+                    dataType = ConvertInfo.EnumValueType.Value,
                     nameValue = "FN",
                     type = typeof(String),
                     delegateGetValue = delegate() { return FileName; },

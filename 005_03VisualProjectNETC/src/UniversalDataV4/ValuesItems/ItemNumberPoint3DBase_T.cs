@@ -61,11 +61,11 @@ namespace UniversalDataV4.ValuesItems
         {
             // name named 'T'
 
-            converInfos = new Convernfo[]
+            converInfos = new ConvertInfo[]
             {
-                new Convernfo()
+                new ConvertInfo()
                 {
-                    dataType = Convernfo.EnumValueType.Value,
+                    dataType = ConvertInfo.EnumValueType.Value,
                     nameValue = "T", // for xml
                     type = typeof(long),
                     delegateGetValue = ()=> { return Number; },
@@ -75,9 +75,9 @@ namespace UniversalDataV4.ValuesItems
                     },
                }
 
-              ,new Convernfo()
+              ,new ConvertInfo()
               {
-                     dataType = Convernfo.EnumValueType.Value,
+                     dataType = ConvertInfo.EnumValueType.Value,
                      nameValue = "Vx", // for xml
                      type = typeof(T),
                      delegateGetValue = ()=> {return valueX; },
@@ -87,9 +87,9 @@ namespace UniversalDataV4.ValuesItems
                      },
               },
 
-              new Convernfo()
+              new ConvertInfo()
               {
-                    dataType = Convernfo.EnumValueType.Value,
+                    dataType = ConvertInfo.EnumValueType.Value,
                     nameValue = "Vy", // for xml
                     type = typeof(T),
                     delegateGetValue = ()=> {return valueY; },
@@ -99,9 +99,9 @@ namespace UniversalDataV4.ValuesItems
                     },
               },
               
-              new Convernfo()
+              new ConvertInfo()
               {
-                    dataType = Convernfo.EnumValueType.Value,
+                    dataType = ConvertInfo.EnumValueType.Value,
                     nameValue = "Vz", // for xml
                     type = typeof(T),
                     delegateGetValue = ()=> {return valueZ; },

@@ -41,11 +41,11 @@ namespace UniversalDataV4.ValuesItems
         {
             // name named 'T'
 
-            converInfos = new Convernfo[]
+            converInfos = new ConvertInfo[]
             {
-                new Convernfo()
+                new ConvertInfo()
                 {
-                    dataType = Convernfo.EnumValueType.Default,
+                    dataType = ConvertInfo.EnumValueType.Default,
                     nameValue = "T", // for xml
                     type = typeof(long),
                     delegateGetValue = ()=> { return Number; },
@@ -54,9 +54,9 @@ namespace UniversalDataV4.ValuesItems
                         Number = (long)valueObj;
                     },
                }
-                , new Convernfo()
+                , new ConvertInfo()
                 {
-                    dataType = Convernfo.EnumValueType.Value,
+                    dataType = ConvertInfo.EnumValueType.Value,
                     nameValue = "V", // for xml
                     type = typeof(T),
                     delegateGetValue = ()=> {return value; },

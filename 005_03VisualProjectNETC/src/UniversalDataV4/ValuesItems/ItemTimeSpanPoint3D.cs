@@ -35,18 +35,18 @@ namespace UniversalDataV4.ValuesItems
         }
         protected override void InitExt()
         {
-            converInfos = new Convernfo[]
+            converInfos = new ConvertInfo[]
             {
-                new Convernfo(){ dataType = Convernfo.EnumValueType.Time, nameValue = "T", type = typeof(TimeSpan),
+                new ConvertInfo(){ dataType = ConvertInfo.EnumValueType.Time, nameValue = "T", type = typeof(TimeSpan),
                     delegateGetValue = () => time ,
                     delegateSetValue = (object valueObj) => { time = (TimeSpan)valueObj;} },
-                new Convernfo(){ dataType = Convernfo.EnumValueType.Value, nameValue = "Vx", type = typeof(T),
+                new ConvertInfo(){ dataType = ConvertInfo.EnumValueType.Value, nameValue = "Vx", type = typeof(T),
                 delegateGetValue = () => valueX ,
                 delegateSetValue = (object valueObj) => { valueX = (T)valueObj;} },
-                new Convernfo(){ dataType = Convernfo.EnumValueType.Value, nameValue = "Vy", type = typeof(T),
+                new ConvertInfo(){ dataType = ConvertInfo.EnumValueType.Value, nameValue = "Vy", type = typeof(T),
                 delegateGetValue = () => valueY ,
                 delegateSetValue = (object valueObj) => { valueY = (T)valueObj;} },
-                new Convernfo(){ dataType = Convernfo.EnumValueType.Value, nameValue = "Vz", type = typeof(T),
+                new ConvertInfo(){ dataType = ConvertInfo.EnumValueType.Value, nameValue = "Vz", type = typeof(T),
                 delegateGetValue = () => valueZ ,
                 delegateSetValue = (object valueObj) => { valueZ = (T)valueObj;} },
             };

@@ -27,12 +27,12 @@ namespace UniversalDataV4.ValuesItems
 
         protected override void InitExt()
         {
-            converInfos = new Convernfo[]
+            converInfos = new ConvertInfo[]
             {
-                new Convernfo(){ dataType = Convernfo.EnumValueType.Time, nameValue = "T", type = typeof(TimeSpan),
+                new ConvertInfo(){ dataType = ConvertInfo.EnumValueType.Time, nameValue = "T", type = typeof(TimeSpan),
                     delegateGetValue = () => time ,
                     delegateSetValue = (object valueObj) => { time = (TimeSpan)valueObj;} },
-                new Convernfo(){ dataType = Convernfo.EnumValueType.Value, nameValue = "V", type = typeof(T),
+                new ConvertInfo(){ dataType = ConvertInfo.EnumValueType.Value, nameValue = "V", type = typeof(T),
                     delegateGetValue = () => value ,
                     delegateSetValue = (object valueObj) => { value = (T)valueObj;} }
             };

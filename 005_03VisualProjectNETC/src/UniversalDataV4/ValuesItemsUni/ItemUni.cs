@@ -4,7 +4,7 @@ namespace UniversalDataV4.ValuesItemsUni
 {
     public class ItemUniBase
     {
-        public ItemUniBase(Constants.Constants.EnumValueType valueType, int lenght) { ValueType = valueType; Length = lenght; }
+        public ItemUniBase(Constants.Constants.EnumValueType valueType, int length) { ValueType = valueType; Length = length; }
         public Constants.Constants.EnumValueType ValueType { get; set; }
         public int Length { get; }
         public virtual object Values { get; set; }
@@ -13,16 +13,16 @@ namespace UniversalDataV4.ValuesItemsUni
 
     public class ItemNumberUniBase : ItemUniBase
     {
-        public ItemNumberUniBase(Constants.Constants.EnumValueType valueType, int lenght) : base(valueType, lenght) { }
+        public ItemNumberUniBase(Constants.Constants.EnumValueType valueType, int length) : base(valueType, length) { }
         public Int64 Number { get; set; }
     }
 
     public class ItemNumberUniBase<T> : ItemNumberUniBase
     {
         public T[] values;
-        public ItemNumberUniBase(Constants.Constants.EnumValueType valueType, int lenght) : base(valueType, lenght)
+        public ItemNumberUniBase(Constants.Constants.EnumValueType valueType, int length) : base(valueType, length)
         {
-            values = new T[lenght];
+            values = new T[length];
         }
         public override object Values { get { return values; } set { values = (T[])value; } }
     }

@@ -34,11 +34,11 @@ namespace UniversalDataV4.ValuesOthers
 
         protected override void InitExt()
         {
-            converInfos = new Convernfo[]
+            converInfos = new ConvertInfo[]
             {
-                new Convernfo()
+                new ConvertInfo()
                 {
-                    dataType=Convernfo.EnumValueType.Value, nameValue="V", type=typeof(DateTime),
+                    dataType=ConvertInfo.EnumValueType.Value, nameValue="V", type=typeof(DateTime),
                     delegateGetValue=()=>{return this.value;},
                     delegateSetValue=(object valueObj)=>{this.value=(DateTime)valueObj;}
                 }
@@ -54,7 +54,7 @@ namespace UniversalDataV4.ValuesOthers
         #region  XML выгрузка
         // XML пробразователи
         [XmlSerial.XmlAttribute("V")]
-        public string ValueXML { get { string valuStr = null; ValueToString("V", out valuStr, DataConvert.EnumStringFormat.XmlSmall); return valuStr; } set { ValueFromString("V", value, DataConvert.EnumStringFormat.XmlSmall); change = true; } }
+        public string ValueXML { get { string valueStr = null; ValueToString("V", out valueStr, DataConvert.EnumStringFormat.XmlSmall); return valueStr; } set { ValueFromString("V", value, DataConvert.EnumStringFormat.XmlSmall); change = true; } }
         #endregion
 
         #region Размножение документа. 

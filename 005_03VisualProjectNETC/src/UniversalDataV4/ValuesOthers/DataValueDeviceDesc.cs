@@ -39,51 +39,51 @@ namespace UniversalDataV4.ValuesOthers
 
         protected override void InitExt()
         {
-            converInfos = new Convernfo[]
+            converInfos = new ConvertInfo[]
              {
-                new Convernfo
+                new ConvertInfo
                 {
-                    dataType = Convernfo.EnumValueType.Value, nameValue = "Manuf", type = typeof(string),
+                    dataType = ConvertInfo.EnumValueType.Value, nameValue = "Manuf", type = typeof(string),
                     delegateGetValue = () => { return this.Manuf;},
                        delegateSetValue = (object valueObj) => { this.Manuf=(string)valueObj;}
                 },
-                new Convernfo()
+                new ConvertInfo()
                 {
-                    dataType = Convernfo.EnumValueType.Value, nameValue = "Product", type = typeof(string),
+                    dataType = ConvertInfo.EnumValueType.Value, nameValue = "Product", type = typeof(string),
                     delegateGetValue = () => {  return this.Product;},
                     delegateSetValue = (object valueObj) => { this.Product=(string)valueObj;}
                 },
-                new Convernfo()
+                new ConvertInfo()
                 {
-                    dataType = Convernfo.EnumValueType.Value, nameValue = "Model", type = typeof(string),
+                    dataType = ConvertInfo.EnumValueType.Value, nameValue = "Model", type = typeof(string),
                     delegateGetValue = () => {  return this.Model;},
                     delegateSetValue = (object valueObj) => { this.Model=(string)valueObj;}
 
                 },
-                new Convernfo()
+                new ConvertInfo()
                 {
-                    dataType = Convernfo.EnumValueType.Value, nameValue = "ResX", type = typeof(ushort),
+                    dataType = ConvertInfo.EnumValueType.Value, nameValue = "ResX", type = typeof(ushort),
                     delegateGetValue = () => {  return this.ResX;},
                     delegateSetValue = (object valueObj) => { this.ResX=(ushort)valueObj;}
 
                 },
-                new Convernfo()
+                new ConvertInfo()
                 {
-                    dataType = Convernfo.EnumValueType.Value, nameValue = "ResY", type = typeof(ushort),
+                    dataType = ConvertInfo.EnumValueType.Value, nameValue = "ResY", type = typeof(ushort),
                     delegateGetValue = () => {  return this.ResY;},
                     delegateSetValue = (object valueObj) => { this.ResY=(ushort)valueObj;}
 
                 },
-                new Convernfo()
+                new ConvertInfo()
                 {
-                    dataType = Convernfo.EnumValueType.Value, nameValue = "SizeX", type = typeof(ushort),
+                    dataType = ConvertInfo.EnumValueType.Value, nameValue = "SizeX", type = typeof(ushort),
                     delegateGetValue = () => {  return this.SizeX;},
                     delegateSetValue = (object valueObj) => { this.SizeX=(ushort)valueObj;}
 
                 },
-               new Convernfo()
+               new ConvertInfo()
                {
-                   dataType = Convernfo.EnumValueType.Value, nameValue = "SizeY", type = typeof(ushort),
+                   dataType = ConvertInfo.EnumValueType.Value, nameValue = "SizeY", type = typeof(ushort),
                    delegateGetValue = () => {  return this.SizeY;},
                    delegateSetValue = (object valueObj) => { this.SizeY=(ushort)valueObj;}
 

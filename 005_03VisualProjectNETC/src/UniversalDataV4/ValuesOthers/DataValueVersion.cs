@@ -45,29 +45,29 @@ namespace UniversalDataV4.ValuesOthers
 
 		protected override void InitExt()
 		{
-			converInfos = new Convernfo[]
+			converInfos = new ConvertInfo[]
 			{
-				new Convernfo
+				new ConvertInfo
 				{
-					dataType = Convernfo.EnumValueType.Value, nameValue = "M", type = typeof(byte),
+					dataType = ConvertInfo.EnumValueType.Value, nameValue = "M", type = typeof(byte),
 					delegateGetValue = () => { return this.major; },
 					delegateSetValue = (object valueObj) => { major=(byte)valueObj; }
 				},
-				new Convernfo
+				new ConvertInfo
 				{
-					dataType = Convernfo.EnumValueType.Value, nameValue = "N", type = typeof(byte),
+					dataType = ConvertInfo.EnumValueType.Value, nameValue = "N", type = typeof(byte),
 					delegateGetValue = () => { return this.minor; },
 					delegateSetValue = (object valueObj) => { minor=(byte)valueObj; }
 				},
-				new Convernfo
+				new ConvertInfo
 				{
-					dataType = Convernfo.EnumValueType.Value, nameValue = "B", type = typeof(byte),
+					dataType = ConvertInfo.EnumValueType.Value, nameValue = "B", type = typeof(byte),
 					delegateGetValue = () => { return this.build; },
 					delegateSetValue = (object valueObj) => { build=(byte)valueObj; }
 				},
-				new Convernfo
+				new ConvertInfo
 				{
-					dataType = Convernfo.EnumValueType.Value, nameValue = "R", type = typeof(byte),
+					dataType = ConvertInfo.EnumValueType.Value, nameValue = "R", type = typeof(byte),
 					delegateGetValue = () => { return this.revision; },
 					delegateSetValue = (object valueObj) => { revision=(byte)valueObj; }
 				}
@@ -92,16 +92,16 @@ namespace UniversalDataV4.ValuesOthers
         #region  XML выгрузка
         // XML пробразователи
         [XmlAttribute("M")]
-        public string MajorXml { get { string valuStr = null; ValueToString("M", out valuStr, DataConvert.EnumStringFormat.XmlSmall); return valuStr; } set { ValueFromString("M", value, DataConvert.EnumStringFormat.Default); } }
+        public string MajorXml { get { string valueStr = null; ValueToString("M", out valueStr, DataConvert.EnumStringFormat.XmlSmall); return valueStr; } set { ValueFromString("M", value, DataConvert.EnumStringFormat.Default); } }
 
         [XmlAttribute("N")]
-        public string MinorXml { get { string valuStr = null; ValueToString("N", out valuStr, DataConvert.EnumStringFormat.XmlSmall); return valuStr; } set { ValueFromString("N", value, DataConvert.EnumStringFormat.Default); } }
+        public string MinorXml { get { string valueStr = null; ValueToString("N", out valueStr, DataConvert.EnumStringFormat.XmlSmall); return valueStr; } set { ValueFromString("N", value, DataConvert.EnumStringFormat.Default); } }
 
         [XmlAttribute("B")]
-        public string BuildXml { get { string valuStr = null; ValueToString("B", out valuStr, DataConvert.EnumStringFormat.XmlSmall); return valuStr; } set { ValueFromString("B", value, DataConvert.EnumStringFormat.Default); } }
+        public string BuildXml { get { string valueStr = null; ValueToString("B", out valueStr, DataConvert.EnumStringFormat.XmlSmall); return valueStr; } set { ValueFromString("B", value, DataConvert.EnumStringFormat.Default); } }
 
         [XmlAttribute("R")]
-        public string RevXml { get { string valuStr = null; ValueToString("R", out valuStr, DataConvert.EnumStringFormat.XmlSmall); return valuStr; } set { ValueFromString("R", value, DataConvert.EnumStringFormat.Default); } }
+        public string RevXml { get { string valueStr = null; ValueToString("R", out valueStr, DataConvert.EnumStringFormat.XmlSmall); return valueStr; } set { ValueFromString("R", value, DataConvert.EnumStringFormat.Default); } }
         #endregion
 
         public override string ToString()

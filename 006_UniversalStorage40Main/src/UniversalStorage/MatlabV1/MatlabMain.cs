@@ -793,7 +793,7 @@ namespace UniversalStorage.MatlabV1
 
                 object val = null;
                 if (valueData != null)
-                    val = ConverToMatlab(valueData);
+                    val = ConvertToMatlab(valueData);
 
                 return val;
             }

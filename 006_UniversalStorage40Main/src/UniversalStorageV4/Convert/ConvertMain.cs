@@ -31,7 +31,7 @@ namespace UniversalStorageV4.Convert
             // A profile is a folder beside the storage's setup folder (XUtils.Profile).
             Storage.PathSetup = Path.Combine(Path.GetDirectoryName(Storage.PathSetup), ProfileFrom);
             Storage.Open();
-            StorageDataValueInfo[] pats = Storage.GetPetients(string.Empty, string.Empty, null, false);
+            StorageDataValueInfo[] pats = Storage.GetPatients(string.Empty, string.Empty, null, false);
             foreach (var pat in pats)
             {
                 pat.Load();

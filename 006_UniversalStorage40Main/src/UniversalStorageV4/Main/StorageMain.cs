@@ -259,7 +259,7 @@ namespace UniversalStorageV4.Main
 
 
 
-    public StorageDataValueInfo[] GetPetients(string nameFirstIn, string nameLastIn, string identIn, bool onlyFirst)
+    public StorageDataValueInfo[] GetPatients(string nameFirstIn, string nameLastIn, string identIn, bool onlyFirst)
     {
       StorageDataValueInfo[] searchResults = null;
 
@@ -398,7 +398,7 @@ namespace UniversalStorageV4.Main
       //
       if (nameFirst != null && nameLast != null)
       {
-        StorageDataValueInfo[] searchResult = GetPetients(nameFirst, nameLast, ident, true);
+        StorageDataValueInfo[] searchResult = GetPatients(nameFirst, nameLast, ident, true);
         if (searchResult != null && searchResult.Length != 0)
         {
           if (DlgLocal(headerText, 
@@ -448,9 +448,9 @@ namespace UniversalStorageV4.Main
       return LoadWithProgressDevices(ref dataValueInfoDevices, true, null);
     }
 
-    public bool LoadWithProgressDevices(ref DataValueInfoDevice[] dataValueInfoDevices, bool oblyOne)
+    public bool LoadWithProgressDevices(ref DataValueInfoDevice[] dataValueInfoDevices, bool onlyOne)
     {
-      return LoadWithProgressDevices(ref dataValueInfoDevices, oblyOne, null);
+      return LoadWithProgressDevices(ref dataValueInfoDevices, onlyOne, null);
     }
 
     public bool LoadWithProgressDevices(ref DataValueInfoDevice[] dataValueInfoDevices, bool onlyOne, string headerText)
@@ -481,7 +481,7 @@ namespace UniversalStorageV4.Main
     {
       EvtaDor.DialogsSimple.DlgSimpleText dlg = new EvtaDor.DialogsSimple.DlgSimpleText()
       {
-        TextDailog = ((!string.IsNullOrWhiteSpace(textHeader) ? textHeader : "Ukládání dat")),
+        TextDialog = ((!string.IsNullOrWhiteSpace(textHeader) ? textHeader : "Ukládání dat")),
         TextMain = textMain,
         Buttons = buttons,
         Owner = Owner
@@ -489,12 +489,12 @@ namespace UniversalStorageV4.Main
 
       Utils01.SetDialogSizeToOwner(Owner, dlg.DlgWindow, 50, 50, Utils01.EnumToWhat.Small);
 
-      dlg.ShowDailog();
+      dlg.ShowDialog();
       //
       return dlg.Result;
     }
 
-    public string GetActualPatintName()
+    public string GetActualPatientName()
     {
       if (actualPatientDataValue == null)
         return "---";

@@ -71,7 +71,7 @@ namespace UniversalStorageV4.Test
         {
             CreateTest();
             List<CompareResult> errors = new List<CompareResult>();
-            ComapareMain.Compare(deviceToSave, deviceToLoad, ref errors);
+            CompareMain.Compare(deviceToSave, deviceToLoad, ref errors);
             int errors2 = 0;
             int errors3 = 0;
             System.Windows.MessageBox.Show("Compared!\n" +

@@ -61,8 +61,8 @@ namespace UniversalXmlV4.Node
             string dirItems = dirName;
             if ((dataValue != null) && (dataValue.DataType != EnumDataValueType.Root))
                 dirItems = Path.Combine(dirName, "Items");
-            chidrenCount = 0;
-            chidrenNumberMax = 0;
+            childrenCount = 0;
+            childrenNumberMax = 0;
             string[] items = Directory.GetFileSystemEntries(dirItems, "V???????.*");
             if ((items != null) && (items.Length > 0))
             {
@@ -74,12 +74,12 @@ namespace UniversalXmlV4.Node
                         if (itemName.StartsWith("V"))
                         {
                             uint index = uint.Parse(itemName.Substring(1, 7));
-                            if (index > chidrenNumberMax) chidrenNumberMax = index;
-                            chidrenCount++;
+                            if (index > childrenNumberMax) childrenNumberMax = index;
+                            childrenCount++;
                         }
                     }
             }
-            return chidrenCount;
+            return childrenCount;
         }
         public override DataNodeBase[] GetChildren()
         {

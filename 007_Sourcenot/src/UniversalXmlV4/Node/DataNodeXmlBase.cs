@@ -44,7 +44,7 @@ namespace UniversalXmlV4.Node
                         children.Add(child);
                     }
                 }
-                if (chidrenCount > 0) chidrenNumberMax++;
+                if (childrenCount > 0) childrenNumberMax++;
             }
             return children.ToArray();
         }
@@ -58,8 +58,8 @@ namespace UniversalXmlV4.Node
             bool toStore = true;
             if ((typeIn & EnumAddChildType.LogicalOnly) != 0)
                 toStore = false;
-            string fileName = iDataStore.ValueToXml(directory, (index == 0) ? (ushort)((chidrenNumberMax + 1)) : index, dataValueChild, toStore);
-            if (index == 0) chidrenNumberMax++;
+            string fileName = iDataStore.ValueToXml(directory, (index == 0) ? (ushort)((childrenNumberMax + 1)) : index, dataValueChild, toStore);
+            if (index == 0) childrenNumberMax++;
             else ChildrenCount();
             DataNodeXml child = null;
             if ((typeIn & EnumAddChildType.WithoutNode) == 0)
@@ -73,7 +73,7 @@ namespace UniversalXmlV4.Node
         protected DataNode.DataNodeBase CreateChildEmpty()
         {
             ChildrenCount();
-            return new DataNodeXml(((UniversalXmlV4.Main.MainXml)iDataStore).GetChildDirectory(dirName, chidrenNumberMax + 1), false);
+            return new DataNodeXml(((UniversalXmlV4.Main.MainXml)iDataStore).GetChildDirectory(dirName, childrenNumberMax + 1), false);
         }
     }
 }

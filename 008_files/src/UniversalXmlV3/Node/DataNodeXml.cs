@@ -118,10 +118,10 @@ namespace UniversalXmlV3.Node
             {
                 drc = System.IO.Path.Combine(drc, "Items");
             }
-            if (chidrenCount == UInt32.MaxValue)
+            if (childrenCount == UInt32.MaxValue)
             {
-                chidrenCount = 0;
-                chidrenNumberMax = 0;
+                childrenCount = 0;
+                childrenNumberMax = 0;
 
                 string[] files = System.IO.Directory.GetFileSystemEntries(drc, "V???????.*");
                 if ((files != null) && (files.Length > 0))
@@ -141,19 +141,19 @@ namespace UniversalXmlV3.Node
                             continue;
                         }
                         UInt32 number = UInt32.Parse(fileNameOnly.Substring(1, 7));
-                        if (number > chidrenNumberMax)
+                        if (number > childrenNumberMax)
                         {
-                            chidrenNumberMax = number;
+                            childrenNumberMax = number;
                         }
-                        chidrenCount++;
+                        childrenCount++;
                     }
-                    if (chidrenCount != 0)
+                    if (childrenCount != 0)
                     {
-                        chidrenNumberMax++;
+                        childrenNumberMax++;
                     }
                 }
             }
-            return (chidrenCount);
+            return (childrenCount);
         }
 
         public override UniversalDataV3.Node.DataNodeBase[] GetChildren()

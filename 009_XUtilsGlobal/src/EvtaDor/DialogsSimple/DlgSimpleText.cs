@@ -11,7 +11,7 @@ namespace EvtaDor.DialogsSimple
     public enum EnumButtons { None = 0, Yes = 1, No = 2, YesNo = 3, Ok = 4 } 
 
     public Window Owner { get; set; }
-    public string TextDailog { get; set; }
+    public string TextDialog { get; set; }
     public string TextMain { get; set; }
     public EnumButtons Buttons { get; set; }
 
@@ -22,13 +22,13 @@ namespace EvtaDor.DialogsSimple
       get { return dlgSimpleEmpty; }
     }
 
-    public void ShowDailog()
+    public void ShowDialog()
     {      
       Result = EnumButtons.None;
       dlgSimpleEmpty.Owner = Owner;
       dlgSimpleEmpty.Width = 500;
       dlgSimpleEmpty.Height = 300;
-      dlgSimpleEmpty.Title = TextDailog;
+      dlgSimpleEmpty.Title = TextDialog;
       dlgSimpleEmpty.GridBase.RowDefinitions.Add(new RowDefinition() { Height = new GridLength(80.0, GridUnitType.Star) });
       dlgSimpleEmpty.GridBase.RowDefinitions.Add(new RowDefinition() { Height = new GridLength(20.0, GridUnitType.Star) });
 

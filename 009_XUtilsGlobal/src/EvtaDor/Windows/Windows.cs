@@ -11,7 +11,7 @@ using System.IO;                 // FileStream
 
 namespace EvtaDor.Windows {
     public class Win32Utils01 {
-        public enum KeyAsctionEnum { None, Down, Up, DownUp, UpDown } 
+        public enum KeyActionEnum { None, Down, Up, DownUp, UpDown } 
 
         public const int WM_KEYDOWN = 0x100;   // Key down.
         public const int WM_KEYUP   = 0x101;   // Key up.
@@ -34,14 +34,14 @@ namespace EvtaDor.Windows {
             PostMessage(formHandle, WM_KEYUP  , (int)key, 0);
         }
 
-        public static void SendKeyToForm(int formHandle, Keys key, KeyAsctionEnum keyAction)
+        public static void SendKeyToForm(int formHandle, Keys key, KeyActionEnum keyAction)
         {
             if (key == Keys.None) return;
             switch (keyAction) {
-              case KeyAsctionEnum.Down  : PostMessage(formHandle, WM_KEYDOWN, (int)key, 0); break;
-              case KeyAsctionEnum.Up    : PostMessage(formHandle, WM_KEYUP  , (int)key, 0); break;
-              case KeyAsctionEnum.DownUp: PostMessage(formHandle, WM_KEYDOWN, (int)key, 0); PostMessage(formHandle, WM_KEYUP  , (int)key, 0); break;
-              case KeyAsctionEnum.UpDown: PostMessage(formHandle, WM_KEYUP  , (int)key, 0); PostMessage(formHandle, WM_KEYDOWN, (int)key, 0); break;
+              case KeyActionEnum.Down  : PostMessage(formHandle, WM_KEYDOWN, (int)key, 0); break;
+              case KeyActionEnum.Up    : PostMessage(formHandle, WM_KEYUP  , (int)key, 0); break;
+              case KeyActionEnum.DownUp: PostMessage(formHandle, WM_KEYDOWN, (int)key, 0); PostMessage(formHandle, WM_KEYUP  , (int)key, 0); break;
+              case KeyActionEnum.UpDown: PostMessage(formHandle, WM_KEYUP  , (int)key, 0); PostMessage(formHandle, WM_KEYDOWN, (int)key, 0); break;
             }
         }
 

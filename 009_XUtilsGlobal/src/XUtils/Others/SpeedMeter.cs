@@ -4,13 +4,13 @@ using System.Linq;
 
 namespace XUtils.Others
 {
-    // Rate of events per second: Count() on each event, every CountNax events a new Speed (and the average of the last EverageValues)
+    // Rate of events per second: Count() on each event, every CountMax events a new Speed (and the average of the last AverageValues)
     public class SpeedMeter
     {
-        public int CountNax { get; set; } = 100;
-        public int EverageValues { get; set; } = 10;
+        public int CountMax { get; set; } = 100;
+        public int AverageValues { get; set; } = 10;
         public double Speed { get; private set; }
-        public double SpeedEverage { get; private set; }
+        public double SpeedAverage { get; private set; }
 
         readonly Stopwatch stopwatch = new Stopwatch();
         readonly Queue<double> speeds = new Queue<double>();
@@ -20,7 +20,7 @@ namespace XUtils.Others
         public bool Count()
         {
             if (!stopwatch.IsRunning) { stopwatch.Start(); }
-            if (++count < CountNax) { return false; }
+            if (++count < CountMax) { return false; }
 
             double seconds = stopwatch.Elapsed.TotalSeconds;
             stopwatch.Restart();
@@ -28,8 +28,8 @@ namespace XUtils.Others
             count = 0;
 
             speeds.Enqueue(Speed);
-            while (speeds.Count > EverageValues) { speeds.Dequeue(); }
-            SpeedEverage = speeds.Average();
+            while (speeds.Count > AverageValues) { speeds.Dequeue(); }
+            SpeedAverage = speeds.Average();
             return true;
         }
     }

@@ -57,7 +57,7 @@ namespace Module.Tasks.TaskHessScreen
             }
         }
 
-        public TransformGroup RenderTranform
+        public TransformGroup RenderTransform
         {
             set
             {

@@ -158,7 +158,7 @@ namespace Module.Tasks.TaskHessScreen
 
 						MeasureData.TimeStart = device[0].DateTime;
 
-						infoItemPatient.Value = UniversalStorageV4.AppExt.UniStoreSimple.Storage.GetActualPatintName();
+						infoItemPatient.Value = UniversalStorageV4.AppExt.UniStoreSimple.Storage.GetActualPatientName();
 
 						pointsConfiguration = TaskSetup.PointsConfiguration;
 						try { pointsConfiguration = (TaskHessScreenSetup.EnumPointsConfiguration)Enum.Parse(typeof(TaskHessScreenSetup.EnumPointsConfiguration), MeasureData.Device.InfoGroups.Get(taskParamsGroup).Items.Get<DataValuePrimitiveString>(WindowsDiagnostics01.ConstantItems.Device.InfoGroups.TaskParamsDataNames.PointsConfiguration).Value); }
@@ -182,7 +182,7 @@ namespace Module.Tasks.TaskHessScreen
 
 					UniversalStorageV4.AppExt.UniStoreSimple.Storage.SaveWithProgressDevice(MeasureData.Device, "Uložení dat");
 
-					infoItemPatient.Value = UniversalStorageV4.AppExt.UniStoreSimple.Storage.GetActualPatintName();
+					infoItemPatient.Value = UniversalStorageV4.AppExt.UniStoreSimple.Storage.GetActualPatientName();
 					break;
 
 				case "Picture":
@@ -229,7 +229,7 @@ namespace Module.Tasks.TaskHessScreen
 			if (UniversalStorageV4.AppExt.UniStoreSimple.Storage.SaveToActualPatient(MeasureData.Device, null))
 			{
 				MeasureData.UserFromPatient(UniversalStorageV4.AppExt.UniStoreSimple.Storage.actualPatientDataValue);
-				infoItemPatient.Value = UniversalStorageV4.AppExt.UniStoreSimple.Storage.GetActualPatintName();
+				infoItemPatient.Value = UniversalStorageV4.AppExt.UniStoreSimple.Storage.GetActualPatientName();
 			}
 			iFramework.InputEnable = true;
 

@@ -127,11 +127,11 @@ namespace Module.Tasks.TaskHessScreen
 
 			if (wings)
 			{
-				double lenght = size + 2 * TaskSetup.TestStimulWingLenghtCm * PxPerCm();
+				double length = size + 2 * TaskSetup.TestStimulWingLenghtCm * PxPerCm();
 				double width = TaskSetup.TestStimulWingWidthCm * PxPerCm();
-				Rectangle wing = new Rectangle() { Width = lenght, Height = width, Fill = brush };
+				Rectangle wing = new Rectangle() { Width = length, Height = width, Fill = brush };
 				mark.Children.Add(wing);
-				Canvas.SetLeft(wing, -lenght / 2);
+				Canvas.SetLeft(wing, -length / 2);
 				Canvas.SetTop(wing, -width / 2);
 			}
 			return mark;
@@ -220,7 +220,7 @@ namespace Module.Tasks.TaskHessScreen
 			grid.RectClip = new Rect(-half, -half, 2 * half, 2 * half);
 			TransformGroup transform = new TransformGroup();
 			transform.Children.Add(new TranslateTransform(center.X, center.Y));
-			grid.RenderTranform = transform;
+			grid.RenderTransform = transform;
 			if (TaskSetup.ResultBackGridYes)
 				grid.Draw(resultCanvas, TaskSetup.ResultBackGridLevel);
 

@@ -152,7 +152,7 @@ namespace Module.Tasks.TaskOsliciZebry
 
 						MeasureData.TimeStart = device[0].DateTime;
 
-						infoItemPatient.Value = UniversalStorageV4.AppExt.UniStoreSimple.Storage.GetActualPatintName();
+						infoItemPatient.Value = UniversalStorageV4.AppExt.UniStoreSimple.Storage.GetActualPatientName();
 
 						dataLoaded = true;
 
@@ -172,7 +172,7 @@ namespace Module.Tasks.TaskOsliciZebry
 
 					UniversalStorageV4.AppExt.UniStoreSimple.Storage.SaveWithProgressDevice(MeasureData.Device, "Uložení dat");
 
-				infoItemPatient.Value = UniversalStorageV4.AppExt.UniStoreSimple.Storage.GetActualPatintName();
+				infoItemPatient.Value = UniversalStorageV4.AppExt.UniStoreSimple.Storage.GetActualPatientName();
 
 				break;
 				case "Print":
@@ -231,7 +231,7 @@ namespace Module.Tasks.TaskOsliciZebry
 			if (UniversalStorageV4.AppExt.UniStoreSimple.Storage.SaveToActualPatient(MeasureData.Device, null))
 			{
 				MeasureData.UserFromPatient(UniversalStorageV4.AppExt.UniStoreSimple.Storage.actualPatientDataValue);
-				infoItemPatient.Value = UniversalStorageV4.AppExt.UniStoreSimple.Storage.GetActualPatintName();
+				infoItemPatient.Value = UniversalStorageV4.AppExt.UniStoreSimple.Storage.GetActualPatientName();
 			}
 			iFramework.InputEnable = true;
 

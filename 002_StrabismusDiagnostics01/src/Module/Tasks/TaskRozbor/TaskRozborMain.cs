@@ -232,7 +232,7 @@ namespace Module.Tasks.TaskRozbor
                     //dám si dohromady položku s textem do lajny a textBox
                     odsazeni += textItem.Text + " " + tbItem.Text + "   ";
                     //pokud již byla lajna specifikovaná jako "je konec lajny" tak vlož sobě lajnu
-                    if (textItem.Flasg.HasFlag(ItemToText.EnumFlags.KonecRadku))
+                    if (textItem.Flags.HasFlag(ItemToText.EnumFlags.KonecRadku))
                     {
                         stringSchranka.Append(odsazeni);
                         odsazeni = string.Empty;
@@ -594,7 +594,7 @@ namespace Module.Tasks.TaskRozbor
             [System.Xml.Serialization.XmlAttribute("Text")]
             public string Text { get; set; }
             [System.Xml.Serialization.XmlAttribute("Flags")]
-            public EnumFlags Flasg { get; set; }
+            public EnumFlags Flags { get; set; }
             /// <summary>
             /// možné symbolické konstanty
             /// </summary>

@@ -96,7 +96,7 @@ namespace EvtaDor.Graph.VersionV2
             return defPenColors[index % defPenColors.Length];
         }
 
-        private static SpeedMeter speedMeter = new SpeedMeter() { CountNax = 500, EverageValues = 10 };
+        private static SpeedMeter speedMeter = new SpeedMeter() { CountMax = 500, AverageValues = 10 };
 
         private static GraphSimpleSettings dlgSettings = null;
 
@@ -191,9 +191,9 @@ namespace EvtaDor.Graph.VersionV2
                 dlgGraph.BeginInvoke(new Action(() =>
                 {
                     if (!string.IsNullOrWhiteSpace(titleTextExtra))
-                        dlgGraph.Text = ((int)speedMeter.Speed) + " (" + (int)speedMeter.SpeedEverage + ") sam/sec" + titleTextExtra;
+                        dlgGraph.Text = ((int)speedMeter.Speed) + " (" + (int)speedMeter.SpeedAverage + ") sam/sec" + titleTextExtra;
                     else
-                        dlgGraph.Text = "Actual: " + ((int)speedMeter.Speed) + "/sec Everage: " + (int)speedMeter.SpeedEverage + "/sec";
+                        dlgGraph.Text = "Actual: " + ((int)speedMeter.Speed) + "/sec Everage: " + (int)speedMeter.SpeedAverage + "/sec";
                 }));
             }
 

@@ -10,7 +10,7 @@ namespace UniversalStorage.MatlabV1
         /// Value in the form MATLAB takes: text, a number, a vector double[] (lists, fields, points),
         /// a matrix double[,] (matrices; items: one row per item, one column per item value).
         /// </summary>
-        static object ConverToMatlab(DataValueExtBase valueData)
+        static object ConvertToMatlab(DataValueExtBase valueData)
         {
             if (valueData is DataValuePrimitiveString)
                 return ((DataValuePrimitiveString)valueData).Value;

@@ -4,13 +4,13 @@ using Xunit;
 
 namespace Tests.FrameworkClasses
 {
-    public class SekvwncniAutomatTests
+    public class SekvencniAutomatTests
     {
         [Fact]
         public void StepsForwardAndJumpsByButton()
         {
             List<string> shown = new List<string>();
-            SekvwncniAutomat<string> automat = new SekvwncniAutomat<string>
+            SekvencniAutomat<string> automat = new SekvencniAutomat<string>
             {
                 steps = new List<OneStepBase<string>>
                 {

@@ -4,7 +4,7 @@ using UniversalDataV4.Values;
 
 namespace UniversalDataV4.Compare
 {
-    public class ComapareMain
+    public class CompareMain
     {
 
         #region Members (2) 
