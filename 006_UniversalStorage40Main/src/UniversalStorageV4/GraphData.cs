@@ -63,7 +63,7 @@ namespace UniversalStorageV4
             EvtaDor.Graph.VersionV2.GraphSimpleUtils.GraphOffLineData();
         }
 
-        private static EvtaDor.Graph.VersionV2.GraphSimpleItem[] Point3D(UniversalDataV4.ValuesItems.DataValueItemsNumberPoint3DDouble accel, string itemName, ref int colorNum, double rangeMin, double rangeMax)
+        private static EvtaDor.Graph.VersionV2.GraphSimpleItem[] Point3D(UniversalDataV4.ValuesItems.DataValueItemsNumberPoint3DDouble points, string itemName, ref int colorNum, double rangeMin, double rangeMax)
         {
             EvtaDor.Graph.VersionV2.GraphSimpleItem[] temp = new EvtaDor.Graph.VersionV2.GraphSimpleItem[]
             {
@@ -72,9 +72,9 @@ namespace UniversalStorageV4
                 new EvtaDor.Graph.VersionV2.GraphSimpleItem() { Name = itemName + ".Z", PenColor = EvtaDor.Graph.VersionV2.GraphSimpleUtils.GetColor(colorNum++), ValueMin = rangeMin, ValueMax = rangeMax },
             };
 
-            temp[0].FetchValueExt += delegate(int i) { return accel == null || accel.ValueCount <= i ? 0.0 : accel.Values[i].valueX; };
-            temp[1].FetchValueExt += delegate(int i) { return accel == null || accel.ValueCount <= i ? 0.0 : accel.Values[i].valueY; };
-            temp[2].FetchValueExt += delegate(int i) { return accel == null || accel.ValueCount <= i ? 0.0 : accel.Values[i].valueZ; };
+            temp[0].FetchValueExt += delegate(int i) { return points == null || points.ValueCount <= i ? 0.0 : points.Values[i].valueX; };
+            temp[1].FetchValueExt += delegate(int i) { return points == null || points.ValueCount <= i ? 0.0 : points.Values[i].valueY; };
+            temp[2].FetchValueExt += delegate(int i) { return points == null || points.ValueCount <= i ? 0.0 : points.Values[i].valueZ; };
 
             return temp;
         }

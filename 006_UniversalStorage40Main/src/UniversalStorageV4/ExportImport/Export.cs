@@ -121,31 +121,31 @@ namespace UniversalStorageV4.ExportImport
                     Dirs.CreateIfNotExist(dir);
 
                     string dir2 = dir;
-                    foreach (var ing in deviceVal.Items.All)
+                    foreach (var dataSet in deviceVal.Items.All)
                     {
-                        dir = Path.Combine(dir2, "DataSet-" + ing.Name);
+                        dir = Path.Combine(dir2, "DataSet-" + dataSet.Name);
                         Dirs.CreateIfNotExist(dir);
 
                         string dir3 = dir;
-                        foreach (var itmL in ing.Items.All)
+                        foreach (var dataList in dataSet.Items.All)
                         {
 
-                            dir = Path.Combine(dir3, "DataList-" + itmL.Name);
+                            dir = Path.Combine(dir3, "DataList-" + dataList.Name);
                             Dirs.CreateIfNotExist(dir);
 
 
-                            foreach (DataValueMatrix2DByte dm1Ch in itmL.ItemsAllBase.OfType<DataValueMatrix2DByte>())
+                            foreach (DataValueMatrix2DByte matrix in dataList.ItemsAllBase.OfType<DataValueMatrix2DByte>())
                             {
 
                                 StringBuilder sb = new StringBuilder();
-                                using (TextWriter tw = new StreamWriter(Path.Combine(dir, "Matrix-" + dm1Ch.Name + ".csv"), false, Encoding.Default))
+                                using (TextWriter tw = new StreamWriter(Path.Combine(dir, "Matrix-" + matrix.Name + ".csv"), false, Encoding.Default))
                                 {
-                                    for (int indexY = 0; indexY < dm1Ch.SizeY; indexY++)
+                                    for (int indexY = 0; indexY < matrix.SizeY; indexY++)
                                     {
                                         sb.Clear();
-                                        for (int indexX = 0; indexX < dm1Ch.SizeX; indexX++)
+                                        for (int indexX = 0; indexX < matrix.SizeX; indexX++)
                                         {
-                                            sb.Append(dm1Ch.Values[indexX, indexY]).Append(",");
+                                            sb.Append(matrix.Values[indexX, indexY]).Append(",");
                                         }
                                         sb.Remove(sb.Length - 1, 1);
                                         tw.WriteLine(sb.ToString());

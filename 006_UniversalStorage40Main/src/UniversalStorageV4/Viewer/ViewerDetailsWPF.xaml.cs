@@ -99,16 +99,16 @@ namespace UniversalStorageV4.Viewer
             headerStyle2.Setters.Add(new Setter() { Property = DataGridTextColumn.FontWeightProperty, Value = FontWeights.ExtraBold });
             this.columnNote.HeaderStyle = this.columnValue.HeaderStyle = headerStyle2;
 
-            Style headerStyle3 = new Style(typeof(DataGridCell));
-            headerStyle3.Setters.Add(new Setter() { Property = TextBlock.TextAlignmentProperty, Value = TextAlignment.Center });
-            headerStyle3.Setters.Add(new Setter() { Property = FrameworkElement.HorizontalAlignmentProperty, Value = HorizontalAlignment.Stretch });
-            headerStyle3.Setters.Add(new Setter() { Property = DataGridTextColumn.FontWeightProperty, Value = FontWeights.Bold });
+            Style cellStyle = new Style(typeof(DataGridCell));
+            cellStyle.Setters.Add(new Setter() { Property = TextBlock.TextAlignmentProperty, Value = TextAlignment.Center });
+            cellStyle.Setters.Add(new Setter() { Property = FrameworkElement.HorizontalAlignmentProperty, Value = HorizontalAlignment.Stretch });
+            cellStyle.Setters.Add(new Setter() { Property = DataGridTextColumn.FontWeightProperty, Value = FontWeights.Bold });
             this.columnNumber.CellStyle = this.columnType.CellStyle = this.columnDateTime.CellStyle = this.columnName.CellStyle = this.columnSubTaskName.CellStyle =
-                                                                this.columnNameValue.CellStyle = this.columnIdent.CellStyle = this.columnNote.CellStyle = headerStyle3;
+                                                                this.columnNameValue.CellStyle = this.columnIdent.CellStyle = this.columnNote.CellStyle = cellStyle;
 
-            Style headerStyle4 = new Style(typeof(DataGridCell));
-            headerStyle4.Setters.Add(new Setter() { Property = DataGridTextColumn.FontWeightProperty, Value = FontWeights.Bold });
-            this.columnNote.CellStyle = this.columnValue.CellStyle = headerStyle4;
+            Style cellStyle2 = new Style(typeof(DataGridCell));
+            cellStyle2.Setters.Add(new Setter() { Property = DataGridTextColumn.FontWeightProperty, Value = FontWeights.Bold });
+            this.columnNote.CellStyle = this.columnValue.CellStyle = cellStyle2;
 
             this.Title = "Datové úložiště " + (string.IsNullOrEmpty(this.HeaderText) ? "" : " - " + this.HeaderText) + " [ Uživatel: " + (string.IsNullOrEmpty(this.DoctorActual) ? "Nulovy" : this.DoctorActual) + " ]";
             if (this.DoctorActual == null)
@@ -438,11 +438,11 @@ namespace UniversalStorageV4.Viewer
                     case ConstantTypes.EnumDataValueType.ItmsTmsPnt3D:
                         {
                             this.dgViewDetails.ItemsSource = null;
-                            Values.DataValueItemsAnyValueBase dataValueoDataValueBase = (Values.DataValueItemsAnyValueBase)dataValue;
+                            Values.DataValueItemsAnyValueBase dataValueItems = (Values.DataValueItemsAnyValueBase)dataValue;
                             Values.ItemAnyValueBase dataValueBase = null;
-                            for (int i = 0; i < dataValueoDataValueBase.ValueCount; i++)
+                            for (int i = 0; i < dataValueItems.ValueCount; i++)
                             {
-                                if (dataValueoDataValueBase.ValueToBase(i, out dataValueBase))
+                                if (dataValueItems.ValueToBase(i, out dataValueBase))
                                     this.dgViewDetails.Items.Add(dataValueBase);
                             }
                         }
@@ -451,11 +451,11 @@ namespace UniversalStorageV4.Viewer
                     case ConstantTypes.EnumDataValueType.ItmsNamPrm:
                         {
                             this.dgViewDetails.ItemsSource = null;
-                            Values.DataValueItemsAnyValueBase dataValueoDataValueBase = (Values.DataValueItemsAnyValueBase)dataValue;
+                            Values.DataValueItemsAnyValueBase dataValueItems = (Values.DataValueItemsAnyValueBase)dataValue;
                             Values.ItemAnyValueBase dataValueBase = null;
-                            for (int i = 0; i < dataValueoDataValueBase.ValueCount; i++)
+                            for (int i = 0; i < dataValueItems.ValueCount; i++)
                             {
-                                if (dataValueoDataValueBase.ValueToBase(i, out dataValueBase))
+                                if (dataValueItems.ValueToBase(i, out dataValueBase))
                                     this.dgViewDetails.Items.Add(dataValueBase);
                             }
                         }
@@ -474,20 +474,20 @@ namespace UniversalStorageV4.Viewer
 
         private void EnableDisableAction(object sender, RoutedEventArgs e)
         {
-            string controlNameNumber = null;
+            string controlName = null;
             bool controlIsChecked = false;
 
             if (sender != null)
             {
-                controlNameNumber = ((CheckBox)sender).Name;
+                controlName = ((CheckBox)sender).Name;
                 controlIsChecked = ((CheckBox)sender).IsChecked.Value;
             }
 
             this.cbCreateEnable.IsEnabled = (this.actualDataType == ConstantTypes.EnumDataValueType.InfPat) || (this.actualDataType == ConstantTypes.EnumDataValueType.None);
-            this.cbCreateEnable.IsChecked = this.bCreate.IsEnabled = ((controlNameNumber == "cbCreateEnable") && controlIsChecked && ((this.actualDataType == ConstantTypes.EnumDataValueType.InfPat) || (this.actualDataType == ConstantTypes.EnumDataValueType.None)));
+            this.cbCreateEnable.IsChecked = this.bCreate.IsEnabled = ((controlName == "cbCreateEnable") && controlIsChecked && ((this.actualDataType == ConstantTypes.EnumDataValueType.InfPat) || (this.actualDataType == ConstantTypes.EnumDataValueType.None)));
             this.cbEditEnable.IsEnabled = (this.actualDataType == ConstantTypes.EnumDataValueType.InfPat) || (this.actualDataType == ConstantTypes.EnumDataValueType.InfDev);
-            this.cbEditEnable.IsChecked = this.bEdit.IsEnabled = ((controlNameNumber == "cbEditEnable") && controlIsChecked && ((this.actualDataType == ConstantTypes.EnumDataValueType.InfPat) || (this.actualDataType == ConstantTypes.EnumDataValueType.InfDev)));
-            this.cbRemoveEnable.IsChecked = this.bRemove.IsEnabled = ((controlNameNumber == "cbRemoveEnable") && controlIsChecked);
+            this.cbEditEnable.IsChecked = this.bEdit.IsEnabled = ((controlName == "cbEditEnable") && controlIsChecked && ((this.actualDataType == ConstantTypes.EnumDataValueType.InfPat) || (this.actualDataType == ConstantTypes.EnumDataValueType.InfDev)));
+            this.cbRemoveEnable.IsChecked = this.bRemove.IsEnabled = ((controlName == "cbRemoveEnable") && controlIsChecked);
         }
 
         private void bBackClick(object sender, RoutedEventArgs e)
@@ -593,8 +593,8 @@ namespace UniversalStorageV4.Viewer
 
                 case Node.DataNodeBase.EnumType.Device:
                     {
-                        InfGroups.InfoGroup InfoGroups = dataValueInfo.InfoGroups.GetOrCreate(ConstantItem.Device.InfoGroups.Basic);
-                        InfoGroups.Items.GetOrCreate<Values.DataValuePrimitiveString>(ConstantItem.Device.InfoGroups.BasicItems.Note);
+                        InfGroups.InfoGroup infoGroupBasic = dataValueInfo.InfoGroups.GetOrCreate(ConstantItem.Device.InfoGroups.Basic);
+                        infoGroupBasic.Items.GetOrCreate<Values.DataValuePrimitiveString>(ConstantItem.Device.InfoGroups.BasicItems.Note);
                     }
                     break;
 

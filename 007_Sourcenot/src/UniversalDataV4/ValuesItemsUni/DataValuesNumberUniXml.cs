@@ -51,29 +51,29 @@ namespace UniversalDataV4.ValuesItemsUni
             string valueFmt = "F" + dataValueItemsUniBase.ItemValueDest;
             var sb = new System.Text.StringBuilder();
 
-            foreach (var itemd in dataValueItemsUniBase.ValuesBase)
+            foreach (var item in dataValueItemsUniBase.ValuesBase)
             {
-                values = itemd.Values;
+                values = item.Values;
                 sb.Clear();
 
                 xtw.WriteStartElement(sIdentFmt.ToString());
 
                 if (dataValueItemsUniBase.ItemClassIndex == Constants.Constants.EnumIndexType.Number)
                 {
-                    xtw.WriteAttributeString("N", ((ItemNumberUniBase)itemd).Number.ToString());
+                    xtw.WriteAttributeString("N", ((ItemNumberUniBase)item).Number.ToString());
                 }
                 switch (dataValueItemsUniBase.ItemValueType)
                 {
                     case Constants.Constants.EnumValueType.Int32:
-                        foreach (var valued in (int[])values)
+                        foreach (var value in (int[])values)
                         {
-                            sb.Append(valued.ToString()).Append(",");
+                            sb.Append(value.ToString()).Append(",");
                         }
                         break;
                     case Constants.Constants.EnumValueType.Double:
-                        foreach (var valued in (double[])values)
+                        foreach (var value in (double[])values)
                         {
-                            sb.Append(valued.ToString(valueFmt, UniversalXmlV4.Constants.cultureInfoDefault)).Append(",");
+                            sb.Append(value.ToString(valueFmt, UniversalXmlV4.Constants.cultureInfoDefault)).Append(",");
                         }
                         break;
                     default:

@@ -20,15 +20,15 @@ namespace UniversalXmlV4.Values
         {
             xtw.WriteStartElement("VS");
 
-            ItemAnyValueBase itemd = null;
+            ItemAnyValueBase item = null;
 
             for (Int32 k = 0; k < dataValueItemsAnyValueBase.ValueCount; k++)
             {
-                dataValueItemsAnyValueBase.ValueToBase(k, out itemd);
+                dataValueItemsAnyValueBase.ValueToBase(k, out item);
 
                 if (dataValueItemsAnyValueBase.DataType == EnumDataValueType.DataTypeTimeSpanValue)
                 {
-                    ItemTimeSpanValueBase itemTimeSpanValueBase = (ItemTimeSpanValueBase)itemd;
+                    ItemTimeSpanValueBase itemTimeSpanValueBase = (ItemTimeSpanValueBase)item;
                     String value = null;
 
                     xtw.WriteStartElement((dataValueItemsAnyValueBase.DataValueType & EnumDataValueType.ListType).ToString());
@@ -50,7 +50,7 @@ namespace UniversalXmlV4.Values
                 }
                 if (dataValueItemsAnyValueBase.DataType == EnumDataValueType.DataTypePoint3DValue)
                 {
-                    ItemTimeSpanPoint3DBase itemTimeSpanValueBase = (ItemTimeSpanPoint3DBase)itemd;
+                    ItemTimeSpanPoint3DBase itemTimeSpanValueBase = (ItemTimeSpanPoint3DBase)item;
                     String value = null;
 
                     xtw.WriteStartElement((dataValueItemsAnyValueBase.DataValueType & EnumDataValueType.ListType).ToString());
@@ -72,16 +72,16 @@ namespace UniversalXmlV4.Values
                 }
                 if (dataValueItemsAnyValueBase.DataType == EnumDataValueType.DataTypeNameValue)
                 {
-                    ItemNameValueBase itemTimeSpanValueBase = (ItemNameValueBase)itemd;
+                    ItemNameValueBase itemNameValueBase = (ItemNameValueBase)item;
 
                     string value = null;
 
                     xtw.WriteStartElement((dataValueItemsAnyValueBase.DataValueType & EnumDataValueType.ListType).ToString());
                     try
                     {
-                        foreach (String name in itemTimeSpanValueBase.ValueNames)
+                        foreach (String name in itemNameValueBase.ValueNames)
                         {
-                            if (itemTimeSpanValueBase.ValueToString(name, out value, UniversalDataV4.Convert.DataConvert.EnumStringFormat.Default))
+                            if (itemNameValueBase.ValueToString(name, out value, UniversalDataV4.Convert.DataConvert.EnumStringFormat.Default))
                             {
                                 xtw.WriteAttributeString(name, value);
                             }
@@ -97,16 +97,16 @@ namespace UniversalXmlV4.Values
 
                 if (dataValueItemsAnyValueBase.DataType == EnumDataValueType.DataTypeItemNumberPrimitive)
                 {
-                    ItemNumberValueBase itemitemNumberValueBase = (ItemNumberValueBase)itemd;
+                    ItemNumberValueBase itemNumberValueBase = (ItemNumberValueBase)item;
 
                     string value = null;
 
                     xtw.WriteStartElement((dataValueItemsAnyValueBase.DataValueType & EnumDataValueType.ListType).ToString());
                     try
                     {
-                        foreach (String name in itemitemNumberValueBase.ValueNames)
+                        foreach (String name in itemNumberValueBase.ValueNames)
                         {
-                            if (itemitemNumberValueBase.ValueToString(name, out value, UniversalDataV4.Convert.DataConvert.EnumStringFormat.Default))
+                            if (itemNumberValueBase.ValueToString(name, out value, UniversalDataV4.Convert.DataConvert.EnumStringFormat.Default))
                             {
                                 xtw.WriteAttributeString(name, value);
                             }
@@ -120,15 +120,15 @@ namespace UniversalXmlV4.Values
                 }
                 if (dataValueItemsAnyValueBase.DataType == EnumDataValueType.DataTypeItemNumberPoint3D)
                 {
-                    ItemNumberValueBase itemitemNumberValueBase = (ItemNumberValueBase)itemd;
+                    ItemNumberValueBase itemNumberValueBase = (ItemNumberValueBase)item;
                     String value = null;
 
                     xtw.WriteStartElement((dataValueItemsAnyValueBase.DataValueType & EnumDataValueType.ListType).ToString());
                     try
                     {
-                        foreach (String name in itemitemNumberValueBase.ValueNames)
+                        foreach (String name in itemNumberValueBase.ValueNames)
                         {
-                            if (itemitemNumberValueBase.ValueToString(name, out value, UniversalDataV4.Convert.DataConvert.EnumStringFormat.Default))
+                            if (itemNumberValueBase.ValueToString(name, out value, UniversalDataV4.Convert.DataConvert.EnumStringFormat.Default))
                             {
                                 xtw.WriteAttributeString(name, value);
                             }
@@ -143,7 +143,7 @@ namespace UniversalXmlV4.Values
                 if (dataValueItemsAnyValueBase.DataType == EnumDataValueType.DataTypeItemNumberField)
                 {
                     #region DataType-Field
-                    ItemNumberFieldInt32 itemNumberFieldInt32 = (ItemNumberFieldInt32)itemd;
+                    ItemNumberFieldInt32 itemNumberFieldInt32 = (ItemNumberFieldInt32)item;
 
                     xtw.WriteStartElement((dataValueItemsAnyValueBase.DataValueType & EnumDataValueType.ListType).ToString());
                     xtw.WriteAttributeString("T", ((ItemNumberValueBase)itemNumberFieldInt32).Number.ToString());
@@ -194,7 +194,7 @@ namespace UniversalXmlV4.Values
 
                 if (dataValueItemsAnyValueBase.DataType == EnumDataValueType.DataTypeTimeSpanValue)
                 {
-                    ItemTimeSpanValueBase itemTimeSpanValueBase = (ItemTimeSpanValueBase)ItemTimeSpanValueBase.GetInstance(dataValueItemsAnyValueBase.DataValueType);
+                    ItemTimeSpanValueBase itemTimeSpanValueBase = ItemTimeSpanValueBase.GetInstance(dataValueItemsAnyValueBase.DataValueType);
                     String value = null;
                     try
                     {
@@ -240,18 +240,18 @@ namespace UniversalXmlV4.Values
 
                 if (dataValueItemsAnyValueBase.DataType == EnumDataValueType.DataTypeNameValue)
                 {
-                    ItemNameValueBase itemTimeSpanValueBase = (ItemNameValueBase)ItemNameValueBase.GetInstance(dataValueItemsAnyValueBase.DataValueType);
+                    ItemNameValueBase itemNameValueBase = ItemNameValueBase.GetInstance(dataValueItemsAnyValueBase.DataValueType);
 
                     string value = null;
 
                     try
                     {
-                        foreach (String name in itemTimeSpanValueBase.ValueNames)
+                        foreach (String name in itemNameValueBase.ValueNames)
                         {
                             value = xtr.GetAttribute(name, String.Empty);
                             if (value != null && !String.IsNullOrWhiteSpace(value))
                             {
-                                itemTimeSpanValueBase.ValueFromString(name, value, UniversalDataV4.Convert.DataConvert.EnumStringFormat.Default);
+                                itemNameValueBase.ValueFromString(name, value, UniversalDataV4.Convert.DataConvert.EnumStringFormat.Default);
                             }
                         }
                     }
@@ -259,22 +259,22 @@ namespace UniversalXmlV4.Values
                     {
                         System.Windows.MessageBox.Show(e.ToString(), "!!! DataValueListITimeValuesXml - FromXml !!!");
                     }
-                    dataValueItemsAnyValueBase.AddValue(itemTimeSpanValueBase);
+                    dataValueItemsAnyValueBase.AddValue(itemNameValueBase);
                 }
 
                 if (dataValueItemsAnyValueBase.DataType == EnumDataValueType.DataTypeItemNumberPrimitive)
                 {
-                    ItemNumberValueBase itemItemNumberValueBase = (ItemNumberValueBase)ItemNumberValueBase.GetInstance(dataValueItemsAnyValueBase.DataValueType);
+                    ItemNumberValueBase itemNumberValueBase = ItemNumberValueBase.GetInstance(dataValueItemsAnyValueBase.DataValueType);
                     string value = null;
 
                     try
                     {
-                        foreach (String name in itemItemNumberValueBase.ValueNames)
+                        foreach (String name in itemNumberValueBase.ValueNames)
                         {
                             value = xtr.GetAttribute(name, String.Empty);
                             if (value != null && !String.IsNullOrWhiteSpace(value))
                             {
-                                itemItemNumberValueBase.ValueFromString(name, value, UniversalDataV4.Convert.DataConvert.EnumStringFormat.Default);
+                                itemNumberValueBase.ValueFromString(name, value, UniversalDataV4.Convert.DataConvert.EnumStringFormat.Default);
                             }
                         }
                     }
@@ -282,22 +282,22 @@ namespace UniversalXmlV4.Values
                     {
                         System.Windows.MessageBox.Show(e.ToString(), "!!! DataValueItemNumberValues Primitive - FromXml !!!");
                     }
-                    dataValueItemsAnyValueBase.AddValue(itemItemNumberValueBase);
+                    dataValueItemsAnyValueBase.AddValue(itemNumberValueBase);
 
                 }
                 if (dataValueItemsAnyValueBase.DataType == EnumDataValueType.DataTypeItemNumberPoint3D)
                 {
-                    ItemNumberValueBase itemItemNumberValueBase = ItemNumberValueBase.GetInstance(dataValueItemsAnyValueBase.DataValueType);
+                    ItemNumberValueBase itemNumberValueBase = ItemNumberValueBase.GetInstance(dataValueItemsAnyValueBase.DataValueType);
                     String value = null;
 
                     try
                     {
-                        foreach (String name in itemItemNumberValueBase.ValueNames)
+                        foreach (String name in itemNumberValueBase.ValueNames)
                         {
                             value = xtr.GetAttribute(name, String.Empty);
                             if (value != null && !String.IsNullOrWhiteSpace(value))
                             {
-                                itemItemNumberValueBase.ValueFromString(name, value, UniversalDataV4.Convert.DataConvert.EnumStringFormat.Default);
+                                itemNumberValueBase.ValueFromString(name, value, UniversalDataV4.Convert.DataConvert.EnumStringFormat.Default);
                             }
                         }
                     }
@@ -305,7 +305,7 @@ namespace UniversalXmlV4.Values
                     {
                         System.Windows.MessageBox.Show(e.ToString(), "!!! DataValueItemNumberValues Point3D - FromXml !!!");
                     }
-                    dataValueItemsAnyValueBase.AddValue(itemItemNumberValueBase);
+                    dataValueItemsAnyValueBase.AddValue(itemNumberValueBase);
                 }
             }
 

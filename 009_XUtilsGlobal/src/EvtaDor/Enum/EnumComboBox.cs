@@ -73,14 +73,14 @@ namespace EvtaDor.Enum
         {
             List<EnumComboBox<T>> list = new List<EnumComboBox<T>>();
 
-            foreach (object ooo in System.Enum.GetValues(typeof(T)))
+            foreach (object value in System.Enum.GetValues(typeof(T)))
             {
-                if (ooo.ToString().StartsWith("_")) { continue; }
+                if (value.ToString().StartsWith("_")) { continue; }
 
                 list.Add(new EnumComboBox<T>()
                 {
-                    t = (T)ooo,
-                    text = delegat == null ? ooo.ToString() : delegat.Invoke(comboBox.Name + ooo.ToString()),
+                    t = (T)value,
+                    text = delegat == null ? value.ToString() : delegat.Invoke(comboBox.Name + value.ToString()),
                 });
             }
 
