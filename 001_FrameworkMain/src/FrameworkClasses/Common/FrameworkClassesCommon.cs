@@ -80,7 +80,7 @@ namespace FrameworkClasses.Common
             {
                 if (item.ItemType == GraphicsItemBase.EnumItemType.BrushLinearGradient)
                 {
-                    BrushLinearGradient brush = (BrushLinearGradient)item;
+                    BrushLinearGradient brush = item;
                 }
             }
         }
@@ -93,7 +93,7 @@ namespace FrameworkClasses.Common
             {
                 if (name == item.name)
                 {
-                    return ((BrushLinearGradient)item).Brush;
+                    return item.Brush;
                 }
             }
             return null;

@@ -109,7 +109,7 @@ namespace FrameworkClasses.TaskBase
         #region  // neverejne funkce --------------------------------------------------------------------
         public TaskClassBase()
         {
-            timer.Interval = TimeSpan.FromMilliseconds(300);
+            timer.Interval = TimeSpan.FromMilliseconds(TaskConstants.TimerDefaultSpeed);
             timer.Tick += TimerOnTick;
         }
         // Vola framework  -------------------------------------
@@ -283,7 +283,7 @@ namespace FrameworkClasses.TaskBase
                 }
             }
 
-            TimerSpeed(300);
+            TimerSpeed(TaskConstants.TimerDefaultSpeed);
 
             TaskStateActual = TaskConstants.EnumTaskState.Init;
 
@@ -767,7 +767,8 @@ namespace FrameworkClasses.TaskBase
                 {
                     milis = 20;
                 }
-                timer.Interval = TimeSpan.FromMilliseconds(milis != int.MaxValue ? milis : 300);
+                timer.Interval = TimeSpan.FromMilliseconds(milis != int.MaxValue ? milis : TaskConstants.TimerDefaultSpeed);
+
                 if (!timer.IsEnabled)
                 {
                     timer.Start();

@@ -49,8 +49,8 @@ namespace UniversalStorage.MatlabV1
         {
             Storage = new StorageMain()
             {
-                MinLevel = (DataNodeBase.EnumType)0x1ff,
-                PathSetup = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location.ToString()),
+                MinLevel = DataNodeBase.EnumType.All,
+                PathSetup = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location),
                                                    "Setup",
                                                    dirConfig),
                 PathData = string.Empty,

@@ -75,7 +75,7 @@ namespace UniversalStorageV4.ExportImport
                 foreach (var device in devices)
                 {
                     string dir = navigatePath.DirPath.Trim();
-                    loadSaveUpdateProgress.LoadSaveUpdate(0, device.value.dataNode, "Nacitani dat", device.value.dataValue.Name, device.value.dataNode.Items);
+                    loadSaveUpdateProgress.LoadSaveUpdate(LoadSaveUpdateProgress.EnumActionProcessed.Load, device.value.dataNode, "Nacitani dat", device.value.dataValue.Name, device.value.dataNode.Items);
                     device.value.dataValue = device.value.dataNode.Value;
 
                     DataValueInfoDevice deviceVal = (DataValueInfoDevice)device.value.dataNode.Value;

@@ -180,10 +180,10 @@ namespace UniversalStorageV4.Test
             {
                 arrBool[i] = (i % 2 == 0 ? false : true);
                 arrByte[i] = (Byte)(i + 1);
-                arrInt32[i] = (Int32)(i + 2);
+                arrInt32[i] = i + 2;
                 arrInt64[i] = (Int64)(i + 3);
                 arrDouble[i] = (Double)(i + 4);
-                arrString[i] = (string)(i + 5).ToString();
+                arrString[i] = (i + 5).ToString();
             }
             listFields.Items.Add(new DataValueFieldBool("Bool", arrBool));
             listFields.Items.Add(new DataValueFieldByte("Byte", arrByte));

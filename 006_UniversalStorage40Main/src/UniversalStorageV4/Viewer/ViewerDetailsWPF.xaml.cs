@@ -659,9 +659,7 @@ namespace UniversalStorageV4.Viewer
             ItemToShow itemToShow = (ItemToShow)this.dgViewDetails.SelectedItem;
 
             this.dataToShow.Remove(itemToShow);
-            Values.DataValueExtBase dataValueExt = (Values.DataValueExtBase)itemToShow.data;
-
-            this.actualNode.RemoveChild((Node.DataNodeBase)dataValueExt.Tag);
+            this.actualNode.RemoveChild((Node.DataNodeBase)itemToShow.data.Tag);
             this.cbRemoveEnable.IsChecked = false;
         }
 

@@ -153,7 +153,7 @@ namespace UniversalStorageV4.Viewer
                         && treeViewItem.Tag != null
                         && treeViewItem.Tag.GetType() == typeof(TreeViewMyItem))
                 {
-                    if (((DataValueBase)((TreeViewMyItem)treeViewItem.Tag).dataNodeBase.Value).IsInfoItem)
+                    if (((TreeViewMyItem)treeViewItem.Tag).dataNodeBase.Value.IsInfoItem)
                     {
                         itemsCount -= treeViewItem.Items.Count;
                         treeViewItem.Items.Clear();

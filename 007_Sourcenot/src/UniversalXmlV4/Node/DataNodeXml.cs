@@ -111,7 +111,8 @@ namespace UniversalXmlV4.Node
         {
             DataNodeXmlBase dataNode = (DataNodeXmlBase)dataValueChild;
             if (string.IsNullOrEmpty(dataNode.FileName) || dataNode.FileName == "Value")
-                Directory.Delete(((DataNodeXmlBase)dataValueChild).DirName, true);
+                Directory.Delete(dataNode.DirName, true);
+
             else
                 foreach (string file in Directory.GetFiles(dataNode.DirName, dataNode.FileName + ".*"))
                     File.Delete(file);

@@ -76,7 +76,7 @@ namespace EvtaDor.Attributes {
                 if (ft == typeof(UInt32)) {                    // change of endian
                     UInt32 num = 0;
                     if (fa.ByteOrder == EnumEndian.Little) {
-                        num = (UInt32)binaryReader.ReadUInt32();
+                        num = binaryReader.ReadUInt32();
                     } else {
                         num = num | ((UInt32)(binaryReader.ReadByte()) << 24);
                         num = num | ((UInt32)(binaryReader.ReadByte()) << 16);

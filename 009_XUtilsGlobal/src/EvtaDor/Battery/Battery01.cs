@@ -29,7 +29,7 @@ namespace EvtaDor.Battery {
         static private  string                 batteryText    = string.Empty;
 
         static private void BatteryOnMouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e) {
-            int shT = (int)(ShowType + 1) ; ShowType = (BatShowType)shT; if (shT == 3) ShowType = BatShowType.State; Battery01.Show();
+            int shT = (int)(ShowType + 1) ; ShowType = (BatShowType)shT; if (shT == (int)BatShowType.End) ShowType = BatShowType.State; Battery01.Show();
         }
 
         static public void Show() { 

@@ -55,8 +55,8 @@ namespace EvtaDor.Infos
             // B.
             try
             {
-                key = ((T)pair.Key).ToString();
-                value = ((U)pair.Value).ToString();
+                key = pair.Key.ToString();
+                value = pair.Value.ToString();
             }
             catch
             {

@@ -31,11 +31,11 @@ namespace FrameworkClasses.Common.WIN
                 double koef = 1;
                 fl.Append("Format 'Png' (velikost: ").Append((int)element.ActualWidth).Append("x").Append((int)element.ActualHeight).Append(" bodu, prima kopie obrazovky / zobrazeni)|*.png");
                 koef = 800 / element.ActualWidth;
-                fl.Append("|Format 'Png' (velikost: ").Append((int)800).Append("x").Append((int)(element.ActualHeight * koef)).Append(" bodu)|*.png");
+                fl.Append("|Format 'Png' (velikost: ").Append(800).Append("x").Append((int)(element.ActualHeight * koef)).Append(" bodu)|*.png");
                 koef = 640 / element.ActualWidth;
-                fl.Append("|Format 'Png' (velikost: ").Append((int)640).Append("x").Append((int)(element.ActualHeight * koef)).Append(" bodu)|*.png");
+                fl.Append("|Format 'Png' (velikost: ").Append(640).Append("x").Append((int)(element.ActualHeight * koef)).Append(" bodu)|*.png");
                 koef = 320 / element.ActualWidth;
-                fl.Append("|Format 'Png' (velikost: ").Append((int)320).Append("x").Append((int)(element.ActualHeight * koef)).Append(" bodu)|*.png");
+                fl.Append("|Format 'Png' (velikost: ").Append(320).Append("x").Append((int)(element.ActualHeight * koef)).Append(" bodu)|*.png");
 
 
                 sfd.Filter = fl.ToString();

@@ -145,7 +145,7 @@ namespace Module.Tasks.TaskRozbor
             deviceLoaded = deviceInfos[0];
             //novy pristup, je to ve varstve dat, pro jeden cviceni je jen jedna polozka dat v .../1/Polozky
             DataValueBase dataItems = ((DataValueInfoItems)((DataValueInfoHigh2Base<DataValueInfoList>)((DataValueInfoHigh2Base<DataValueInfoSet>)deviceLoaded).Items[0]).Items.Get("Polozky")).Items[0];
-            if ((int)((DataValueBase)dataItems).DataValueType == (int)EnumDataValueType.ItmsNamPrmStr)
+            if ((int)dataItems.DataValueType == (int)EnumDataValueType.ItmsNamPrmStr)
             {
                 DataValueItemsNamePrimitiveString rozborItemsValue = (DataValueItemsNamePrimitiveString)dataItems;
                 //projdu vsechny polozky z vysledku cviceni
