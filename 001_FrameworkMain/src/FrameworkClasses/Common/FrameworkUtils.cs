@@ -84,8 +84,7 @@ namespace FrameworkClasses.Common
                 {
                     typeName = typeName.Substring(0, typeName.LastIndexOf('-'));
                 }
-                string fullMethodName = typeName + "," + assembly.FullName;
-                Type tp = Type.GetType(fullMethodName);
+                Type tp = Type.GetType(typeName + "," + assembly.FullName);
                 return tp.InvokeMember(methodName, bindingType | BindingFlags.Public | BindingFlags.Static, null, null, null);
             }
             catch

@@ -143,8 +143,7 @@ namespace FrameworkClasses.ModuleBase {
                                             : iFrameworkTask.AssemblyApplication.FullName)
                                         );
 
-                                        object internals = taskEntry.taskType.InvokeMember("TaskInternalName", BindingFlags.Public | BindingFlags.Static | BindingFlags.GetField, null, null, null);
-                                        taskEntry.taskName = (string)internals;
+                                        taskEntry.taskName = (string)taskEntry.taskType.InvokeMember("TaskInternalName", BindingFlags.Public | BindingFlags.Static | BindingFlags.GetField, null, null, null);
                                     }
                                 }
                             }

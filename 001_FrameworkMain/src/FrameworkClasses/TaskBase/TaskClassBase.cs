@@ -461,11 +461,7 @@ namespace FrameworkClasses.TaskBase
 
         protected virtual TaskConstants.EnumTaskOnReturn TaskToNext(TaskConstants.EnumTaskAction action)
         {
-            TaskConstants.EnumTaskOnReturn taskOnReturn;
-
-            taskOnReturn = TaskOnNext(action);
-            
-            return taskOnReturn;    // pokud je None, pak se musi prevest na finish
+            return TaskOnNext(action);    // pokud je None, pak se musi prevest na finish
         }
 
         protected virtual TaskConstants.EnumTaskOnReturn TaskToStop(TaskConstants.EnumTaskAction action)
@@ -498,11 +494,7 @@ namespace FrameworkClasses.TaskBase
 
         protected virtual TaskConstants.EnumTaskOnReturn TaskToData(TaskConstants.EnumTaskAction action)
         {
-            TaskConstants.EnumTaskOnReturn taskOnReturn;
-
-            taskOnReturn = TaskOnData(action);
-
-            return taskOnReturn;
+            return TaskOnData(action);
         }
 
 

@@ -111,14 +111,12 @@ namespace UniversalDataV4.Convert
             if (value is float)
             {
                 //float
-                var f = (float)(object)value;
-                return f.ToString("R", cul);
+                return ((float)(object)value).ToString("R", cul);
             }
             else if (value is double)
             {
                 //double
-                var d = (double)(object)value;
-                return d.ToString("R", cul);
+                return ((double)(object)value).ToString("R", cul);
             }
             else
             {

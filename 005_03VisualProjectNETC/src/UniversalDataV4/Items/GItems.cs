@@ -126,9 +126,7 @@ namespace UniversalDataV4.Items
                     return item;
             }
 
-            var rs = Add(name);
-
-            return rs;
+            return Add(name);
         }
 
         public U[] GetAllValueAs<U>()

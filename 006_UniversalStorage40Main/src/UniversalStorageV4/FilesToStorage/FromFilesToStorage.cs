@@ -44,9 +44,8 @@ namespace UniversalStorageV4.FilesToStorage
         {
           var b = new StringBuilder(dataOut);
           b.Replace("\\","");
-          var res =  XmlSerialization.XmlStringToClass<DataValueInfoDevice>(b.ToString());
+          ViewerDataStructure.Show("Test", new DataValueExtBase[] { XmlSerialization.XmlStringToClass<DataValueInfoDevice>(b.ToString()) });
 
-          ViewerDataStructure.Show("Test", new DataValueExtBase[] { res });
         });
     }
 

@@ -87,8 +87,7 @@ namespace UniversalStorageV4.Main
       cbSelectColor.ItemsSource = typeof(System.Windows.Media.Colors).GetProperties();
 
       cbSelectColor.SelectedValue = storage.SetupGlobal.colorForSelectName;
-      Color c = (Color)System.Windows.Media.ColorConverter.ConvertFromString(storage.SetupGlobal.colorForSelectName);
-      storage.ViewerDetails.ColorForSelection = c;
+      storage.ViewerDetails.ColorForSelection = (Color)System.Windows.Media.ColorConverter.ConvertFromString(storage.SetupGlobal.colorForSelectName);
     }
 
     void WindowOnClosing(object sender, System.ComponentModel.CancelEventArgs e)
@@ -120,8 +119,7 @@ namespace UniversalStorageV4.Main
     {
       var dlg = new Microsoft.Win32.OpenFileDialog();
       dlg.FileName = tbConvertFileName.Text;
-      var result = dlg.ShowDialog();
-      if (result==false) return;
+      if (dlg.ShowDialog() == false) return;
       tbConvertFileName.Text = dlg.FileName;
     }
 
@@ -209,8 +207,7 @@ namespace UniversalStorageV4.Main
     {
       if (cbSelectColor.SelectedValue == null) return;
       storage.SetupGlobal.colorForSelectName = (string)cbSelectColor.SelectedValue;
-      Color c = (Color) System.Windows.Media.ColorConverter.ConvertFromString(storage.SetupGlobal.colorForSelectName);
-      storage.ViewerDetails.ColorForSelection = c;
+      storage.ViewerDetails.ColorForSelection = (Color) System.Windows.Media.ColorConverter.ConvertFromString(storage.SetupGlobal.colorForSelectName);
     }
 
     void WebOldLoadDataOnClick(object sender, RoutedEventArgs e)

@@ -374,8 +374,7 @@ namespace UniversalXmlV4.Main
                                 DataValueBitmapImageXml.DataFrom(directory, fileName, xmlTextReader, dataValueBitmapImage);
                                 break;
                             case EnumDataValueType.Graphics:
-                                DataValueGraphicsBase dataValueXamlBase = (DataValueGraphicsBase) dataValue;
-                                DataValueGraphicsXml.FromXml(xmlTextReader, dataValueXamlBase);
+                                DataValueGraphicsXml.FromXml(xmlTextReader, (DataValueGraphicsBase) dataValue);
                                 break;
                             case EnumDataValueType.ItmsUni:
                                 DataValuesNumberUniXml.FromXml(xmlTextReader, (DataValueItemsUniBase) dataValue);

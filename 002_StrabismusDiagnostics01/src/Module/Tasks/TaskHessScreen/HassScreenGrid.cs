@@ -61,10 +61,9 @@ namespace Module.Tasks.TaskHessScreen
         {
             set
             {
-                Transform trans = value;
                 this.gridPath10st.RenderTransform =
                 this.gridPath5st.RenderTransform =
-                this.gridPath1st.RenderTransform = trans;
+                this.gridPath1st.RenderTransform = value;
             }
         }
 

@@ -523,8 +523,7 @@ namespace Module.Tasks.TaskOsliciZebry
 			if (dataListDouble == null) return;
 			if (dataListDouble.Values.Count == 0) return;
 
-			double round = dataListDouble.Values.Min();
-			table[col, row].Text = "  " + round.ToString("F2") + "  ";
+			table[col, row].Text = "  " + dataListDouble.Values.Min().ToString("F2") + "  ";
 		}
 
 		private void ShowGraph()
