@@ -1,5 +1,5 @@
 // Stand-in for Xceed.Wpf.Toolkit.ColorPicker (Extended WPF Toolkit, not served by NuGet here).
-// Only what 002's config pages (hessscreenconfig, OsliciZebryConfig) use: the control under the toolkit's XAML namespace and its SelectedColor.
+// Only what 002's config pages (TaskHessScreenConfig, OsliciZebryConfig) use: the control under the toolkit's XAML namespace and its SelectedColor.
 // It is a drop-down of the named WPF colours; a colour set from code that has no name is added to the list.
 using System.Reflection;
 using System.Windows;

@@ -8,7 +8,7 @@ using FrameworkClasses.GUI;
 namespace FrameworkClasses.GUI
 {
     /// <summary>
-    /// Interaction logic for UCPanelTaskControlWpf.xaml
+    /// Interaction logic for UCPanelTaskControl.xaml
     /// </summary>
     public partial class UCPanelTaskControl : UserControl
     {
