@@ -204,16 +204,9 @@ namespace UniversalDataV4.Measure
                 DataValueInfoSet dataValueInfoSet = device.Items[device.Items.Count - 1];
                 device.Items.Remove(dataValueInfoSet);
                 if (measureActual > 0) measureActual--;
-                if (device.Items.Count > 0)
-                {
-                    setActual = device.Items[device.Items.Count - 1];
-                    listNamesToLists.Keys.ToList().ForEach(key => listNamesToLists[key] = setActual.Items[key]);
-                }
-                else
-                {
-                    setActual = null;
-                    listNamesToLists.Keys.ToList().ForEach(key => listNamesToLists[key] = null);
-                }
+                setActual = device.Items[device.Items.Count - 1];
+                listNamesToLists.Keys.ToList().ForEach(key => listNamesToLists[key] = setActual?.Items[key]);
+
             }
         }
         public DataValueInfoSet[] GetSetAll()
