@@ -88,12 +88,7 @@ namespace FrameworkClasses.Utils
                     if (timeTick > timeToWait)
                     {
                         timeState -= EnumTimeState.ToZero;
-                        if(delegateTimeOut != null)
-                        {
-                            var delegateTemp = delegateTimeOut;
-                            delegateTimeOut = null;
-                            delegateTemp(delegateTimeOutTag);
-                        }
+                        TimeOut();
                     }
                     else
                     {
@@ -113,12 +108,7 @@ namespace FrameworkClasses.Utils
                         {
                             taskToWait.TrySetResult(1);
                         }
-                        if (delegateTimeOut != null)
-                        {
-                            var delegateTemp = delegateTimeOut;
-                            delegateTimeOut = null;
-                            delegateTemp(delegateTimeOutTag);
-                        }
+                        TimeOut();
                     }
                     else
                     {
@@ -128,6 +118,16 @@ namespace FrameworkClasses.Utils
                         }
                     }
                 }
+            }
+        }
+        // the time-out callback once
+        private void TimeOut()
+        {
+            if (delegateTimeOut != null)
+            {
+                var delegateTemp = delegateTimeOut;
+                delegateTimeOut = null;
+                delegateTemp(delegateTimeOutTag);
             }
         }
         //
