@@ -307,6 +307,13 @@ namespace UniversalXmlV4.Values
                     }
                     dataValueItemsAnyValueBase.AddValue(itemNumberValueBase);
                 }
+                if (dataValueItemsAnyValueBase.DataType == EnumDataValueType.DataTypeItemNumberField)
+                {
+                    ItemNumberFieldInt32 itemNumberFieldInt32 = (ItemNumberFieldInt32)ItemNumberValueBase.GetInstance(dataValueItemsAnyValueBase.DataValueType);
+                    itemNumberFieldInt32.Number = Int64.Parse(xtr.GetAttribute("T"));
+                    itemNumberFieldInt32.values = Array.ConvertAll(xtr.GetAttribute("V").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries), Int32.Parse);
+                    dataValueItemsAnyValueBase.AddValue(itemNumberFieldInt32);
+                }
             }
 
 
