@@ -486,18 +486,18 @@ namespace Module.Tasks.TaskOsliciZebry
 			{
 				tableElement = XUtils.WPFTable.WPFTableMain.CreateVisibleTable(table, XUtils.WPFTable.WPFTableMain.EnumCreateFlags.HeaderUsed);
 				tableElement.Background = Brushes.White;
-
-				string userInfo = "---";
-				string info = "---";
-
-				try { userInfo = MeasureData.userInfo.Name + " (" + MeasureData.userInfo.Ident + ")"; }
-				catch { userInfo = "---"; }
-
-				try { info = XUtils.Time.TimeUtil01.DateTimeToString(MeasureData.TimeStart, ~XUtils.Time.TimeUtil01.EnumDateTimeFormat.Default) + " (...)"; }
-				catch { info = "---"; }
-
-				XUtils.WPFTable.WPFTableMain.Text.Text = userInfo + " / " + info;
 			}
+
+			string userInfo = "---";
+			string info = "---";
+
+			try { userInfo = MeasureData.userInfo.Name + " (" + MeasureData.userInfo.Ident + ")"; }
+			catch { userInfo = "---"; }
+
+			try { info = XUtils.Time.TimeUtil01.DateTimeToString(MeasureData.TimeStart, ~XUtils.Time.TimeUtil01.EnumDateTimeFormat.Default) + " (...)"; }
+			catch { info = "---"; }
+
+			XUtils.WPFTable.WPFTableMain.Text.Text = userInfo + " / " + info;
 
 			if (!taskGUIItems[EnumNumber.First].canvas.Children.Contains(tableElement))
 			{
