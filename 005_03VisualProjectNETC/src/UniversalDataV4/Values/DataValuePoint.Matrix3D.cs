@@ -141,6 +141,51 @@ namespace UniversalDataV4.Values
       }
     }
 
+    [XmlElement("VS")]
+    public string ValueXml
+    {
+      get
+      {
+        StringBuilder sb = new StringBuilder();
+
+        for (int x = 0; x < this.sizeX; x++)
+        {
+          for (int y = 0; y < this.sizeY; y++)
+          {
+            for (int z = 0; z < this.sizeZ; z++)
+            {
+              sb.Append(DataConvert.ValueToString(this.values[x, y, z], DataConvert.EnumStringFormat.XmlSmall)).Append(" ");
+            }
+          }
+        }
+        if (sb.Length > 0)
+          sb.Remove(sb.Length - 1, 1);
+
+        return sb.ToString();
+      }
+      set
+      {
+        if (this.values == null)
+        {
+          this.values = new T[this.sizeX, this.sizeY, this.sizeZ];
+        }
+
+        string[] values1 = value.Split(' ');
+        for (int x = 0; x < this.sizeX; x++)
+        {
+          for (int y = 0; y < this.sizeY; y++)
+          {
+            for (int z = 0; z < this.sizeZ; z++)
+            {
+              this.values[x, y, z] = DataConvert.ValueFromString<T>(
+                values1[z + (y + x * this.sizeY) * this.sizeZ],
+                DataConvert.EnumStringFormat.XmlSmall);
+            }
+          }
+        }
+      }
+    }
+
     public override string ToString()
     {
       StringBuilder sb = new StringBuilder();
