@@ -74,6 +74,13 @@ namespace UniversalDataV3.ValuesGraphics
         public DataValueImageBytes(string name, WriteableBitmap wb) : base(ConstantTypes.EnumDataValueType.ImageBytes, name)
         {
             writeableBitmap = wb;
+            PngBitmapEncoder encoder = new PngBitmapEncoder();
+            encoder.Frames.Add(BitmapFrame.Create(wb));
+            using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
+            {
+                encoder.Save(ms);
+                value = ms.ToArray();
+            }
         }
 
         /// <summary>
