@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Xml.Serialization;
 using UniversalDataV4;
 using UniversalDataV4.Compare;
 using UniversalDataV4.Constants;
@@ -95,6 +97,21 @@ namespace Tests.UniversalDataV4
 
             var span = new DataValueTimeSpan("S", TimeSpan.FromMilliseconds(-100000.25) - TimeSpan.FromDays(60));
             Assert.Equal(span.Value, new DataValueTimeSpan("S") { ValueXML = span.ValueXML }.Value);
+
+            // the store's attribute form keeps the days, and still reads a span written without them
+            var days = new DataValueTimeSpan("D", new TimeSpan(2, 3, 4, 5, 678));
+            var daysCopy = new DataValueTimeSpan("D");
+            Assert.True(days.ValueToString("V", out string daysText, DataConvert.EnumStringFormat.Default));
+            Assert.True(daysCopy.ValueFromString("V", daysText, DataConvert.EnumStringFormat.Default));
+            Assert.Equal(days.Value, daysCopy.Value);
+            Assert.True(daysCopy.ValueFromString("V", "01h02m03s456", DataConvert.EnumStringFormat.Default));
+            Assert.Equal(new TimeSpan(0, 1, 2, 3, 456), daysCopy.Value);
+
+            var cube = new DataValueMatrix3DInt32("M", new[, ,] { { { 1, 2, 3 } }, { { -4, 5, 6 } } });
+            var serializer = new XmlSerializer(typeof(DataValueMatrix3DInt32));
+            var cubeXml = new StringWriter();
+            serializer.Serialize(cubeXml, cube);
+            Assert.Equal(cube.Values, ((DataValueMatrix3DInt32)serializer.Deserialize(new StringReader(cubeXml.ToString()))).Values);
 
             var values = new DataValueListDouble("L", 0.1, 1e-7, 1234567.891);
             var valuesCopy = new DataValueListDouble("L");

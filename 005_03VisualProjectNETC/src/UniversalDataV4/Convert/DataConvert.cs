@@ -67,6 +67,8 @@ namespace UniversalDataV4.Convert
         private static CultureInfo cultureInfoDefault = null;
         /// <summary>culture for XmlSmall data format</summary>
         private static CultureInfo cultureInfoXmlSmall = null;
+        /// <summary>TimeSpan as text: a span of a day or more carries its days in front</summary>
+        private static readonly string[] timeSpanFormats = { "hh'h'mm'm'ss's'fff", "d'd'hh'h'mm'm'ss's'fff" };
 
         #endregion
 
@@ -203,8 +205,8 @@ namespace UniversalDataV4.Convert
             {
                 case EnumStringFormat.XmlSmall: return timeSpan.TotalMilliseconds.ToString(cul);
                 case EnumStringFormat.XmlLarge:
-                case EnumStringFormat.Info: return timeSpan.ToString("hh'h'mm'm'ss's'fff");
-                default: return timeSpan.ToString("hh'h'mm'm'ss's'fff");
+                case EnumStringFormat.Info: return timeSpan.ToString(timeSpanFormats[timeSpan.Days != 0 ? 1 : 0]);
+                default: return timeSpan.ToString(timeSpanFormats[timeSpan.Days != 0 ? 1 : 0]);
             }
         }
 
@@ -224,8 +226,8 @@ namespace UniversalDataV4.Convert
             {
                 case EnumStringFormat.XmlSmall: return TimeSpan.FromMilliseconds(double.Parse(valueStr, cul));
                 case EnumStringFormat.XmlLarge:
-                case EnumStringFormat.Info: return TimeSpan.ParseExact(valueStr, "hh'h'mm'm'ss's'fff", cul);
-                default: return TimeSpan.ParseExact(valueStr, "hh'h'mm'm'ss's'fff", cul);
+                case EnumStringFormat.Info: return TimeSpan.ParseExact(valueStr, timeSpanFormats, cul);
+                default: return TimeSpan.ParseExact(valueStr, timeSpanFormats, cul);
             }
         }
 
@@ -293,8 +295,8 @@ namespace UniversalDataV4.Convert
                     //in milliseconds
                     case EnumStringFormat.XmlSmall: valueStr = (((TimeSpan)obj).TotalMilliseconds).ToString(cul); break;
                     case EnumStringFormat.XmlLarge:
-                    case EnumStringFormat.Info: valueStr = ((TimeSpan)obj).ToString("hh'h'mm'm'ss's'fff"); break;
-                    default: valueStr = ((TimeSpan)obj).ToString("hh'h'mm'm'ss's'fff"); break;
+                    case EnumStringFormat.Info: valueStr = ((TimeSpan)obj).ToString(timeSpanFormats[((TimeSpan)obj).Days != 0 ? 1 : 0]); break;
+                    default: valueStr = ((TimeSpan)obj).ToString(timeSpanFormats[((TimeSpan)obj).Days != 0 ? 1 : 0]); break;
                 }
             }
             else if (inf.type == typeof(DateTime))
@@ -369,8 +371,8 @@ namespace UniversalDataV4.Convert
                         obj = TimeSpan.FromMilliseconds(double.Parse(valueStr, cul));
                         break;
                     case EnumStringFormat.XmlLarge:
-                    case EnumStringFormat.Info: obj = TimeSpan.ParseExact(valueStr, "hh'h'mm'm'ss's'fff", cul); break;
-                    default: obj = TimeSpan.ParseExact(valueStr, "hh'h'mm'm'ss's'fff", cul); break;
+                    case EnumStringFormat.Info: obj = TimeSpan.ParseExact(valueStr, timeSpanFormats, cul); break;
+                    default: obj = TimeSpan.ParseExact(valueStr, timeSpanFormats, cul); break;
                 }
             }
             else if (inf.type == typeof(DateTime))
