@@ -481,17 +481,25 @@ namespace UniversalDataV4.Convert
                 }
             }
             if (binaryData == null)
-            {
-                var encoder = new System.Windows.Media.Imaging.PngBitmapEncoder();
-                encoder.Frames.Add(System.Windows.Media.Imaging.BitmapFrame.Create(imageSource));
-                using (var ms = new System.IO.MemoryStream())
-                {
-                    encoder.Save(ms);
-                    binaryData = ms.ToArray();
-                }
-            }
+                binaryData = BitmapSourceToPngBytes(imageSource);
 
             return binaryData;
+        }
+
+        /// <summary>
+        /// Encode a bitmap (BitmapImage, WriteableBitmap) as PNG bytes
+        /// </summary>
+        /// <param name="bitmapSource">bitmap</param>
+        /// <returns>bytes</returns>
+        public static byte[] BitmapSourceToPngBytes(System.Windows.Media.Imaging.BitmapSource bitmapSource)
+        {
+            var encoder = new System.Windows.Media.Imaging.PngBitmapEncoder();
+            encoder.Frames.Add(System.Windows.Media.Imaging.BitmapFrame.Create(bitmapSource));
+            using (var ms = new System.IO.MemoryStream())
+            {
+                encoder.Save(ms);
+                return ms.ToArray();
+            }
         }
 
         /// <summary>

@@ -23,12 +23,7 @@ namespace UniversalDataV4.ValuesGraphics {
         public DataValueImageBytes(String name, WriteableBitmap wb) : 
                                         base(ConstantTypes.EnumDataValueType.ImageBytes, name) {
             writeableBitmap = wb;
-            PngBitmapEncoder encoder = new PngBitmapEncoder();
-            encoder.Frames.Add(BitmapFrame.Create(wb));
-            using (System.IO.MemoryStream ms = new System.IO.MemoryStream()) {
-                encoder.Save(ms);
-                value = ms.ToArray();
-            }
+            value = DataConvert.BitmapSourceToPngBytes(wb);
         }
 
 
