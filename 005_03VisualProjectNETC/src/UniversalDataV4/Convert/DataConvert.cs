@@ -295,8 +295,8 @@ namespace UniversalDataV4.Convert
                     //in milliseconds
                     case EnumStringFormat.XmlSmall: valueStr = (((TimeSpan)obj).TotalMilliseconds).ToString(cul); break;
                     case EnumStringFormat.XmlLarge:
-                    case EnumStringFormat.Info: valueStr = ((TimeSpan)obj).ToString(timeSpanFormats[((TimeSpan)obj).Days != 0 ? 1 : 0]); break;
-                    default: valueStr = ((TimeSpan)obj).ToString(timeSpanFormats[((TimeSpan)obj).Days != 0 ? 1 : 0]); break;
+                    case EnumStringFormat.Info: valueStr = TimeSpanToString((TimeSpan)obj, stringFormat); break;
+                    default: valueStr = TimeSpanToString((TimeSpan)obj, stringFormat); break;
                 }
             }
             else if (inf.type == typeof(DateTime))
